@@ -1,0 +1,51 @@
+namespace ObviLix.FeeManager.GD
+{
+    using System.ComponentModel;
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Text-only panel explaining that indirect costs consist of statutory fees and enterprise
+    /// management fees; it loads no data.
+    /// </summary>
+    internal sealed class 间接费Control : FeeBaseControl
+    {
+        private IContainer components;
+        private Label label5;
+
+        public 间接费Control()
+        {
+            this.InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.label5 = new Label();
+            base.SuspendLayout();
+            this.label5.AutoSize = true;
+            this.label5.ForeColor = Color.Blue;
+            this.label5.Location = new Point(0x19, 50);
+            this.label5.Name = "label5";
+            this.label5.Size = new Size(0xb9, 12);
+            this.label5.TabIndex = 20;
+            this.label5.Text = "间接费由规费和企业管理费构成。";
+            base.AutoScaleDimensions = new SizeF(6f, 12f);
+            base.Controls.Add(this.label5);
+            base.Name = "间接费Control";
+            base.Size = new Size(0x236, 0x158);
+            this.Title = "间接费";
+            base.Controls.SetChildIndex(this.label5, 0);
+            base.ResumeLayout(false);
+            base.PerformLayout();
+        }
+    }
+}
