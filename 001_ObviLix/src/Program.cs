@@ -1,0 +1,12 @@
+using System;
+
+namespace ObviLix
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+        }
+    }
+}
