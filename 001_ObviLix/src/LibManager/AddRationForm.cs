@@ -12,7 +12,7 @@ using GARLETORBudget;
 
 namespace ObviLix.LibManager
 {
-    internal sealed partial class AddRationForm : Controls.BaseForm
+    internal sealed partial class AddRationForm : ObviLix.Controls.BaseForm
     {
         DataTable m_dt, m_dtRation;
 

@@ -14,7 +14,7 @@ namespace ObviLix.LibManager
     /// <summary>
     /// 导入Excel对话框
     /// </summary>
-    internal sealed partial class ImportExcelParameterForm : Controls.BaseForm
+    internal sealed partial class ImportExcelParameterForm : ObviLix.Controls.BaseForm
     {
         OleDbConnection m_con;
         DataTable m_dt字段表;

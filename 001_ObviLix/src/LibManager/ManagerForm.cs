@@ -689,7 +689,7 @@ namespace ObviLix.LibManager
                     // Holding Shift and Ctrl turns a read-only browse into editing, behind the
                     // password.
                     if ( !bCanEdit )
-                        bCanEdit = ObviLix.FeeManager.ManagerForm.IsShiftAndCtrlKeyDown();
+                        bCanEdit = ( Control.ModifierKeys & ( Keys.Shift | Keys.Control ) ) == ( Keys.Shift | Keys.Control );
                     if ( bCanEdit )
                         if ( !LibManagerTool.CheckManagePassword() )
                             return;
