@@ -155,7 +155,7 @@ namespace ObviLix.FeeManager
                     ctrlFee.IsEdit = m_bIsEdit;
                     // Settings are assigned before the control is added to the panel, so it has
                     // them by the time it is shown.
-                    ctrlFee.DBHelper = ObviLix.FeeManager.FeeQuery.DBHelper;
+                    ctrlFee.DBHelper = ObviLix.FeeQuery.DBHelper;
                     ctrlFee.N_费率库ID = N_费率库ID;
                     ctrlFee.Dock = DockStyle.Fill;
                     splitContainerControl1.Panel2.Controls.Add(ctrlFee);

@@ -22,7 +22,7 @@ namespace ObviLix.Maintenance
 		{
 			try
 			{
-				using (DbHelperTransHelper dbHelperTransHelper = new DbHelperTransHelper(BaseForm.FeeQuery.DBHelper))
+				using (DbHelperTransHelper dbHelperTransHelper = new DbHelperTransHelper(FeeQuery.DBHelper))
 				{
 					this.rationRangeControl1.SaveData();
 					this.rationRangeControl2.SaveData();
@@ -265,7 +265,7 @@ namespace ObviLix.Maintenance
 			{
 				// The reset and the loads share one transaction, so an error during the reset does
 				// not leave the range table half rebuilt.
-				using (DbHelperTransHelper dbHelperTransHelper = new DbHelperTransHelper(BaseForm.FeeQuery.DBHelper))
+				using (DbHelperTransHelper dbHelperTransHelper = new DbHelperTransHelper(FeeQuery.DBHelper))
 				{
 					CalCostMarkerRationForm.Check造价指标定额范围表(dbHelperTransHelper.DbHelper);
 					RationRangeControl[] array = new RationRangeControl[]
