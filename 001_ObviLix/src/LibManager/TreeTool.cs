@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Common;
 using System.Windows.Forms;
 
 namespace ObviLix.LibManager
@@ -94,31 +93,6 @@ namespace ObviLix.LibManager
         }
 
         /// <summary>
-        /// 读取定额库的一层数据，库ID作为参数
-        /// </summary>
-        internal static List<object[]> GetRows(string strSQL, int nRationLibID, params string[] fields)
-        {
-            List<object[]> list = new List<object[]>();
-            using (DbCommand cmd = FeeQuery.DBHelper.GetCommand(strSQL))
-            {
-                DbParameter p = cmd.CreateParameter();
-                p.Value = nRationLibID;
-                cmd.Parameters.Add(p);
-                using (DbDataReader r = cmd.ExecuteReader())
-                {
-                    while (r.Read())
-                    {
-                        object[] values = new object[fields.Length];
-                        for (int i = 0; i < fields.Length; i++)
-                            values[i] = r[fields[i]];
-                        list.Add(values);
-                    }
-                }
-            }
-            return list;
-        }
-
-        /// <summary>
         /// 定额库的册、章、节、小节树。节是章ID和节序号相同的T_定额手册节表行，节本身的行也是第1小节。
         /// </summary>
         public static void InitialRationTreeView(TreeView tv, int nRationLibID, bool bKeepNodes)
@@ -131,19 +105,19 @@ namespace ObviLix.LibManager
                 Dictionary<int, TreeNode> books = new Dictionary<int, TreeNode>();
                 Dictionary<int, TreeNode> chapters = new Dictionary<int, TreeNode>();
                 Dictionary<string, TreeNode> sections = new Dictionary<string, TreeNode>();
-                foreach (object[] v in GetRows("Select IID,名称 From T_定额手册名表 Where 定额库ID=? Order By 手册序号,IID", nRationLibID, "IID", "名称"))
+                foreach (DataRow v in FeeQuery.Query(FeeQuery.DBHelper, "Select IID,名称 From T_定额手册名表 Where 定额库ID=? Order By 手册序号,IID", nRationLibID).Rows)
                 {
                     TreeNode tn = CreateRation册TreeNode(Convert.ToString(v[1]), ToInt(v[0]));
                     books[ToInt(v[0])] = tn;
                     tv.Nodes.Add(tn);
                 }
-                foreach (object[] v in GetRows("Select A.IID,A.手册ID,A.章序号,A.名称 From T_定额手册章表 A,T_定额手册名表 B Where A.手册ID=B.IID And B.定额库ID=? Order By A.章序号,A.IID", nRationLibID, "IID", "手册ID", "章序号", "名称"))
+                foreach (DataRow v in FeeQuery.Query(FeeQuery.DBHelper, "Select A.IID,A.手册ID,A.章序号,A.名称 From T_定额手册章表 A,T_定额手册名表 B Where A.手册ID=B.IID And B.定额库ID=? Order By A.章序号,A.IID", nRationLibID).Rows)
                 {
                     TreeNode tn = CreateRation章TreeNode(Convert.ToString(v[3]), ToInt(v[2]), ToInt(v[0]));
                     chapters[ToInt(v[0])] = tn;
                     books[ToInt(v[1])].Nodes.Add(tn);
                 }
-                foreach (object[] v in GetRows("Select A.IID,A.章ID,A.节序号,A.小节序号,A.节名称,A.小节名称 From T_定额手册节表 A,T_定额手册章表 B,T_定额手册名表 C Where A.章ID=B.IID And B.手册ID=C.IID And C.定额库ID=? Order By A.节序号,A.小节序号,A.IID", nRationLibID, "IID", "章ID", "节序号", "小节序号", "节名称", "小节名称"))
+                foreach (DataRow v in FeeQuery.Query(FeeQuery.DBHelper, "Select A.IID,A.章ID,A.节序号,A.小节序号,A.节名称,A.小节名称 From T_定额手册节表 A,T_定额手册章表 B,T_定额手册名表 C Where A.章ID=B.IID And B.手册ID=C.IID And C.定额库ID=? Order By A.节序号,A.小节序号,A.IID", nRationLibID).Rows)
                 {
                     string strKey = ToInt(v[1]) + "," + ToInt(v[2]);
                     TreeNode tnSection;
