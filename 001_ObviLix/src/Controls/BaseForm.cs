@@ -20,7 +20,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.DXErrorProvider;
-using ObviLix.Common;
 using DevExpress.XtraTreeList;
 using DevExpress.Data;
 

@@ -12,7 +12,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using ObviLix.Common;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 

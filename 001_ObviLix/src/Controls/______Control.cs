@@ -1,4 +1,3 @@
-using GARLETORBudgetCommon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
