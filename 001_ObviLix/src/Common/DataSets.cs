@@ -8,7 +8,7 @@ namespace ObviLix
 {
     /// <summary>
     /// Builds typed tables from a column list "name:type,..." (i int, s string, d decimal,
-    /// b bool); base of the typed tables whose rows have typed members.
+    /// b bool, x bytes); base of the typed tables whose rows have typed members.
     /// </summary>
     public class TypedTable<TRow> : DataTable, IEnumerable<TRow> where TRow : DataRow
     {
@@ -24,7 +24,7 @@ namespace ObviLix
             foreach (string col in columns.Split(','))
             {
                 string[] s = col.Split(':');
-                dt.Columns.Add(s[0], s[1] == "i" ? typeof(int) : s[1] == "d" ? typeof(decimal) : s[1] == "b" ? typeof(bool) : typeof(string));
+                dt.Columns.Add(s[0], s[1] == "i" ? typeof(int) : s[1] == "d" ? typeof(decimal) : s[1] == "b" ? typeof(bool) : s[1] == "x" ? typeof(byte[]) : typeof(string));
             }
             return dt;
         }
@@ -123,10 +123,10 @@ namespace ObviLix.LibManager.ImportExport
         {
             DataSetName = "RationDataSet";
             Tables.Add(new M_定额库名表DataTable());
-            Add("T_定额手册名表", "IID:i,名称:s,手册序号:i,创建人ID:i,备注:s,定额库ID:i,数据1:s,数据2:s");
-            Add("T_定额手册章表", "IID:i,手册ID:i,章序号:i,名称:s,备注:s,数据1:s,数据2:s");
-            Add("T_定额手册节表", "IID:i,章ID:i,节序号:i,小节序号:i,节名称:s,小节名称:s,起始编号:s,终止编号:s,工作内容:s,备注:s,数据1:s,数据2:s,数据3:s,数据4:s");
-            Add("Z_标准定额表", "定额编号:s,小节ID:i,条目名称:s,规格:s,单位:s,技工工日:d,普工工日:d,夜间增加费:i,标志:i,定额库ID:i,显示:b,技术参数:d,计量单位:s,数据:s,拆除不保留关联机械:b");
+            Add("T_定额手册名表", "IID:i,名称:s,手册序号:i,创建人ID:i,备注:s,定额库ID:i,数据1:x,数据2:x");
+            Add("T_定额手册章表", "IID:i,手册ID:i,章序号:i,名称:s,备注:s,数据1:x,数据2:x");
+            Add("T_定额手册节表", "IID:i,章ID:i,节序号:i,小节序号:i,节名称:s,小节名称:s,起始编号:s,终止编号:s,工作内容:s,备注:s,数据1:x,数据2:x,数据3:x,数据4:x");
+            Add("Z_标准定额表", "定额编号:s,小节ID:i,条目名称:s,规格:s,单位:s,技工工日:d,普工工日:d,夜间增加费:i,标志:i,定额库ID:i,显示:b,技术参数:d,计量单位:s,数据:x,拆除不保留关联机械:b");
             Add("R_定额材料表", R + ",关联主材:i,回收主材:i,回收数量:d");
             Add("R_定额机械表", R);
             Add("R_定额仪器仪表表", R);
