@@ -95,6 +95,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override Control Surface { get { return surface; } }
         public override object DataSource { get { return source; } }
         public override bool IsEditing { get { return editor != null; } }
+        internal DataView BoundView { get { return dv; } }
         internal bool CanEditCells { get { return optionsBehavior.Editable; } }
         internal bool ShowsNewItemRow { get { return optionsView.NewItemRowPosition != NewItemRowPosition.None && CanEditCells && dv != null && dv.AllowNew; } }
 
@@ -121,6 +122,7 @@ namespace DevExpress.XtraGrid.Views.Base
             editedRow = null;
             selected.Clear();
             DataChanged();
+            ColumnsChanged();
         }
 
         private void OnListChanged(object sender, ListChangedEventArgs e)
@@ -324,7 +326,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (editor != null || !CanEditCells) return;
             GridColumn col = focusedColumn ?? FirstFocusableColumn();
             if (col == null || !col.CanEdit || !col.OptionsColumn.AllowFocus) return;
-            if (focused < 0 && surface.CurrentCellAddress.Y == RowCount && ShowsNewItemRow) StartNewRow();
             DataRow row = GetDataRow(focused);
             if (row == null || !row.Table.Columns.Contains(col.FieldName)) return;
             focusedColumn = col;
@@ -562,7 +563,7 @@ namespace DevExpress.XtraGrid.Views.Base
             try { ok = SetFocus(rowIndex, true); }
             finally { selectionLock--; }
             if (!ok) { SyncFocus(); return; }
-            if (col != focusedColumn) FocusedColumn = col;
+            if (col != focusedColumn && col != null && col.OptionsColumn.AllowFocus) FocusedColumn = col;
         }
 
         internal void SurfaceSelectionChanged(IEnumerable<int> rows)
@@ -857,8 +858,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (hi.HitTest == GridHitTest.None) return;
             PopupMenuShowingEventArgs e = new PopupMenuShowingEventArgs(hi, new DXPopupMenu());
             if (PopupMenuShowing != null) PopupMenuShowing(this, e);
-            if (e.Menu.Items.Count > 0)
-                e.Menu.CreateContextMenu().Show(GridControl, pt);
+            e.Menu.ShowPopup(GridControl, pt);
         }
     }
 
@@ -932,6 +932,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             pushing = true;
             try
             {
+                CurrentCell = null;
                 Rows.Clear();
                 Columns.Clear();
                 List<GridColumn> list = new List<GridColumn>(view.VisibleColumns);
@@ -940,7 +941,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     int fa = a.Fixed == FixedStyle.Left ? 0 : 1, fb = b.Fixed == FixedStyle.Left ? 0 : 1;
                     return fa != fb ? fa.CompareTo(fb) : view.VisibleColumnIndex(a).CompareTo(view.VisibleColumnIndex(b));
                 });
-                DataView dv = view.DataSource == null ? null : view.GetRowView(0) != null ? view.GetRowView(0).DataView : null;
+                DataView dv = view.BoundView;
                 foreach (GridColumn c in list)
                 {
                     DataColumn dc = dv == null ? null : dv.Table.Columns[c.FieldName];
@@ -982,7 +983,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             int ci = column == null ? -1 : IndexOf(column);
             pushing = true;
             try { CurrentCell = this[ci < 0 ? (CurrentCellAddress.X >= 0 ? CurrentCellAddress.X : 0) : ci, rowHandle]; }
-            catch (InvalidOperationException) { }
+            catch (Exception) { }
             finally { pushing = false; }
         }
 
@@ -1006,7 +1007,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             object v = c == null ? null : view.GetRowCellValue(e.RowIndex, c.FieldName);
             if (c == null || e.RowIndex >= view.RowCount) e.Value = null;
             else if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) e.Value = v is bool && (bool)v;
-            else e.Value = view.GetDisplayText(e.RowIndex, c, v);
+            else
+            {
+                string text = view.GetDisplayText(e.RowIndex, c, v);
+                // Cell merge: a cell equal to the one above it shows blank, so equal runs read as one cell.
+                if (Grid != null && Grid.OptionsView.AllowCellMerge && c.OptionsColumn.AllowMerge != DefaultBoolean.False && e.RowIndex > 0
+                    && text == view.GetDisplayText(e.RowIndex - 1, c, view.GetRowCellValue(e.RowIndex - 1, c.FieldName)))
+                    text = "";
+                e.Value = text;
+            }
             base.OnCellValueNeeded(e);
         }
 
@@ -1085,7 +1094,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn c = ColumnAt(e.ColumnIndex);
             if (e.Button != MouseButtons.Left || c == null || e.RowIndex < 0 || ModifierKeys != Keys.None) return;
             if (e.RowIndex == view.RowCount && view.ShowsNewItemRow) view.StartNewRow();
-            if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) view.ToggleCheck(view.FocusedRowHandle, c);
+            if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) view.ToggleCheck(e.RowIndex, c);
             else view.ShowEditor();
         }
 
