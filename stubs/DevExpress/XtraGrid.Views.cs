@@ -331,6 +331,7 @@ namespace DevExpress.XtraGrid.Views.Base
             focusedColumn = col;
             int h = focused;
             BaseEdit ed = EditorFor(h, col).CreateEditor();
+            if (ed == null) return;
             object v = row[col.FieldName];
             ed.EditValue = v is DBNull ? null : v;
             ed.EditValueChanged += delegate
@@ -505,13 +506,11 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The text shown for a cell: format of the column or its editor, then CustomColumnDisplayText.</summary>
         internal string GetDisplayText(int rowHandle, GridColumn col, object value)
         {
-            string fmt = col.DisplayFormat.FormatString;
             RepositoryItem item = col.ColumnEdit;
             string text;
             if (value == null || value is DBNull) text = "";
-            else if (!string.IsNullOrEmpty(fmt)) text = FormatValue(value, fmt);
-            else if (item != null) text = item.GetDisplayText(value);
-            else text = value.ToString();
+            else if (col.DisplayFormat.FormatType != FormatType.None || item == null) text = col.DisplayFormat.GetDisplayText(value);
+            else text = item.GetDisplayText(value);
             if (CustomColumnDisplayText != null)
             {
                 CustomColumnDisplayTextEventArgs e = new CustomColumnDisplayTextEventArgs(rowHandle, col, value, text);
@@ -519,13 +518,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 text = e.DisplayText;
             }
             return text;
-        }
-
-        internal static string FormatValue(object value, string fmt)
-        {
-            if (fmt.Contains("{0")) return string.Format(fmt, value);
-            IFormattable f = value as IFormattable;
-            return f != null ? f.ToString(fmt, null) : value.ToString();
         }
 
         private void SyncColumns()
