@@ -82,8 +82,11 @@ namespace DevExpress.XtraGrid
         public void EndUpdate()
         {
             if (updateCount > 0 && --updateCount == 0)
+            {
                 foreach (BaseView v in views)
                     v.UpdateLockReleased();
+                MasterRowChanged(mainView as ColumnView);
+            }
         }
 
         public void BeginInit() { }
@@ -106,7 +109,7 @@ namespace DevExpress.XtraGrid
 
         internal void MasterRowChanged(ColumnView master)
         {
-            if (master != mainView) return;
+            if (master == null || master != mainView) return;
             foreach (GridLevelNode node in levelTree.Nodes)
             {
                 ColumnView detail = node.LevelTemplate as ColumnView;
