@@ -536,6 +536,8 @@ namespace LANBERIO
 			private string m_strText;
 			private bool m_bAppend;
 
+			public Get状态日期EventArgs(DateTime dt) { this.m_dt = dt; }
+
 			public DateTime DateTime
 			{
 				get

@@ -3,7 +3,6 @@ using System.IO;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using Microsoft.Win32;
 using Microsoft.WindowsAPICodePack.Shell;
-using GARLETORBudgetCommon;
 
 namespace Win7Tools
 {
