@@ -1,0 +1,164 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LANBERIO;
+using LANBERIO.CommonTools;
+using Microsoft.Win32;
+using Xunit;
+
+namespace ObviLix.Tests
+{
+    public class ToolsTests
+    {
+        public class ProbeForm : Form
+        {
+            public static ProbeForm Last;
+            public readonly string Made;
+            public ProbeForm() { Made = "none"; Last = this; }
+            public ProbeForm(string s) { Made = "string " + s; Last = this; }
+            public ProbeForm(int n)
+            {
+                if (n < 0) throw new InvalidOperationException("bad");
+                Made = "int"; Last = this;
+                Shown += (o, e) => { DialogResult = DialogResult.OK; };
+            }
+        }
+
+        [Fact]
+        public void JetConnectionStringTakesFileAndTurnsNullPasswordIntoEmpty()
+        {
+            string s = Utility.GetJetConnectionString("a.mdb", null);
+            Assert.Contains("Data Source=a.mdb;", s);
+            Assert.Contains("Jet OLEDB:Database Password=;", s);
+            Assert.Contains("Jet OLEDB:Database Password=pw;", Utility.GetJetConnectionString("a.mdb", "pw"));
+        }
+
+        [Fact]
+        public void ShowDialogHasParameterDisposesItsFormAndGivesAbortOnAFailingConstructor()
+        {
+            Form seen = null;
+            Assert.Equal(DialogResult.OK, Utility.ShowDialogHasParameter(null, typeof(ProbeForm), (f, r) => seen = f, 1));
+            Assert.True(seen.IsDisposed);
+
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (o, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+            timer.Start();
+            try
+            {
+                Assert.Equal(DialogResult.Abort, Utility.ShowDialogHasParameter(null, typeof(ProbeForm), -1));
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CreateObjectPicksTheConstructorByItsArguments()
+        {
+            Assert.Equal("string x", ((ProbeForm)Utility.CreateObject(typeof(ProbeForm), "x")).Made);
+            Assert.Equal("int", ((ProbeForm)Utility.CreateObject(typeof(ProbeForm), 2)).Made);
+            Assert.Equal("none", ((ProbeForm)Utility.InitialData(typeof(ProbeForm))).Made);
+        }
+
+        [Fact]
+        public void LicenceProbesRefuse()
+        {
+            Assert.Equal("无法做某些表!", Assert.Throws<Exception>(() => Utility.PrepareTable3Info(null)).Message);
+            Assert.False(Utility.FindAuth);
+            Assert.False(Utility.CheckModule());
+            Assert.Equal("", Utility.UserInfo);
+        }
+
+        [Fact]
+        public void IsDataTableModifiedSeesAddedModifiedAndDeletedRows()
+        {
+            var dt = new DataTable();
+            dt.Columns.Add("a", typeof(int));
+            dt.Rows.Add(1);
+            dt.Rows.Add(2);
+            Assert.True(Utility.IsDataTableModified(dt));
+            dt.AcceptChanges();
+            Assert.False(Utility.IsDataTableModified(dt));
+            dt.Rows[0]["a"] = 3;
+            Assert.True(Utility.IsDataTableModified(dt));
+            dt.AcceptChanges();
+            dt.Rows[1].Delete();
+            Assert.True(Utility.IsDataTableModified(dt));
+        }
+
+        [Fact]
+        public void ToolStripItemHelperRunsTheClickHandlerAndDisablesThroughTheUpdateHandler()
+        {
+            var helper = new ToolStripItemHelper();
+            var item = new ToolStripButton("保存");
+            var other = new ToolStripButton("保存");
+            int clicks = 0;
+            helper.Add(item, t => false, t => clicks++);
+            helper.Add(other, t => true, t => clicks += 10);
+            item.PerformClick();
+            Assert.Equal(1, clicks);
+            helper.PerformUpdate();
+            Assert.False(item.Enabled);
+            Assert.True(other.Enabled);
+        }
+
+        // The test host's domain has no entry assembly; InterfaceHelper reads the program folder from
+        // it, so an empty program is run in this domain first (the runtime then takes it as the entry).
+        static void RunEmptyProgram(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            var name = new AssemblyName("EmptyProgram");
+            var ab = AppDomain.CurrentDomain.DefineDynamicAssembly(name, System.Reflection.Emit.AssemblyBuilderAccess.Save, folder);
+            var tb = ab.DefineDynamicModule("EmptyProgram", "EmptyProgram.exe").DefineType("P");
+            var main = tb.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
+            main.GetILGenerator().Emit(System.Reflection.Emit.OpCodes.Ret);
+            tb.CreateType();
+            ab.SetEntryPoint(main);
+            ab.Save("EmptyProgram.exe");
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(folder, "EmptyProgram.exe"));
+        }
+
+        [Fact]
+        public void InitalRegistersTheExtensionOnceAndAddToRecentWaitsForIt()
+        {
+            string store = Path.Combine(Path.GetTempPath(), "obvilix-reg-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", store);
+            try
+            {
+                if (Assembly.GetEntryAssembly() == null)
+                    RunEmptyProgram(store);
+                var helper = new Win7Tools.InterfaceHelper();
+                FieldInfo jumpList = typeof(Win7Tools.InterfaceHelper).GetField("jumpList", BindingFlags.NonPublic | BindingFlags.Instance);
+                helper.AddToRecent("a.prj");
+                Assert.Null(jumpList.GetValue(helper));
+
+                helper.Inital(".obvtest");
+                Assert.True(Directory.Exists(Path.Combine(store, "ClassesRoot")));
+                using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@".obvtest\OpenWithProgIds"))
+                    Assert.Equal("", k.GetValue("GARLETORBudget3000"));
+                string folder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+                using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@"GARLETORBudget3000\shell\Open\Command", true))
+                {
+                    Assert.Equal("\"" + folder + "\\GARLETORBudgetLeader.exe\" %1", k.GetValue(""));
+                    k.SetValue("", "kept");
+                }
+                new Win7Tools.InterfaceHelper().Inital(".obvtest");
+                using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@"GARLETORBudget3000\shell\Open\Command"))
+                    Assert.Equal("kept", k.GetValue(""));
+
+                helper.AddToRecent("b.prj");
+                object list = jumpList.GetValue(helper);
+                var recent = (System.Collections.Generic.List<string>)list.GetType().GetField("m_recent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+                Assert.Equal(new[] { "b.prj" }, recent);
+            }
+            finally
+            {
+                if (Directory.Exists(store)) Directory.Delete(store, true);
+            }
+        }
+    }
+}
