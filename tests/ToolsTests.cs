@@ -91,6 +91,22 @@ namespace ObviLix.Tests
         }
 
         [Fact]
+        public void DataRowDataEqualsShowsItsDisplayFieldAndEqualsByItsValueField()
+        {
+            var dt = new DataTable();
+            dt.Columns.Add("IID", typeof(int));
+            dt.Columns.Add("名称", typeof(string));
+            DataRow r1 = dt.Rows.Add(1, "甲"), r2 = dt.Rows.Add(2, "乙");
+            var item = new DataRowDataEquals(r1, TypeCode.Int32, "IID", "名称");
+            Assert.Equal("甲", item.ToString());
+            Assert.Equal(1, item.Value);
+            Assert.True(item.Equals(1));
+            Assert.False(item.Equals(2));
+            Assert.True(item.Equals(new DataRowDataEquals(r1, TypeCode.Int32, "IID", "名称")));
+            Assert.False(item.Equals(new DataRowDataEquals(r2, TypeCode.Int32, "IID", "名称")));
+        }
+
+        [Fact]
         public void ToolStripItemHelperRunsTheClickHandlerAndDisablesThroughTheUpdateHandler()
         {
             var helper = new ToolStripItemHelper();
