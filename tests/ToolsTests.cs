@@ -34,6 +34,20 @@ namespace ObviLix.Tests
             Assert.Contains("Data Source=a.mdb;", s);
             Assert.Contains("Jet OLEDB:Database Password=;", s);
             Assert.Contains("Jet OLEDB:Database Password=pw;", Utility.GetJetConnectionString("a.mdb", "pw"));
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (var db = new OleDbHelper(Utility.GetJetConnectionString(file, null)))
+                {
+                    db.ExecuteNonQuery("Create Table T (A Long)");
+                    db.ExecuteNonQuery("Insert Into T (A) Values (7)");
+                    Assert.Equal(7, db.ExecuteScalar("Select A From T"));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]
