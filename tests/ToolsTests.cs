@@ -34,6 +34,20 @@ namespace ObviLix.Tests
             Assert.Contains("Data Source=a.mdb;", s);
             Assert.Contains("Jet OLEDB:Database Password=;", s);
             Assert.Contains("Jet OLEDB:Database Password=pw;", Utility.GetJetConnectionString("a.mdb", "pw"));
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (var db = new OleDbHelper(Utility.GetJetConnectionString(file, null)))
+                {
+                    db.ExecuteNonQuery("Create Table T (A Long)");
+                    db.ExecuteNonQuery("Insert Into T (A) Values (7)");
+                    Assert.Equal(7, db.ExecuteScalar("Select A From T"));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]
@@ -88,6 +102,22 @@ namespace ObviLix.Tests
             dt.AcceptChanges();
             dt.Rows[1].Delete();
             Assert.True(Utility.IsDataTableModified(dt));
+        }
+
+        [Fact]
+        public void DataRowDataEqualsShowsItsDisplayFieldAndEqualsByItsValueField()
+        {
+            var dt = new DataTable();
+            dt.Columns.Add("IID", typeof(int));
+            dt.Columns.Add("名称", typeof(string));
+            DataRow r1 = dt.Rows.Add(1, "甲"), r2 = dt.Rows.Add(2, "乙");
+            var item = new DataRowDataEquals(r1, TypeCode.Int32, "IID", "名称");
+            Assert.Equal("甲", item.ToString());
+            Assert.Equal(1, item.Value);
+            Assert.True(item.Equals(1));
+            Assert.False(item.Equals(2));
+            Assert.True(item.Equals(new DataRowDataEquals(r1, TypeCode.Int32, "IID", "名称")));
+            Assert.False(item.Equals(new DataRowDataEquals(r2, TypeCode.Int32, "IID", "名称")));
         }
 
         [Fact]
