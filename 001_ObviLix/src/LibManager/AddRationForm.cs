@@ -7,7 +7,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 
 using LANBERIO;
-using GARLETORBudget;
 
 
 namespace ObviLix.LibManager

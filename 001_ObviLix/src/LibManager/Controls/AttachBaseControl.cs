@@ -7,7 +7,6 @@
  * through the virtual hooks.
  */
 using ObviLix.Controls;
-using ObviLix.DbConn.Manager;
 using LANBERIO;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;

@@ -4,7 +4,6 @@
  * it creates the view and hooks focus tracking. PerformData then refilters for the current item
  * and passes the view to the grid. Deletions in the grid go through a Yes/No confirmation.
  */
-using ObviLix.DbConn.Manager;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using System;

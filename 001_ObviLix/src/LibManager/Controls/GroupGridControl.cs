@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using GARLETORBudgetCommon;
-using LanbeRio.CommonTools;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace ObviLix.LibManager.Controls {

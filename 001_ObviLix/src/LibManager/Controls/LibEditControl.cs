@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
-using ObviLix.BaseData;
 using LANBERIO.CommonTools;
-using LANBERIO.ExtendClass;
 using System.Collections.Generic;
 using DevExpress.XtraEditors;
 

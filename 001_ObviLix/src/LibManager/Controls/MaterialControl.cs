@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using LANBERIO;
-using ObviLix.Common;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
