@@ -57,8 +57,9 @@ namespace ObviLix.Tests
             Assert.Equal(DialogResult.OK, Utility.ShowDialogHasParameter(null, typeof(ProbeForm), (f, r) => seen = f, 1));
             Assert.True(seen.IsDisposed);
 
+            // Mono's message box is a form; the reported failure's box is closed when it shows.
             var timer = new Timer { Interval = 300 };
-            timer.Tick += (o, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+            timer.Tick += (o, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToList()) f.Close(); };
             timer.Start();
             try
             {
