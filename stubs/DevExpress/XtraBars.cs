@@ -282,7 +282,10 @@ namespace DevExpress.XtraBars
                 }
                 group.Add( view );
                 if ( view.Alignment == ToolStripItemAlignment.Right )
+                {
+                    group.Reverse();
                     right.InsertRange( 0, group );
+                }
                 else
                     foreach ( ToolStripItem t in group ) target.Add( t );
             }
