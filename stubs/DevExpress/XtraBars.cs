@@ -167,7 +167,23 @@ namespace DevExpress.XtraBars
         RepositoryItem edit;
         public event EventHandler EditValueChanged;
 
-        public RepositoryItem Edit { get { return edit; } set { edit = value; } }
+        /// <summary>Setting it after the item was placed rebuilds its views with the new editor.</summary>
+        public RepositoryItem Edit
+        {
+            get { return edit; }
+            set
+            {
+                edit = value;
+                List<KeyValuePair<LinkPersistInfo, ToolStripItem>> old = new List<KeyValuePair<LinkPersistInfo, ToolStripItem>>( Views );
+                Views.Clear();
+                foreach ( KeyValuePair<LinkPersistInfo, ToolStripItem> kv in old )
+                {
+                    if ( kv.Key.Owner != null )
+                        kv.Key.Owner.Refresh();
+                    kv.Value.Dispose();
+                }
+            }
+        }
 
         public object EditValue
         {
@@ -262,6 +278,7 @@ namespace DevExpress.XtraBars
         public int Add( LinkPersistInfo info ) { links.Add( info ); info.Owner = this; changed(); return links.Count - 1; }
         public void AddRange( LinkPersistInfo[] infos ) { foreach ( LinkPersistInfo i in infos ) { links.Add( i ); i.Owner = this; } changed(); }
         public IEnumerator GetEnumerator() { return links.GetEnumerator(); }
+        internal void Refresh() { changed(); }
 
         /// <summary>Puts the views of the links into a ToolStrip item list (right-aligned ones in reverse, so they keep their order).</summary>
         internal void Fill( ToolStripItemCollection target, bool inMenu )
