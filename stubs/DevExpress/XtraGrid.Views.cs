@@ -339,7 +339,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (editor == ed && CellValueChanging != null)
                     CellValueChanging(this, new CellValueChangedEventArgs(h, col, ed.EditValue));
             };
-            ed.KeyDown += delegate(object s, KeyEventArgs e)
+            HookEditorKeys(ed, delegate(object s, KeyEventArgs e)
             {
                 if (e.KeyCode == Keys.Escape) { HideEditor(); surface.Focus(); e.Handled = true; }
                 else if (e.KeyCode == Keys.Enter)
@@ -349,7 +349,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     if (optionsNavigation.EnterMoveNextColumn) MoveNextColumn();
                     e.Handled = true;
                 }
-            };
+            });
             ed.Validated += delegate { if (editor == ed) CloseEditor(); };
             editor = ed;
             editColumn = col;
@@ -361,6 +361,17 @@ namespace DevExpress.XtraGrid.Views.Base
                 surface.Controls.Add(ed);
                 ed.Focus();
             }
+        }
+
+        /// <summary>Enter and Escape typed anywhere inside the editor (its inner box has the focus) close it.</summary>
+        private static void HookEditorKeys(Control c, KeyEventHandler handler)
+        {
+            c.PreviewKeyDown += delegate(object s, PreviewKeyDownEventArgs e)
+            {
+                if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape) e.IsInputKey = true;
+            };
+            c.KeyDown += handler;
+            foreach (Control child in c.Controls) HookEditorKeys(child, handler);
         }
 
         /// <summary>Drops the open editor without posting its value.</summary>
