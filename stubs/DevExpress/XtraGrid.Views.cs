@@ -330,7 +330,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (row == null || !row.Table.Columns.Contains(col.FieldName)) return;
             focusedColumn = col;
             int h = focused;
-            BaseEdit ed = EditorFor(h, col).CreateEditor();
+            RepositoryItem item = EditorFor(h, col);
+            if (item.ReadOnly || !item.Enabled) return;
+            BaseEdit ed = item.CreateEditor();
             if (ed == null) return;
             object v = row[col.FieldName];
             ed.EditValue = v is DBNull ? null : v;
