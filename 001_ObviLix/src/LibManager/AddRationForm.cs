@@ -7,12 +7,11 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 
 using LANBERIO;
-using GARLETORBudget;
 
 
 namespace ObviLix.LibManager
 {
-    internal sealed partial class AddRationForm : Controls.BaseForm
+    internal sealed partial class AddRationForm : ObviLix.Controls.BaseForm
     {
         DataTable m_dt, m_dtRation;
 
