@@ -134,7 +134,7 @@ namespace ObviLix.Tests
                 using (DataTable dt = h.GetDataTable("Select * From M_定额库名表 Order By IID"))
                 {
                     Assert.Equal(1, dt.Rows[0]["IID"]);
-                    Assert.Equal(true, dt.Rows[0]["系统标志"]);
+                    Assert.Equal(false, dt.Rows[0]["系统标志"]);
                 }
                 Assert.Equal("888888", h.ExecuteScalar("Select 密码 From B_密码表 Where IID=1"));
                 Assert.IsType<decimal>(h.ExecuteScalar("Select 费率值 From S_费率表 Where 费率库ID=1 And 名称='材料运输保险费'"));

@@ -43,13 +43,13 @@ Create Table T_拆扩更系数表 (IID Counter Primary Key, 标志 Text(2), 起�
 Create Table B_密码表 (IID Long Primary Key, 密码 Text(100));
 -- 保存的查询：清单库的清单定额，带定额名称与单位（定额库1）
 Create Procedure sp_Get清单定额 ([库ID] Long) As Select A.*,B.条目名称 As 定额名称,B.单位 From Z_标准工程量清单定额表 A Left Join Z_标准定额表 B On A.定额编号=B.定额编号 And B.定额库ID=1 Where A.工程量清单库ID=[库ID] Order By A.IID;
--- 初始数据：各系统库 IID=1
-Insert Into M_定额库名表 (IID,名称,系统标志,创建人ID,索引,备注) Values (1,'标准定额库',1,0,0,'');
-Insert Into M_材料库名表 (IID,名称,系统标志) Values (1,'标准材料库',1);
-Insert Into M_机械库名表 (IID,名称,系统标志) Values (1,'标准机械库',1);
-Insert Into M_设备库名表 (IID,名称,系统标志) Values (1,'标准设备库',1);
-Insert Into M_仪器仪表库名表 (IID,名称,系统标志) Values (1,'标准仪器仪表库',1);
-Insert Into M_工程量清单库名表 (IID,名称,系统标志) Values (1,'标准工程量清单库',1);
+-- 初始数据：各库 IID=1（可编辑，非系统库）
+Insert Into M_定额库名表 (IID,名称,系统标志,创建人ID,索引,备注) Values (1,'标准定额库',0,0,0,'');
+Insert Into M_材料库名表 (IID,名称,系统标志) Values (1,'标准材料库',0);
+Insert Into M_机械库名表 (IID,名称,系统标志) Values (1,'标准机械库',0);
+Insert Into M_设备库名表 (IID,名称,系统标志) Values (1,'标准设备库',0);
+Insert Into M_仪器仪表库名表 (IID,名称,系统标志) Values (1,'标准仪器仪表库',0);
+Insert Into M_工程量清单库名表 (IID,名称,系统标志) Values (1,'标准工程量清单库',0);
 -- 初始密码（PasswordForm 的初始密码，不编码保存）
 Insert Into B_密码表 (IID,密码) Values (1,'888888');
 -- 材料主类（与材料运杂费的基数同名）及材料库1的小类

@@ -102,7 +102,7 @@ namespace System.Data.OleDb
         /// <summary>The text of a saved query with each [parameter] replaced by the argument in its place.</summary>
         private string SavedQuery(string name, string args)
         {
-            using (SqliteCommand cmd = new SqliteCommand("Select Params,SQL From MSysProcedures Where Name=?", m_con.m_con, m_cmd.Transaction))
+            using (SqliteCommand cmd = new SqliteCommand("Select Params,SQL From MSysProcedures Where Name=? Collate NoCase", m_con.m_con, m_cmd.Transaction))
             {
                 cmd.Parameters.Add(new SqliteParameter { Value = name.Trim('[', ']') });
                 using (SqliteDataReader r = cmd.ExecuteReader())
