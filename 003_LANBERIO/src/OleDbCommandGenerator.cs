@@ -157,6 +157,15 @@ namespace LANBERIO
                 if (dr.RowState != DataRowState.Deleted)
                     rows.Add(dr);
             }
+            if (bAutoReplaceAutoInc && m_strAutoIncField != null)
+            {
+                // 先把自增字段换成比所有值都小的负数（经关系级联到子表），写回的新值就不会与未插入的行相同
+                int n = 0;
+                foreach (DataRow dr in rows)
+                    n = Math.Min(n, Convert.ToInt32(dr[m_strAutoIncField]));
+                foreach (DataRow dr in rows)
+                    dr[m_strAutoIncField] = --n;
+            }
             foreach (DataRow dr in rows)
                 Execute(dr, tr.Connection, tr, bAutoReplaceAutoInc, false, DataRowState.Added);
             if (bAcceptChanges)
