@@ -136,7 +136,7 @@ namespace ObviLix.Tests
                     Assert.Equal(1, dt.Rows[0]["IID"]);
                     Assert.Equal(false, dt.Rows[0]["系统标志"]);
                 }
-                Assert.Equal("888888", h.ExecuteScalar("Select 密码 From B_密码表 Where IID=1"));
+                Assert.Equal(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes("888888")), h.ExecuteScalar("Select 密码 From B_密码表 Where IID=1"));
                 Assert.IsType<decimal>(h.ExecuteScalar("Select 费率值 From S_费率表 Where 费率库ID=1 And 名称='材料运输保险费'"));
                 Assert.Equal(6, h.ExecuteScalar("Select Count(*) From T_材料主类表"));
                 using (DataTable dt = h.GetDataTable("Exec sp_Get清单定额 1"))

@@ -50,8 +50,8 @@ Insert Into M_机械库名表 (IID,名称,系统标志) Values (1,'标准机械�
 Insert Into M_设备库名表 (IID,名称,系统标志) Values (1,'标准设备库',0);
 Insert Into M_仪器仪表库名表 (IID,名称,系统标志) Values (1,'标准仪器仪表库',0);
 Insert Into M_工程量清单库名表 (IID,名称,系统标志) Values (1,'标准工程量清单库',0);
--- 初始密码（PasswordForm 的初始密码，不编码保存）
-Insert Into B_密码表 (IID,密码) Values (1,'888888');
+-- 初始密码 888888，按 InputPasswordForm 比较的形式（Base64）保存；PasswordForm 对非 "888888" 的值也按 Base64 比较
+Insert Into B_密码表 (IID,密码) Values (1,'ODg4ODg4');
 -- 材料主类（与材料运杂费的基数同名）及材料库1的小类
 Insert Into T_材料主类表 (IID,类别名称,排序) Values (1,'光缆',1);
 Insert Into T_材料主类表 (IID,类别名称,排序) Values (2,'电缆',2);
