@@ -3,6 +3,7 @@
 // @@IDENTITY, Counter/AutoIncrement columns, Create Procedure / Exec of saved queries, and
 // Set IDENTITY_INSERT (accepted and ignored: explicit values go into an AutoNumber anyway).
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -146,7 +147,7 @@ namespace System.Data.OleDb
         private string[] m_names;
         private Type[] m_types;
         private DataTable m_schema;
-        private Collections.Generic.List<object[]> m_rows = new Collections.Generic.List<object[]>();
+        private List<object[]> m_rows = new List<object[]>();
         private int m_nRow = -1;
         private int m_nRecordsAffected;
 
