@@ -1,0 +1,349 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraTab;
+using LANBERIO;
+using LANBERIO.CommonTools;
+using ObviLix.Controls;
+using ObviLix.LibManager;
+using ObviLix.Maintenance;
+using Xunit;
+
+namespace ObviLix.Tests
+{
+    /// <summary>
+    /// The maintenance dialogs' own OnOK/handlers on a library file made from the shipped schema.
+    /// </summary>
+    [Collection("library database")]
+    public class MaintenanceTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly string m_file = Path.Combine(Path.GetTempPath(), "maint-" + Guid.NewGuid().ToString("N") + ".mdb");
+
+        public MaintenanceTests()
+        {
+            DataFile.Create(m_file, DataFile.LibrarySchema);
+            FeeQuery.DBHelper = new OleDbHelper(Utility.GetJetConnectionString(m_file));
+            ClearCache();
+        }
+
+        public void Dispose()
+        {
+            FeeQuery.DBHelper.Dispose();
+            ClearCache();
+            File.Delete(m_file);
+        }
+
+        private static void ClearCache()
+        {
+            ((IDictionary)typeof(CommonTable).GetField("s_tables", Any).GetValue(null)).Clear();
+        }
+
+        private static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, Any);
+                if (fi != null) return (T)fi.GetValue(o);
+            }
+            throw new MissingMemberException(name);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo mi = t.GetMethod(name, Any, null, args.Select(a => a.GetType()).ToArray(), null);
+                if (mi != null) return mi.Invoke(o, args);
+            }
+            throw new MissingMethodException(name);
+        }
+
+        private static bool OnOK(Form f) { return (bool)Call(f, "OnOK"); }
+
+        private static void Load(Form f, string handler) { Call(f, handler, f, EventArgs.Empty); }
+
+        private static DataTable Query(string sql) { return FeeQuery.DBHelper.GetDataTable(sql); }
+
+        /// <summary>Runs act from a timer on the first shown T (a modal dialog or a message box) that matches.</summary>
+        private static Timer Answer<T>(Action<T> act, Func<T, bool> match = null) where T : Form
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && (match == null || match(x)));
+                if (f == null) return;
+                timer.Stop();
+                act(f);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static Timer AnswerBox(DialogResult result)
+        {
+            return Answer<Form>(f => f.DialogResult = result, f => f.GetType().DeclaringType == typeof(MessageBox));
+        }
+
+        private static bool Refused(CancelEventHandler handler, string text)
+        {
+            using (TextEdit edit = new TextEdit())
+            {
+                edit.Text = text;
+                CancelEventArgs e = new CancelEventArgs();
+                handler(edit, e);
+                return e.Cancel;
+            }
+        }
+
+        private static CancelEventHandler Handler(object o, string name)
+        {
+            return (CancelEventHandler)Delegate.CreateDelegate(typeof(CancelEventHandler), o, name);
+        }
+
+        [Fact]
+        public void PasswordChangeRefusesWrongOldOrUnequalConfirmationThenStoresAndResets()
+        {
+            string stored = (string)FeeQuery.DBHelper.ExecuteScalar("Select 密码 From B_密码表 Where IID=1");
+            using (PasswordForm f = new PasswordForm(stored, FeeQuery.DBHelper))
+            {
+                TextEdit old = Get<TextEdit>(f, "textEdit旧密码"), pwd = Get<TextEdit>(f, "textEdit新密码"), confirm = Get<TextEdit>(f, "textEdit确认新密码");
+                old.Text = "123456"; pwd.Text = confirm.Text = "abc";
+                Assert.False(OnOK(f));
+                Assert.Equal("原有密码输入不正确", old.ErrorText);
+                old.Text = "888888"; confirm.Text = "abd";
+                Assert.False(OnOK(f));
+                Assert.Equal("两次密码输入不一致", pwd.ErrorText);
+                confirm.Text = "abc";
+                Assert.True(OnOK(f));
+                Assert.Equal(Convert.ToBase64String(Encoding.Default.GetBytes("abc")), f.Password);
+            }
+            string changed = (string)FeeQuery.DBHelper.ExecuteScalar("Select 密码 From B_密码表 Where IID=1");
+            Assert.Equal(Convert.ToBase64String(Encoding.Default.GetBytes("abc")), changed);
+            using (PasswordForm f = new PasswordForm(changed, FeeQuery.DBHelper))
+            {
+                Get<CheckEdit>(f, "checkEdit1").Checked = true;
+                Assert.True(OnOK(f));
+            }
+            Assert.Equal("888888", FeeQuery.DBHelper.ExecuteScalar("Select 密码 From B_密码表 Where IID=1"));
+        }
+
+        [Fact]
+        public void ManagePasswordPromptTakesTheInitialPasswordAsSeededAndAsReset()
+        {
+            foreach (string stored in new[] { null, "888888" })
+            {
+                if (stored != null)
+                    FeeQuery.Query(FeeQuery.DBHelper, "Update B_密码表 Set 密码=? Where IID=1", stored);
+                using (Answer<InputPasswordForm>(f => { Get<TextEdit>(f, "textEdit密码").Text = "888888"; Get<SimpleButton>(f, "simpleButtonOK").PerformClick(); }))
+                {
+                    Assert.True(LibManagerTool.CheckManagePassword());
+                }
+            }
+        }
+
+        [Fact]
+        public void CurrencyDialogCancelDropsAndOkSavesRowsRefusingAnEmptyName()
+        {
+            Action<MoneyExchangeRateForm> edit = delegate(MoneyExchangeRateForm f)
+            {
+                DataTable dt = CommonTable.T_货币名称表;
+                dt.Rows[0]["人民币兑换费率"] = 7.1m;
+                DataRow dr = dt.NewRow();
+                dr["外币名称"] = "欧元";
+                dt.Rows.Add(dr);
+            };
+            using (MoneyExchangeRateForm f = new MoneyExchangeRateForm())
+            {
+                Assert.True(Refused(Handler(f, "repositoryItemTextEdit1_Validating"), ""));
+                using (Answer<MoneyExchangeRateForm>(x => { edit(x); Get<SimpleButton>(x, "simpleButtonCancel").PerformClick(); }))
+                {
+                    Assert.Equal(DialogResult.Cancel, f.ShowDialog());
+                }
+            }
+            Assert.Equal(1, CommonTable.T_货币名称表.Rows.Count);
+            using (MoneyExchangeRateForm f = new MoneyExchangeRateForm())
+            using (Answer<MoneyExchangeRateForm>(x => { edit(x); Get<SimpleButton>(x, "simpleButtonOK").PerformClick(); }))
+            {
+                Assert.Equal(DialogResult.OK, f.ShowDialog());
+            }
+            DataTable saved = Query("Select 外币名称, 美元兑换费率, 人民币兑换费率 From T_货币名称表 Order By IID");
+            Assert.Equal(new object[] { "美元", 1m, 7.1m }, saved.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "欧元", 1m, 1m }, saved.Rows[1].ItemArray);
+        }
+
+        [Fact]
+        public void RationRangeDialogSavesTheRowsOfItsTypeAndShowsThemAgain()
+        {
+            using (RationRangeForm f = new RationRangeForm { RationRangeType = RationRangeTypeEnum.夜间施工增加费 })
+            {
+                Load(f, "RationRangeBaseForm_Load");
+                DataView dv = (DataView)Get<RationRangeControl>(f, "rationRangeControl1").DataSource;
+                foreach (string code in new[] { "TXL1", "TXL2" })
+                {
+                    DataRowView r = dv.AddNew();
+                    r["起始定额编号"] = code + "-001";
+                    r["终止定额编号"] = code + "-009";
+                    r.EndEdit();
+                }
+                Assert.True(OnOK(f));
+            }
+            Assert.Equal(2, Query("Select * From T_表三甲特殊取费定额范围表 Where 类别='夜间施工增加费' And 起始定额编号 Like 'TXL_-001'").Rows.Count);
+            ClearCache();
+            using (RationRangeForm f = new RationRangeForm { RationRangeType = RationRangeTypeEnum.夜间施工增加费 })
+            {
+                Load(f, "RationRangeBaseForm_Load");
+                Assert.Equal(2, ((DataView)Get<RationRangeControl>(f, "rationRangeControl1").DataSource).Count);
+            }
+        }
+
+        [Fact]
+        public void CostMarkerRangesResetOnFirstLoadThenSaveAllThreeTabs()
+        {
+            using (CalCostMarkerRationForm f = new CalCostMarkerRationForm())
+            {
+                Load(f, "CalCostMarkerRationForm_Load");
+                DataTable pipe = (DataTable)Get<RationRangeControl>(f, "rationRangeControl1").DataSource;
+                DataTable cable = (DataTable)Get<RationRangeControl>(f, "rationRangeControl2").DataSource;
+                Assert.Equal(new object[] { "TGD2-042", "TGD2-086ZZZZ" }, new[] { pipe.Rows[0]["起始定额编号"], pipe.Rows[0]["终止定额编号"] });
+                pipe.Rows[0]["终止定额编号"] = "TGD2-090";
+                DataRow dr = cable.NewRow();
+                dr["起始定额编号"] = "TXL5-001";
+                dr["终止定额编号"] = "TXL5-009";
+                cable.Rows.Add(dr);
+                Assert.True(OnOK(f));
+            }
+            Assert.Equal(0, Query("Select * From S_造价指标定额范围表 Where IID=1").Rows.Count);
+            Assert.Equal(1, Query("Select * From S_造价指标定额范围表 Where 类别='管道' And 终止定额编号='TGD2-090'").Rows.Count);
+            Assert.Equal(1, Query("Select * From S_造价指标定额范围表 Where 类别='电缆' And 起始定额编号='TXL5-001'").Rows.Count);
+        }
+
+        [Fact]
+        public void CoefficientRowsGetTheirTabDefaultsRefuseEmptyCodesAndSave()
+        {
+            using (新拆更扩系数Form f = new 新拆更扩系数Form())
+            {
+                f.Show();
+                foreach (string tab in new[] { "1", "4" })
+                {
+                    Get<XtraTabControl>(f, "xtraTabControl1").SelectedTabPage = Get<XtraTabPage>(f, "xtraTabPage" + tab);
+                    object control = Get<object>(f, "新拆更扩系数Control" + tab);
+                    Assert.True(Refused(Handler(control, "repositoryItemTextEdit编号_Validating"), " "));
+                    ColumnView view = Get<ColumnView>(control, "bandedGridView1");
+                    typeof(ColumnView).GetMethod("StartNewRow", Any).Invoke(view, null);
+                    DataRow dr = view.GetDataRow(view.FocusedRowHandle);
+                    dr["起始编号"] = "TSD1-001";
+                    dr["终止编号"] = "TSD1-050";
+                    view.CloseEditor();
+                }
+                Assert.True(OnOK(f));
+                f.Hide();
+            }
+            DataTable saved = Query("Select 标志, 起始编号, 人工系数, 材料系数 From T_拆扩更系数表 Order By 标志");
+            Assert.Equal(new object[] { "CB", "TSD1-001", 0.5m, 0m }, saved.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "KJ", "TSD1-001", 1.1m, 1m }, saved.Rows[1].ItemArray);
+        }
+
+        [Fact]
+        public void ImportRateLibrarySavesOnSwitchWhenAnsweredYesAndOnOk()
+        {
+            FeeQuery.DBHelper.ExecuteNonQuery("Insert Into F_引进费率库 (表格ID,费率库ID,费用名称,费率,取费标志,立即数标志,备注) Values (5,1,'杂费',2,'FOB',0,'')");
+            using (引进工程费率库Form f = new 引进工程费率库Form())
+            {
+                f.Show();
+                ImportGridControl grid = Get<ImportGridControl>(f, "importGridControl1");
+                DataTable dt = Get<DataTable>(grid, "m_dt");
+                Assert.Equal(6, dt.Rows.Count);
+                dt.Select("费用名称='关税'")[0]["费率"] = 7.5m;
+                using (AnswerBox(DialogResult.Yes))
+                {
+                    Get<ComboBoxEdit>(f, "comboBoxEdit1").SelectedIndex = 1;
+                }
+                dt = Get<DataTable>(grid, "m_dt");
+                dt.Rows[0]["费率"] = 3m;
+                Assert.True(OnOK(f));
+                f.Hide();
+            }
+            Assert.Equal(7.5m, FeeQuery.DBHelper.ExecuteScalar("Select 费率 From F_引进费率库 Where 费用名称='关税'"));
+            Assert.Equal(3m, FeeQuery.DBHelper.ExecuteScalar("Select 费率 From F_引进费率库 Where 费用名称='杂费'"));
+        }
+
+        [Fact]
+        public void TemplateNameMustBeGivenAndUnlikeAnotherTemplates()
+        {
+            FeeQuery.DBHelper.ExecuteNonQuery("Insert Into T_工程模板表 (名称, 向导说明) Values ('线路', '')");
+            DataTable dt = Query("Select IID, 名称, 向导说明 From T_工程模板表");
+            int nID = (int)dt.Rows[0]["IID"];
+            using (工程模板基本信息Form f = new 工程模板基本信息Form(dt, 0, null))
+            {
+                CancelEventHandler validating = Handler(f, "textEdit2_Validating");
+                TextEdit name = Get<TextEdit>(f, "textEdit2");
+                foreach (string text in new[] { " ", "线路" })
+                {
+                    name.Text = text;
+                    CancelEventArgs e = new CancelEventArgs();
+                    validating(name, e);
+                    Assert.True(e.Cancel);
+                }
+                Assert.Equal("已有相同工程模板名称存在", name.ErrorText);
+            }
+            using (工程模板基本信息Form f = new 工程模板基本信息Form(dt, nID, "线路"))
+            {
+                Load(f, "工程模板基本信息Form_Load");
+                TextEdit name = Get<TextEdit>(f, "textEdit2");
+                Assert.Equal("线路", name.Text);
+                CancelEventArgs e = new CancelEventArgs();
+                Handler(f, "textEdit2_Validating")(name, e);
+                Assert.False(e.Cancel);
+            }
+        }
+
+        [Fact]
+        public void ControlGridColumnLayoutIsKeptFromDisposeToTheNextLoad()
+        {
+            using (Form host = new Form())
+            {
+                ImportGridControl grid = new ImportGridControl();
+                host.Controls.Add(grid);
+                host.Show();
+                Get<GridColumn>(grid, "col费率").Width = 123;
+                grid.Dispose();
+                grid = new ImportGridControl();
+                host.Controls.Add(grid);
+                Assert.Equal(123, Get<GridColumn>(grid, "col费率").Width);
+                host.Hide();
+            }
+        }
+
+        [Fact]
+        public void ExcelRelationMapsTitlesByDescriptionOrSavedSetting()
+        {
+            using (ExcelRelationControl c = new ExcelRelationControl())
+            {
+                string header = c.ConfigHeader = Guid.NewGuid().ToString("N");
+                c.SetDesDescriptions("名称", "数量");
+                CommonTable.SetConfigValue(header + "_qty", "数量");
+                DataTable excel = new DataTable();
+                excel.Columns.Add("名称");
+                excel.Columns.Add("qty");
+                excel.Columns.Add("其它");
+                c.Re构建Excel关系表(excel);
+                Assert.Equal(new[] { "名称", "数量", "" }, c.ExcelRelationDataTable.Rows.Cast<DataRow>().Select(r => (string)r["工程字段"]));
+                CommonTable.SetConfigValue(header + "_其它", "名称");
+                c.ExcelRelationDataTable.Rows[1]["工程字段"] = "名称";
+                CommonTable.SetConfigValue(header + "_qty", "");
+                c.ChangeExcelRelationInfo();
+                Assert.Equal(new[] { "名称", "", "名称" }, c.ExcelRelationDataTable.Rows.Cast<DataRow>().Select(r => (string)r["工程字段"]));
+            }
+        }
+    }
+}
