@@ -139,7 +139,7 @@ namespace ObviLix.Tests
 
         // The test host's domain has no entry assembly; InterfaceHelper reads the program folder from
         // it, so an empty program is run in this domain first (the runtime then takes it as the entry).
-        static void RunEmptyProgram(string folder)
+        internal static void RunEmptyProgram(string folder)
         {
             Directory.CreateDirectory(folder);
             var name = new AssemblyName("EmptyProgram");
