@@ -76,7 +76,7 @@ namespace ObviLix.Assist
             b.Combo.Items.BeginUpdate();
             try
             {
-                ClearItems(b.Combo);
+                b.Combo.Items.Clear();
                 foreach (DataRowView drv in b.View)
                     b.Combo.Items.Add(new DataRowDataEquals(drv.Row, tc, b.ValueField, b.DisplayField));
             }
