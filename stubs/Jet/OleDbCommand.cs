@@ -96,6 +96,8 @@ namespace System.Data.OleDb
                 sql = "Create Table " + m.Groups[2].Value + " As Select " + m.Groups[1].Value + " " + m.Groups[3].Value;
             if (Regex.IsMatch(sql, @"^(Create|Alter)\s+Table\s", RO))
                 sql = Regex.Replace(sql, @"\b(Counter|AutoIncrement)(\s*\(\s*\d+\s*,\s*\d+\s*\))?(\s+Primary\s+Key)?", "INTEGER PRIMARY KEY AUTOINCREMENT", RO);
+            // Jet sums a Currency column to Currency (Decimal), also when the total is whole.
+            sql = Regex.Replace(sql, @"\bSum\s*\(", "Sum(1.0*", RO);
             m_cmd.CommandText = Regex.Replace(sql, "@@IDENTITY", "last_insert_rowid()", RO);
             return true;
         }
