@@ -26,6 +26,7 @@ namespace ObviLix.Tests
         public PluginTests()
         {
             Directory.CreateDirectory(m_dir);
+            MenuPlugin.MainForm = null;
         }
 
         public void Dispose()
