@@ -957,7 +957,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                     col.Width = Math.Max(c.Width, 5);
                     col.SortMode = DataGridViewColumnSortMode.Programmatic;
                     Columns.Add(col);
-                    col.Frozen = c.Fixed == FixedStyle.Left;
+                    // Mono lays out a filled grid wrongly around a frozen column; a filled grid does not scroll sideways anyway
+                    col.Frozen = c.Fixed == FixedStyle.Left && !(Grid != null && Grid.OptionsView.ColumnAutoWidth);
                     if (col.Frozen) col.AutoSizeMode = DataGridViewAutoSizeColumnMode.None; // a frozen column cannot fill
                     int si = view.SortedColumns.List.IndexOf(c);
                     if (si >= 0) col.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
