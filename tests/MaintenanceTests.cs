@@ -209,6 +209,10 @@ namespace ObviLix.Tests
         [Fact]
         public void CostMarkerRangesResetOnFirstLoadThenSaveAllThreeTabs()
         {
+            FeeQuery.DBHelper.ExecuteNonQuery("Insert Into M_定额库名表 (IID,名称,系统标志) Values (2,'标准扩展定额库',0)");
+            FeeQuery.DBHelper.ExecuteNonQuery("Insert Into Z_标准定额表 (定额编号,定额库ID,小节ID,条目名称) Values ('TGD2-046',2,0,'管道')");
+            FeeQuery.DBHelper.ExecuteNonQuery("Insert Into Z_标准定额表 (定额编号,定额库ID,小节ID,条目名称) Values ('TGD2-061',2,0,'敷设管道 6孔')");
+            CommonTable.ClearLibDataTable(ViewEnum.E_Ration, 2);
             using (CalCostMarkerRationForm f = new CalCostMarkerRationForm())
             {
                 Load(f, "CalCostMarkerRationForm_Load");
@@ -223,6 +227,7 @@ namespace ObviLix.Tests
                 Assert.True(OnOK(f));
             }
             Assert.Equal(0, Query("Select * From S_造价指标定额范围表 Where IID=1").Rows.Count);
+            Assert.Equal(new object[] { 12m, 6m }, Query("Select 技术参数 From Z_标准定额表 Where 定额库ID=2 Order By 定额编号").Rows.Cast<DataRow>().Select(r => r[0]));
             Assert.Equal(1, Query("Select * From S_造价指标定额范围表 Where 类别='管道' And 终止定额编号='TGD2-090'").Rows.Count);
             Assert.Equal(1, Query("Select * From S_造价指标定额范围表 Where 类别='电缆' And 起始定额编号='TXL5-001'").Rows.Count);
         }
