@@ -346,6 +346,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (e.KeyCode == Keys.Escape) { HideEditor(); surface.Focus(); e.Handled = true; }
                 else if (e.KeyCode == Keys.Enter)
                 {
+                    // Enter closes the editor without a focus change, so the editor's own check runs here
+                    CancelEventArgs ce = new CancelEventArgs();
+                    ed.Properties.RaiseValidating(ed, ce);
+                    e.Handled = true;
+                    if (ce.Cancel) return;
                     CloseEditor();
                     surface.Focus();
                     if (optionsNavigation.EnterMoveNextColumn) MoveNextColumn();
