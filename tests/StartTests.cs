@@ -15,8 +15,7 @@ namespace ObviLix.Tests
         [Fact]
         public void StartOpensTheDataFileAndCreatesTheHelperThePluginsAndOneEntryPerScreen()
         {
-            string store = Path.Combine(Path.GetTempPath(), "obvilix-start-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", store);
+            string store = ToolsTests.RegistryStore;
             string file = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "Library.mdb");
             File.Delete(file);
             try
@@ -41,7 +40,7 @@ namespace ObviLix.Tests
                 FeeQuery.DBHelper.Dispose();
                 FeeQuery.DBHelper = null;
                 File.Delete(file);
-                if (Directory.Exists(store)) Directory.Delete(store, true);
+                MenuPlugin.MainForm = null;
             }
         }
     }

@@ -153,43 +153,45 @@ namespace ObviLix.Tests
             AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(folder, "EmptyProgram.exe"));
         }
 
-        [Fact]
-        public void InitalRegistersTheExtensionOnceAndAddToRecentWaitsForIt()
+        // Mono reads MONO_REGISTRY_PATH once, at the first registry call: one temporary store serves every test.
+        internal static readonly string RegistryStore = UseTestRegistry();
+
+        static string UseTestRegistry()
         {
             string store = Path.Combine(Path.GetTempPath(), "obvilix-reg-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", store);
-            try
-            {
-                if (Assembly.GetEntryAssembly() == null)
-                    RunEmptyProgram(store);
-                var helper = new Win7Tools.InterfaceHelper();
-                FieldInfo jumpList = typeof(Win7Tools.InterfaceHelper).GetField("jumpList", BindingFlags.NonPublic | BindingFlags.Instance);
-                helper.AddToRecent("a.prj");
-                Assert.Null(jumpList.GetValue(helper));
+            return store;
+        }
 
-                helper.Inital(".obvtest");
-                Assert.True(Directory.Exists(Path.Combine(store, "ClassesRoot")));
-                using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@".obvtest\OpenWithProgIds"))
-                    Assert.Equal("", k.GetValue("GARLETORBudget3000"));
-                string folder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
-                using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@"GARLETORBudget3000\shell\Open\Command", true))
-                {
-                    Assert.Equal("\"" + folder + "\\GARLETORBudgetLeader.exe\" %1", k.GetValue(""));
-                    k.SetValue("", "kept");
-                }
-                new Win7Tools.InterfaceHelper().Inital(".obvtest");
-                using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@"GARLETORBudget3000\shell\Open\Command"))
-                    Assert.Equal("kept", k.GetValue(""));
+        [Fact]
+        public void InitalRegistersTheExtensionOnceAndAddToRecentWaitsForIt()
+        {
+            string store = RegistryStore;
+            if (Assembly.GetEntryAssembly() == null)
+                RunEmptyProgram(store);
+            var helper = new Win7Tools.InterfaceHelper();
+            FieldInfo jumpList = typeof(Win7Tools.InterfaceHelper).GetField("jumpList", BindingFlags.NonPublic | BindingFlags.Instance);
+            helper.AddToRecent("a.prj");
+            Assert.Null(jumpList.GetValue(helper));
 
-                helper.AddToRecent("b.prj");
-                object list = jumpList.GetValue(helper);
-                var recent = (System.Collections.Generic.List<string>)list.GetType().GetField("m_recent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
-                Assert.Equal(new[] { "b.prj" }, recent);
-            }
-            finally
+            helper.Inital(".obvtest");
+            Assert.True(Directory.Exists(Path.Combine(store, "ClassesRoot")));
+            using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@".obvtest\OpenWithProgIds"))
+                Assert.Equal("", k.GetValue("GARLETORBudget3000"));
+            string folder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@"GARLETORBudget3000\shell\Open\Command", true))
             {
-                if (Directory.Exists(store)) Directory.Delete(store, true);
+                Assert.Equal("\"" + folder + "\\GARLETORBudgetLeader.exe\" %1", k.GetValue(""));
+                k.SetValue("", "kept");
             }
+            new Win7Tools.InterfaceHelper().Inital(".obvtest");
+            using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@"GARLETORBudget3000\shell\Open\Command"))
+                Assert.Equal("kept", k.GetValue(""));
+
+            helper.AddToRecent("b.prj");
+            object list = jumpList.GetValue(helper);
+            var recent = (System.Collections.Generic.List<string>)list.GetType().GetField("m_recent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
+            Assert.Equal(new[] { "b.prj" }, recent);
         }
     }
 }
