@@ -938,6 +938,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             try
             {
                 CurrentCell = null;
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
                 Rows.Clear();
                 Columns.Clear();
                 List<GridColumn> list = new List<GridColumn>(view.VisibleColumns);
@@ -963,7 +964,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
                 GridView gv = Grid;
                 MultiSelect = gv != null && gv.OptionsSelection.MultiSelect;
-                AutoSizeColumnsMode = gv != null && gv.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                // A DataGridView cannot fill its width while columns are frozen.
+                if (gv != null && gv.OptionsView.ColumnAutoWidth && !list.Exists(delegate(GridColumn c) { return c.Fixed == FixedStyle.Left; }))
+                    AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
                 if (gv != null && gv.Appearance.HeaderPanel.Options.UseTextOptions && gv.Appearance.HeaderPanel.TextOptions.HAlignment == HorzAlignment.Center)
                     ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             }
