@@ -1065,14 +1065,21 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnCurrentCellChanged(EventArgs e)
         {
             base.OnCurrentCellChanged(e);
-            if (!pushing && CurrentCellAddress.Y >= 0)
+            // Only the user moves the focus here; the grid's own first placement of its current cell is ignored.
+            if (!pushing && ContainsFocus && CurrentCellAddress.Y >= 0)
                 view.SurfaceFocusChanged(CurrentCellAddress.Y, ColumnAt(CurrentCellAddress.X));
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            view.SyncSurface();
         }
 
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            if (pushing) return;
+            if (pushing || !ContainsFocus) return;
             List<int> rows = new List<int>();
             foreach (DataGridViewRow r in SelectedRows) rows.Add(r.Index);
             view.SurfaceSelectionChanged(rows);
