@@ -503,6 +503,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (Locked) dirty = true; else { SyncColumns(); SyncSurface(); }
         }
 
+        internal bool SortDescending(int index) { return sortDescending[index]; }
+
         internal void ToggleSort(GridColumn c)
         {
             if (!optionsCustomization.AllowSort || c.OptionsColumn.AllowSort == DefaultBoolean.False) return;
@@ -514,6 +516,7 @@ namespace DevExpress.XtraGrid.Views.Base
             sortDescending.Add(desc);
             order = null;
             DataChanged();
+            ColumnsChanged();
         }
 
         /// <summary>The text shown for a cell: format of the column or its editor, then CustomColumnDisplayText.</summary>
@@ -960,7 +963,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     Columns.Add(col);
                     col.Frozen = c.Fixed == FixedStyle.Left;
                     int si = view.SortedColumns.List.IndexOf(c);
-                    if (si >= 0) col.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
+                    if (si >= 0) col.HeaderCell.SortGlyphDirection = view.SortDescending(si) ? SortOrder.Descending : SortOrder.Ascending;
                 }
                 GridView gv = Grid;
                 MultiSelect = gv != null && gv.OptionsSelection.MultiSelect;

@@ -104,6 +104,9 @@ namespace DevExpress.XtraGrid
             Splitter splitter = new Splitter();
             splitter.Dock = DockStyle.Bottom;
             Controls.Add(splitter);
+            // Docking order from the bottom: navigator, detail view, splitter, then the main view filling the rest.
+            detail.Surface.SendToBack();
+            navigator.SendToBack();
             if (mainView != null) mainView.Surface.BringToFront();
         }
 
@@ -126,6 +129,13 @@ namespace DevExpress.XtraGrid
             ColumnView view = FocusedView as ColumnView;
             if (view != null)
                 view.DoNavigatorAction(type);
+        }
+
+        /// <summary>The focus given to the grid goes on to the focused view's rows.</summary>
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            if (FocusedView != null) FocusedView.Surface.Focus();
         }
 
         internal void RaiseKeyDown(KeyEventArgs e) { OnKeyDown(e); }
