@@ -508,6 +508,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (Locked) dirty = true; else { SyncColumns(); SyncSurface(); }
         }
 
+        internal bool SortDescending(int index) { return sortDescending[index]; }
+
         internal void ToggleSort(GridColumn c)
         {
             if (!optionsCustomization.AllowSort || c.OptionsColumn.AllowSort == DefaultBoolean.False) return;
@@ -519,6 +521,7 @@ namespace DevExpress.XtraGrid.Views.Base
             sortDescending.Add(desc);
             order = null;
             DataChanged();
+            ColumnsChanged();
         }
 
         /// <summary>The text shown for a cell: format of the column or its editor, then CustomColumnDisplayText.</summary>
@@ -943,6 +946,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             try
             {
                 CurrentCell = null;
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
                 Rows.Clear();
                 Columns.Clear();
                 List<GridColumn> list = new List<GridColumn>(view.VisibleColumns);
@@ -966,11 +970,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                     col.Frozen = c.Fixed == FixedStyle.Left && !(Grid != null && Grid.OptionsView.ColumnAutoWidth);
                     if (col.Frozen) col.AutoSizeMode = DataGridViewAutoSizeColumnMode.None; // a frozen column cannot fill
                     int si = view.SortedColumns.List.IndexOf(c);
-                    if (si >= 0) col.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
+                    if (si >= 0) col.HeaderCell.SortGlyphDirection = view.SortDescending(si) ? SortOrder.Descending : SortOrder.Ascending;
                 }
                 GridView gv = Grid;
                 MultiSelect = gv != null && gv.OptionsSelection.MultiSelect;
-                AutoSizeColumnsMode = gv != null && gv.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                // A DataGridView cannot fill its width while columns are frozen.
+                if (gv != null && gv.OptionsView.ColumnAutoWidth && !list.Exists(delegate(GridColumn c) { return c.Fixed == FixedStyle.Left; }))
+                    AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
                 if (gv != null && gv.Appearance.HeaderPanel.Options.UseTextOptions && gv.Appearance.HeaderPanel.TextOptions.HAlignment == HorzAlignment.Center)
                     ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             }
@@ -1069,14 +1075,21 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnCurrentCellChanged(EventArgs e)
         {
             base.OnCurrentCellChanged(e);
-            if (!pushing && CurrentCellAddress.Y >= 0)
+            // Only the user moves the focus here; the grid's own first placement of its current cell is ignored.
+            if (!pushing && ContainsFocus && CurrentCellAddress.Y >= 0)
                 view.SurfaceFocusChanged(CurrentCellAddress.Y, ColumnAt(CurrentCellAddress.X));
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            view.SyncSurface();
         }
 
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            if (pushing) return;
+            if (pushing || !ContainsFocus) return;
             List<int> rows = new List<int>();
             foreach (DataGridViewRow r in SelectedRows) rows.Add(r.Index);
             view.SurfaceSelectionChanged(rows);
