@@ -966,8 +966,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     col.Width = Math.Max(c.Width, 5);
                     col.SortMode = DataGridViewColumnSortMode.Programmatic;
                     Columns.Add(col);
-                    // Mono lays out a filled grid wrongly around a frozen column; a filled grid does not scroll sideways anyway
-                    col.Frozen = c.Fixed == FixedStyle.Left && !(Grid != null && Grid.OptionsView.ColumnAutoWidth);
+                    col.Frozen = c.Fixed == FixedStyle.Left;
                     if (col.Frozen) col.AutoSizeMode = DataGridViewAutoSizeColumnMode.None; // a frozen column cannot fill
                     int si = view.SortedColumns.List.IndexOf(c);
                     if (si >= 0) col.HeaderCell.SortGlyphDirection = view.SortDescending(si) ? SortOrder.Descending : SortOrder.Ascending;
