@@ -315,6 +315,7 @@ namespace ObviLix.Tests
         [Fact]
         public void ControlGridColumnLayoutIsKeptFromDisposeToTheNextLoad()
         {
+            CommonTable.ConfigDataSet.GridColumnWidth.Clear();
             using (Form host = new Form())
             {
                 ImportGridControl grid = new ImportGridControl();
