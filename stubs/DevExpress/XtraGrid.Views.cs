@@ -476,7 +476,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return null;
         }
 
-        private void MoveNextColumn()
+        internal void MoveNextColumn()
         {
             int i = focusedColumn == null ? -1 : visibleColumns.IndexOf(focusedColumn);
             for (int j = i + 1; j < visibleColumns.Count; j++)
@@ -910,6 +910,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private readonly ColumnView view;
         private bool pushing;
+        private int user;
 
         public GridSurface(ColumnView view)
         {
@@ -959,6 +960,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                     col.Tag = c;
                     col.HeaderText = c.Caption;
                     col.Width = Math.Max(c.Width, 5);
+                    col.FillWeight = Math.Max(c.Width, 5);
+                    col.DefaultCellStyle.Alignment = Align(c.AppearanceCell.Options.UseTextOptions ? c.AppearanceCell : c.ColumnEdit != null ? c.ColumnEdit.Appearance : null, col.DefaultCellStyle.Alignment);
                     col.SortMode = DataGridViewColumnSortMode.Programmatic;
                     Columns.Add(col);
                     col.Frozen = c.Fixed == FixedStyle.Left;
@@ -970,10 +973,22 @@ namespace DevExpress.XtraGrid.Views.Grid
                 // A DataGridView cannot fill its width while columns are frozen.
                 if (gv != null && gv.OptionsView.ColumnAutoWidth && !list.Exists(delegate(GridColumn c) { return c.Fixed == FixedStyle.Left; }))
                     AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-                if (gv != null && gv.Appearance.HeaderPanel.Options.UseTextOptions && gv.Appearance.HeaderPanel.TextOptions.HAlignment == HorzAlignment.Center)
-                    ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                if (gv != null)
+                    ColumnHeadersDefaultCellStyle.Alignment = Align(gv.Appearance.HeaderPanel, ColumnHeadersDefaultCellStyle.Alignment);
             }
             finally { pushing = false; }
+        }
+
+        private static DataGridViewContentAlignment Align(AppearanceObject a, DataGridViewContentAlignment other)
+        {
+            if (a == null || !a.Options.UseTextOptions) return other;
+            switch (a.TextOptions.HAlignment)
+            {
+                case HorzAlignment.Near: return DataGridViewContentAlignment.MiddleLeft;
+                case HorzAlignment.Center: return DataGridViewContentAlignment.MiddleCenter;
+                case HorzAlignment.Far: return DataGridViewContentAlignment.MiddleRight;
+                default: return other;
+            }
         }
 
         internal void SyncRows()
@@ -1069,7 +1084,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             base.OnCurrentCellChanged(e);
             // Only the user moves the focus here; the grid's own first placement of its current cell is ignored.
-            if (!pushing && ContainsFocus && CurrentCellAddress.Y >= 0)
+            if (!pushing && (user > 0 || ContainsFocus) && CurrentCellAddress.Y >= 0)
                 view.SurfaceFocusChanged(CurrentCellAddress.Y, ColumnAt(CurrentCellAddress.X));
         }
 
@@ -1082,7 +1097,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            if (pushing || !ContainsFocus) return;
+            if (pushing || (user == 0 && !ContainsFocus)) return;
             List<int> rows = new List<int>();
             foreach (DataGridViewRow r in SelectedRows) rows.Add(r.Index);
             view.SurfaceSelectionChanged(rows);
@@ -1121,7 +1136,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (view.GridControl != null) view.GridControl.RaiseKeyDown(e);
             if (e.Handled) return;
             if (e.KeyCode == Keys.F2) { view.ShowEditor(); e.Handled = true; return; }
-            base.OnKeyDown(e);
+            user++;
+            try { base.OnKeyDown(e); }
+            finally { user--; }
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Enter && view.optionsNavigation.EnterMoveNextColumn && !view.IsEditing)
+            {
+                view.MoveNextColumn();
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -1156,7 +1183,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseDown(e);
+            user++;
+            try
+            {
+                base.OnMouseDown(e);
+                // A click on the row indicator focuses that row.
+                HitTestInfo hi = HitTest(e.X, e.Y);
+                if (hi.Type == DataGridViewHitTestType.RowHeader && hi.RowIndex >= 0 && hi.RowIndex != CurrentCellAddress.Y && ColumnCount > 0 && ModifierKeys == Keys.None)
+                    CurrentCell = this[Math.Max(0, CurrentCellAddress.X), hi.RowIndex];
+            }
+            finally { user--; }
             view.RaiseMouseDown(e);
             if (view.GridControl != null) view.GridControl.RaiseMouse(0, ToGrid(e));
         }
