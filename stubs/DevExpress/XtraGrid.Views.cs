@@ -229,10 +229,9 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (focusedColumn == value) return;
                 CloseEditor();
-                GridColumn prev = focusedColumn;
                 focusedColumn = value;
                 SyncFocus();
-                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(prev, value));
+                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs());
             }
         }
 
@@ -617,18 +616,14 @@ namespace DevExpress.XtraGrid.Views.Base
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        private readonly int prev, handle;
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { prev = prevFocusedRowHandle; handle = focusedRowHandle; }
-        public int PrevFocusedRowHandle { get { return prev; } }
+        private readonly int handle;
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { handle = focusedRowHandle; }
         public int FocusedRowHandle { get { return handle; } }
     }
 
     public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        public FocusedColumnChangedEventArgs(GridColumn prev, GridColumn focused) { PrevFocusedColumn = prev; FocusedColumn = focused; }
-        public GridColumn PrevFocusedColumn { get; private set; }
-        public GridColumn FocusedColumn { get; private set; }
     }
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
@@ -832,10 +827,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn col = hi.ColumnIndex >= 0 ? surface.Columns[hi.ColumnIndex].Tag as GridColumn : null;
             switch (hi.Type)
             {
-                case DataGridViewHitTestType.Cell: return new GridHitInfo(GridHitTest.RowCell, col, hi.RowIndex);
-                case DataGridViewHitTestType.RowHeader: return new GridHitInfo(GridHitTest.Row, null, hi.RowIndex);
-                case DataGridViewHitTestType.ColumnHeader: return new GridHitInfo(GridHitTest.Column, col, -1);
-                default: return new GridHitInfo(GridHitTest.None, null, -1);
+                case DataGridViewHitTestType.Cell: return new GridHitInfo(GridHitTest.RowCell, col);
+                case DataGridViewHitTestType.RowHeader: return new GridHitInfo(GridHitTest.Row, null);
+                case DataGridViewHitTestType.ColumnHeader: return new GridHitInfo(GridHitTest.Column, col);
+                default: return new GridHitInfo(GridHitTest.None, null);
             }
         }
 
@@ -1230,10 +1225,9 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
     public class GridHitInfo
     {
-        internal GridHitInfo(GridHitTest hitTest, GridColumn column, int rowHandle) { HitTest = hitTest; Column = column; RowHandle = rowHandle; }
+        internal GridHitInfo(GridHitTest hitTest, GridColumn column) { HitTest = hitTest; Column = column; }
         public GridHitTest HitTest { get; private set; }
         public GridColumn Column { get; private set; }
-        public int RowHandle { get; private set; }
     }
 }
 

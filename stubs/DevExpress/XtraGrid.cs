@@ -272,7 +272,6 @@ namespace DevExpress.XtraGrid.Columns
         internal GridColumnCollection(ColumnView view) { this.view = view; }
 
         public int Count { get { return list.Count; } }
-        public GridColumn this[int index] { get { return list[index]; } }
 
         public GridColumn ColumnByFieldName(string fieldName)
         {
