@@ -564,7 +564,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void SurfaceFocusChanged(int rowIndex, GridColumn col)
         {
-            if (rowIndex == RowCount && ShowsNewItemRow) { focusedColumn = col; return; }
+            if (rowIndex == RowCount && ShowsNewItemRow)
+            {
+                if (col != null && col.OptionsColumn.AllowFocus) focusedColumn = col;
+                return;
+            }
             selectionLock++;
             bool ok;
             try { ok = SetFocus(rowIndex, true); }
@@ -1123,7 +1127,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.Button != MouseButtons.Left || c == null || e.RowIndex < 0 || ModifierKeys != Keys.None) return;
             if (e.RowIndex == view.RowCount && view.ShowsNewItemRow) view.StartNewRow();
             if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) view.ToggleCheck(e.RowIndex, c);
-            else view.ShowEditor();
+            else if (c == view.FocusedColumn) view.ShowEditor();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
@@ -1151,7 +1155,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             base.OnKeyPress(e);
             if (e.Handled || char.IsControl(e.KeyChar) || view.IsEditing) return;
             GridColumn c = ColumnAt(CurrentCellAddress.X);
-            if (c == null || Columns[CurrentCellAddress.X] is DataGridViewCheckBoxColumn) return;
+            if (c == null || !c.OptionsColumn.AllowFocus || Columns[CurrentCellAddress.X] is DataGridViewCheckBoxColumn) return;
             if (CurrentCellAddress.Y == view.RowCount && view.ShowsNewItemRow) view.StartNewRow();
             view.ShowEditor();
             TextBoxBase box = FindTextBox(Controls);
