@@ -229,10 +229,9 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (focusedColumn == value) return;
                 CloseEditor();
-                GridColumn prev = focusedColumn;
                 focusedColumn = value;
                 SyncFocus();
-                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(prev, value));
+                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs());
             }
         }
 
@@ -481,7 +480,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return null;
         }
 
-        private void MoveNextColumn()
+        internal void MoveNextColumn()
         {
             int i = focusedColumn == null ? -1 : visibleColumns.IndexOf(focusedColumn);
             for (int j = i + 1; j < visibleColumns.Count; j++)
@@ -570,7 +569,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void SurfaceFocusChanged(int rowIndex, GridColumn col)
         {
-            if (rowIndex == RowCount && ShowsNewItemRow) { focusedColumn = col; return; }
+            if (rowIndex == RowCount && ShowsNewItemRow)
+            {
+                if (col != null && col.OptionsColumn.AllowFocus) focusedColumn = col;
+                return;
+            }
             selectionLock++;
             bool ok;
             try { ok = SetFocus(rowIndex, true); }
@@ -622,18 +625,14 @@ namespace DevExpress.XtraGrid.Views.Base
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        private readonly int prev, handle;
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { prev = prevFocusedRowHandle; handle = focusedRowHandle; }
-        public int PrevFocusedRowHandle { get { return prev; } }
+        private readonly int handle;
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { handle = focusedRowHandle; }
         public int FocusedRowHandle { get { return handle; } }
     }
 
     public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        public FocusedColumnChangedEventArgs(GridColumn prev, GridColumn focused) { PrevFocusedColumn = prev; FocusedColumn = focused; }
-        public GridColumn PrevFocusedColumn { get; private set; }
-        public GridColumn FocusedColumn { get; private set; }
     }
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
@@ -837,10 +836,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn col = hi.ColumnIndex >= 0 ? surface.Columns[hi.ColumnIndex].Tag as GridColumn : null;
             switch (hi.Type)
             {
-                case DataGridViewHitTestType.Cell: return new GridHitInfo(GridHitTest.RowCell, col, hi.RowIndex);
-                case DataGridViewHitTestType.RowHeader: return new GridHitInfo(GridHitTest.Row, null, hi.RowIndex);
-                case DataGridViewHitTestType.ColumnHeader: return new GridHitInfo(GridHitTest.Column, col, -1);
-                default: return new GridHitInfo(GridHitTest.None, null, -1);
+                case DataGridViewHitTestType.Cell: return new GridHitInfo(GridHitTest.RowCell, col);
+                case DataGridViewHitTestType.RowHeader: return new GridHitInfo(GridHitTest.Row, null);
+                case DataGridViewHitTestType.ColumnHeader: return new GridHitInfo(GridHitTest.Column, col);
+                default: return new GridHitInfo(GridHitTest.None, null);
             }
         }
 
@@ -915,6 +914,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private readonly ColumnView view;
         private bool pushing;
+        private int user;
 
         public GridSurface(ColumnView view)
         {
@@ -964,6 +964,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                     col.Tag = c;
                     col.HeaderText = c.Caption;
                     col.Width = Math.Max(c.Width, 5);
+                    col.FillWeight = Math.Max(c.Width, 5);
+                    col.DefaultCellStyle.Alignment = Align(c.AppearanceCell.Options.UseTextOptions ? c.AppearanceCell : c.ColumnEdit != null ? c.ColumnEdit.Appearance : null, col.DefaultCellStyle.Alignment);
                     col.SortMode = DataGridViewColumnSortMode.Programmatic;
                     Columns.Add(col);
                     col.Frozen = c.Fixed == FixedStyle.Left;
@@ -976,10 +978,22 @@ namespace DevExpress.XtraGrid.Views.Grid
                 // A DataGridView cannot fill its width while columns are frozen.
                 if (gv != null && gv.OptionsView.ColumnAutoWidth && !list.Exists(delegate(GridColumn c) { return c.Fixed == FixedStyle.Left; }))
                     AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-                if (gv != null && gv.Appearance.HeaderPanel.Options.UseTextOptions && gv.Appearance.HeaderPanel.TextOptions.HAlignment == HorzAlignment.Center)
-                    ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                if (gv != null)
+                    ColumnHeadersDefaultCellStyle.Alignment = Align(gv.Appearance.HeaderPanel, ColumnHeadersDefaultCellStyle.Alignment);
             }
             finally { pushing = false; }
+        }
+
+        private static DataGridViewContentAlignment Align(AppearanceObject a, DataGridViewContentAlignment other)
+        {
+            if (a == null || !a.Options.UseTextOptions) return other;
+            switch (a.TextOptions.HAlignment)
+            {
+                case HorzAlignment.Near: return DataGridViewContentAlignment.MiddleLeft;
+                case HorzAlignment.Center: return DataGridViewContentAlignment.MiddleCenter;
+                case HorzAlignment.Far: return DataGridViewContentAlignment.MiddleRight;
+                default: return other;
+            }
         }
 
         internal void SyncRows()
@@ -1075,7 +1089,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             base.OnCurrentCellChanged(e);
             // Only the user moves the focus here; the grid's own first placement of its current cell is ignored.
-            if (!pushing && ContainsFocus && CurrentCellAddress.Y >= 0)
+            if (!pushing && (user > 0 || ContainsFocus) && CurrentCellAddress.Y >= 0)
                 view.SurfaceFocusChanged(CurrentCellAddress.Y, ColumnAt(CurrentCellAddress.X));
         }
 
@@ -1088,7 +1102,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            if (pushing || !ContainsFocus) return;
+            if (pushing || (user == 0 && !ContainsFocus)) return;
             List<int> rows = new List<int>();
             foreach (DataGridViewRow r in SelectedRows) rows.Add(r.Index);
             view.SurfaceSelectionChanged(rows);
@@ -1119,7 +1133,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.Button != MouseButtons.Left || c == null || e.RowIndex < 0 || ModifierKeys != Keys.None) return;
             if (e.RowIndex == view.RowCount && view.ShowsNewItemRow) view.StartNewRow();
             if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) view.ToggleCheck(e.RowIndex, c);
-            else view.ShowEditor();
+            else if (c == view.FocusedColumn) view.ShowEditor();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
@@ -1127,7 +1141,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (view.GridControl != null) view.GridControl.RaiseKeyDown(e);
             if (e.Handled) return;
             if (e.KeyCode == Keys.F2) { view.ShowEditor(); e.Handled = true; return; }
-            base.OnKeyDown(e);
+            user++;
+            try { base.OnKeyDown(e); }
+            finally { user--; }
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Enter && view.optionsNavigation.EnterMoveNextColumn && !view.IsEditing)
+            {
+                view.MoveNextColumn();
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -1135,7 +1161,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             base.OnKeyPress(e);
             if (e.Handled || char.IsControl(e.KeyChar) || view.IsEditing) return;
             GridColumn c = ColumnAt(CurrentCellAddress.X);
-            if (c == null || Columns[CurrentCellAddress.X] is DataGridViewCheckBoxColumn) return;
+            if (c == null || !c.OptionsColumn.AllowFocus || Columns[CurrentCellAddress.X] is DataGridViewCheckBoxColumn) return;
             if (CurrentCellAddress.Y == view.RowCount && view.ShowsNewItemRow) view.StartNewRow();
             view.ShowEditor();
             TextBoxBase box = FindTextBox(Controls);
@@ -1162,7 +1188,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseDown(e);
+            user++;
+            try
+            {
+                base.OnMouseDown(e);
+                // A click on the row indicator focuses that row.
+                HitTestInfo hi = HitTest(e.X, e.Y);
+                if (hi.Type == DataGridViewHitTestType.RowHeader && hi.RowIndex >= 0 && hi.RowIndex != CurrentCellAddress.Y && ColumnCount > 0 && ModifierKeys == Keys.None)
+                    CurrentCell = this[Math.Max(0, CurrentCellAddress.X), hi.RowIndex];
+            }
+            finally { user--; }
             view.RaiseMouseDown(e);
             if (view.GridControl != null) view.GridControl.RaiseMouse(0, ToGrid(e));
         }
@@ -1200,10 +1235,9 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
     public class GridHitInfo
     {
-        internal GridHitInfo(GridHitTest hitTest, GridColumn column, int rowHandle) { HitTest = hitTest; Column = column; RowHandle = rowHandle; }
+        internal GridHitInfo(GridHitTest hitTest, GridColumn column) { HitTest = hitTest; Column = column; }
         public GridHitTest HitTest { get; private set; }
         public GridColumn Column { get; private set; }
-        public int RowHandle { get; private set; }
     }
 }
 
