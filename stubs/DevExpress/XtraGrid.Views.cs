@@ -153,6 +153,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (h >= n) h = n - 1;
             if (h < 0 && n > 0) h = 0;
             selected.RemoveWhere(delegate(DataRow r) { return r.RowState == DataRowState.Deleted || r.RowState == DataRowState.Detached; });
+            if (editedRow != null && newRowView == null && (editedRow.RowState == DataRowState.Deleted || editedRow.RowState == DataRowState.Detached))
+                editedRow = null;
             SetFocus(h, false);
             if (Locked) dirty = true; else SyncSurface();
         }
