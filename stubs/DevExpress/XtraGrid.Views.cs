@@ -971,7 +971,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                     col.SortMode = DataGridViewColumnSortMode.Programmatic;
                     Columns.Add(col);
                     col.Frozen = c.Fixed == FixedStyle.Left;
-                    if (col.Frozen) col.AutoSizeMode = DataGridViewAutoSizeColumnMode.None; // a frozen column cannot fill
                     int si = view.SortedColumns.List.IndexOf(c);
                     if (si >= 0) col.HeaderCell.SortGlyphDirection = view.SortDescending(si) ? SortOrder.Descending : SortOrder.Ascending;
                 }
