@@ -153,6 +153,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (h >= n) h = n - 1;
             if (h < 0 && n > 0) h = 0;
             selected.RemoveWhere(delegate(DataRow r) { return r.RowState == DataRowState.Deleted || r.RowState == DataRowState.Detached; });
+            if (editedRow != null && newRowView == null && (editedRow.RowState == DataRowState.Deleted || editedRow.RowState == DataRowState.Detached))
+                editedRow = null;
             SetFocus(h, false);
             if (Locked) dirty = true; else SyncSurface();
         }
@@ -229,10 +231,9 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (focusedColumn == value) return;
                 CloseEditor();
-                GridColumn prev = focusedColumn;
                 focusedColumn = value;
                 SyncFocus();
-                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs(prev, value));
+                if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs());
             }
         }
 
@@ -346,6 +347,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (e.KeyCode == Keys.Escape) { HideEditor(); surface.Focus(); e.Handled = true; }
                 else if (e.KeyCode == Keys.Enter)
                 {
+                    // Enter closes the editor without a focus change, so the editor's own check runs here
+                    CancelEventArgs ce = new CancelEventArgs();
+                    ed.Properties.RaiseValidating(ed, ce);
+                    e.Handled = true;
+                    if (ce.Cancel) return;
                     CloseEditor();
                     surface.Focus();
                     if (optionsNavigation.EnterMoveNextColumn) MoveNextColumn();
@@ -476,7 +482,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return null;
         }
 
-        private void MoveNextColumn()
+        internal void MoveNextColumn()
         {
             int i = focusedColumn == null ? -1 : visibleColumns.IndexOf(focusedColumn);
             for (int j = i + 1; j < visibleColumns.Count; j++)
@@ -503,6 +509,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (Locked) dirty = true; else { SyncColumns(); SyncSurface(); }
         }
 
+        internal bool SortDescending(int index) { return sortDescending[index]; }
+
         internal void ToggleSort(GridColumn c)
         {
             if (!optionsCustomization.AllowSort || c.OptionsColumn.AllowSort == DefaultBoolean.False) return;
@@ -514,6 +522,7 @@ namespace DevExpress.XtraGrid.Views.Base
             sortDescending.Add(desc);
             order = null;
             DataChanged();
+            ColumnsChanged();
         }
 
         /// <summary>The text shown for a cell: format of the column or its editor, then CustomColumnDisplayText.</summary>
@@ -562,7 +571,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void SurfaceFocusChanged(int rowIndex, GridColumn col)
         {
-            if (rowIndex == RowCount && ShowsNewItemRow) { focusedColumn = col; return; }
+            if (rowIndex == RowCount && ShowsNewItemRow)
+            {
+                if (col != null && col.OptionsColumn.AllowFocus) focusedColumn = col;
+                return;
+            }
             selectionLock++;
             bool ok;
             try { ok = SetFocus(rowIndex, true); }
@@ -614,18 +627,14 @@ namespace DevExpress.XtraGrid.Views.Base
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        private readonly int prev, handle;
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { prev = prevFocusedRowHandle; handle = focusedRowHandle; }
-        public int PrevFocusedRowHandle { get { return prev; } }
+        private readonly int handle;
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { handle = focusedRowHandle; }
         public int FocusedRowHandle { get { return handle; } }
     }
 
     public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        public FocusedColumnChangedEventArgs(GridColumn prev, GridColumn focused) { PrevFocusedColumn = prev; FocusedColumn = focused; }
-        public GridColumn PrevFocusedColumn { get; private set; }
-        public GridColumn FocusedColumn { get; private set; }
     }
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
@@ -829,10 +838,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn col = hi.ColumnIndex >= 0 ? surface.Columns[hi.ColumnIndex].Tag as GridColumn : null;
             switch (hi.Type)
             {
-                case DataGridViewHitTestType.Cell: return new GridHitInfo(GridHitTest.RowCell, col, hi.RowIndex);
-                case DataGridViewHitTestType.RowHeader: return new GridHitInfo(GridHitTest.Row, null, hi.RowIndex);
-                case DataGridViewHitTestType.ColumnHeader: return new GridHitInfo(GridHitTest.Column, col, -1);
-                default: return new GridHitInfo(GridHitTest.None, null, -1);
+                case DataGridViewHitTestType.Cell: return new GridHitInfo(GridHitTest.RowCell, col);
+                case DataGridViewHitTestType.RowHeader: return new GridHitInfo(GridHitTest.Row, null);
+                case DataGridViewHitTestType.ColumnHeader: return new GridHitInfo(GridHitTest.Column, col);
+                default: return new GridHitInfo(GridHitTest.None, null);
             }
         }
 
@@ -907,6 +916,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private readonly ColumnView view;
         private bool pushing;
+        private int user;
 
         public GridSurface(ColumnView view)
         {
@@ -938,6 +948,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             try
             {
                 CurrentCell = null;
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
                 Rows.Clear();
                 Columns.Clear();
                 List<GridColumn> list = new List<GridColumn>(view.VisibleColumns);
@@ -955,19 +966,35 @@ namespace DevExpress.XtraGrid.Views.Grid
                     col.Tag = c;
                     col.HeaderText = c.Caption;
                     col.Width = Math.Max(c.Width, 5);
+                    col.FillWeight = Math.Max(c.Width, 5);
+                    col.DefaultCellStyle.Alignment = Align(c.AppearanceCell.Options.UseTextOptions ? c.AppearanceCell : c.ColumnEdit != null ? c.ColumnEdit.Appearance : null, col.DefaultCellStyle.Alignment);
                     col.SortMode = DataGridViewColumnSortMode.Programmatic;
                     Columns.Add(col);
                     col.Frozen = c.Fixed == FixedStyle.Left;
                     int si = view.SortedColumns.List.IndexOf(c);
-                    if (si >= 0) col.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
+                    if (si >= 0) col.HeaderCell.SortGlyphDirection = view.SortDescending(si) ? SortOrder.Descending : SortOrder.Ascending;
                 }
                 GridView gv = Grid;
                 MultiSelect = gv != null && gv.OptionsSelection.MultiSelect;
-                AutoSizeColumnsMode = gv != null && gv.OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
-                if (gv != null && gv.Appearance.HeaderPanel.Options.UseTextOptions && gv.Appearance.HeaderPanel.TextOptions.HAlignment == HorzAlignment.Center)
-                    ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                // A DataGridView cannot fill its width while columns are frozen.
+                if (gv != null && gv.OptionsView.ColumnAutoWidth && !list.Exists(delegate(GridColumn c) { return c.Fixed == FixedStyle.Left; }))
+                    AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+                if (gv != null)
+                    ColumnHeadersDefaultCellStyle.Alignment = Align(gv.Appearance.HeaderPanel, ColumnHeadersDefaultCellStyle.Alignment);
             }
             finally { pushing = false; }
+        }
+
+        private static DataGridViewContentAlignment Align(AppearanceObject a, DataGridViewContentAlignment other)
+        {
+            if (a == null || !a.Options.UseTextOptions) return other;
+            switch (a.TextOptions.HAlignment)
+            {
+                case HorzAlignment.Near: return DataGridViewContentAlignment.MiddleLeft;
+                case HorzAlignment.Center: return DataGridViewContentAlignment.MiddleCenter;
+                case HorzAlignment.Far: return DataGridViewContentAlignment.MiddleRight;
+                default: return other;
+            }
         }
 
         internal void SyncRows()
@@ -1062,14 +1089,21 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnCurrentCellChanged(EventArgs e)
         {
             base.OnCurrentCellChanged(e);
-            if (!pushing && CurrentCellAddress.Y >= 0)
+            // Only the user moves the focus here; the grid's own first placement of its current cell is ignored.
+            if (!pushing && (user > 0 || ContainsFocus) && CurrentCellAddress.Y >= 0)
                 view.SurfaceFocusChanged(CurrentCellAddress.Y, ColumnAt(CurrentCellAddress.X));
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            view.SyncSurface();
         }
 
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            if (pushing) return;
+            if (pushing || (user == 0 && !ContainsFocus)) return;
             List<int> rows = new List<int>();
             foreach (DataGridViewRow r in SelectedRows) rows.Add(r.Index);
             view.SurfaceSelectionChanged(rows);
@@ -1100,7 +1134,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.Button != MouseButtons.Left || c == null || e.RowIndex < 0 || ModifierKeys != Keys.None) return;
             if (e.RowIndex == view.RowCount && view.ShowsNewItemRow) view.StartNewRow();
             if (Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) view.ToggleCheck(e.RowIndex, c);
-            else view.ShowEditor();
+            else if (c == view.FocusedColumn) view.ShowEditor();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
@@ -1108,7 +1142,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (view.GridControl != null) view.GridControl.RaiseKeyDown(e);
             if (e.Handled) return;
             if (e.KeyCode == Keys.F2) { view.ShowEditor(); e.Handled = true; return; }
-            base.OnKeyDown(e);
+            user++;
+            try { base.OnKeyDown(e); }
+            finally { user--; }
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Enter && view.optionsNavigation.EnterMoveNextColumn && !view.IsEditing)
+            {
+                view.MoveNextColumn();
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -1116,7 +1162,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             base.OnKeyPress(e);
             if (e.Handled || char.IsControl(e.KeyChar) || view.IsEditing) return;
             GridColumn c = ColumnAt(CurrentCellAddress.X);
-            if (c == null || Columns[CurrentCellAddress.X] is DataGridViewCheckBoxColumn) return;
+            if (c == null || !c.OptionsColumn.AllowFocus || Columns[CurrentCellAddress.X] is DataGridViewCheckBoxColumn) return;
             if (CurrentCellAddress.Y == view.RowCount && view.ShowsNewItemRow) view.StartNewRow();
             view.ShowEditor();
             TextBoxBase box = FindTextBox(Controls);
@@ -1143,7 +1189,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseDown(e);
+            user++;
+            try
+            {
+                base.OnMouseDown(e);
+                // A click on the row indicator focuses that row.
+                HitTestInfo hi = HitTest(e.X, e.Y);
+                if (hi.Type == DataGridViewHitTestType.RowHeader && hi.RowIndex >= 0 && hi.RowIndex != CurrentCellAddress.Y && ColumnCount > 0 && ModifierKeys == Keys.None)
+                    CurrentCell = this[Math.Max(0, CurrentCellAddress.X), hi.RowIndex];
+            }
+            finally { user--; }
             view.RaiseMouseDown(e);
             if (view.GridControl != null) view.GridControl.RaiseMouse(0, ToGrid(e));
         }
@@ -1181,10 +1236,9 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
     public class GridHitInfo
     {
-        internal GridHitInfo(GridHitTest hitTest, GridColumn column, int rowHandle) { HitTest = hitTest; Column = column; RowHandle = rowHandle; }
+        internal GridHitInfo(GridHitTest hitTest, GridColumn column) { HitTest = hitTest; Column = column; }
         public GridHitTest HitTest { get; private set; }
         public GridColumn Column { get; private set; }
-        public int RowHandle { get; private set; }
     }
 }
 

@@ -3,6 +3,7 @@
 // @@IDENTITY, Counter/AutoIncrement columns, Create Procedure / Exec of saved queries, and
 // Set IDENTITY_INSERT (accepted and ignored: explicit values go into an AutoNumber anyway).
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -95,6 +96,8 @@ namespace System.Data.OleDb
                 sql = "Create Table " + m.Groups[2].Value + " As Select " + m.Groups[1].Value + " " + m.Groups[3].Value;
             if (Regex.IsMatch(sql, @"^(Create|Alter)\s+Table\s", RO))
                 sql = Regex.Replace(sql, @"\b(Counter|AutoIncrement)(\s*\(\s*\d+\s*,\s*\d+\s*\))?(\s+Primary\s+Key)?", "INTEGER PRIMARY KEY AUTOINCREMENT", RO);
+            // Jet sums a Currency column to Currency (Decimal), also when the total is whole.
+            sql = Regex.Replace(sql, @"\bSum\s*\(", "Sum(1.0*", RO);
             m_cmd.CommandText = Regex.Replace(sql, "@@IDENTITY", "last_insert_rowid()", RO);
             return true;
         }
@@ -146,7 +149,7 @@ namespace System.Data.OleDb
         private string[] m_names;
         private Type[] m_types;
         private DataTable m_schema;
-        private Collections.Generic.List<object[]> m_rows = new Collections.Generic.List<object[]>();
+        private List<object[]> m_rows = new List<object[]>();
         private int m_nRow = -1;
         private int m_nRecordsAffected;
 
