@@ -13,7 +13,6 @@ using Xunit;
 
 namespace ObviLix.Tests
 {
-    [Collection("library database")]
     public class LibManagerCoreTests
     {
         private static int Insert(DbHelper h, string sql, params object[] values)
