@@ -70,7 +70,7 @@ namespace DevExpress.XtraBars.Docking
         Control form;
         public DockManager() { RootPanels = new DockPanelCollection( this ); }
         public DockManager( IContainer container ) : this() { if ( container != null ) container.Add( this ); }
-        public Control Form { get { return form; } set { form = value; Attach(); } }
+        public Control Form { get { return form; } set { form = value; Attach(); if ( form != null ) form.ControlAdded += delegate { Attach(); }; } }
         public DockPanelCollection RootPanels { get; private set; }
         public StringCollection TopZIndexControls { get; } = new StringCollection();
         public void BeginInit() { }
@@ -80,9 +80,12 @@ namespace DevExpress.XtraBars.Docking
         {
             if ( form == null )
                 return;
+            // docked panels are laid out before the container's other (filled) controls
             foreach ( DockPanel p in RootPanels )
-                if ( p.Parent != form && !p.IsDisposed )
+                if ( !p.IsDisposed && p.Parent != form )
                     form.Controls.Add( p );
+                else if ( !p.IsDisposed && form.Controls.GetChildIndex( p ) < form.Controls.Count - 1 )
+                    p.SendToBack();
         }
     }
 }
