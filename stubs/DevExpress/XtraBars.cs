@@ -359,9 +359,11 @@ namespace DevExpress.XtraBars
             int n = 0;
             foreach ( Control c in Controls )
                 if ( !( c is Bar ) || ( (Bar)c ).Wanted )
-                    n += vertical ? c.PreferredSize.Width : c.PreferredSize.Height;
+                    n += vertical ? c.PreferredSize.Width : c.GetPreferredSize( new Size( Width, 0 ) ).Height;
             if ( vertical ) Width = n; else Height = n;
         }
+
+        protected override void OnSizeChanged( EventArgs e ) { base.OnSizeChanged( e ); if ( Dock == DockStyle.Top || Dock == DockStyle.Bottom ) Fit(); }
 
         protected override void OnControlAdded( ControlEventArgs e ) { base.OnControlAdded( e ); Fit(); }
         protected override void OnControlRemoved( ControlEventArgs e ) { base.OnControlRemoved( e ); Fit(); }
@@ -437,6 +439,8 @@ namespace DevExpress.XtraBars
                     bar.Dock = side == DockStyle.Left || side == DockStyle.Right ? DockStyle.Left : DockStyle.Top;
                     if ( side == DockStyle.Left || side == DockStyle.Right )
                         bar.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+                    else if ( bar.OptionsBar.MultiLine )
+                        bar.LayoutStyle = ToolStripLayoutStyle.Flow;
                     if ( bar.Parent != target )
                         target.Controls.Add( bar );
                     ( (BarDockControl)target ).Fit();
