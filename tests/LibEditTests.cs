@@ -1,0 +1,262 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LANBERIO;
+using LANBERIO.CommonTools;
+using ObviLix.LibManager;
+using ObviLix.LibManager.Controls;
+using Xunit;
+using MT = ObviLix.LibManager.ManagerForm.ManagerTypeEnum;
+
+namespace ObviLix.Tests
+{
+    /// <summary>The library contents editor (LibEditForm/LibEditControl and its right-hand controls) on a seeded data file.</summary>
+    public class LibEditTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        private readonly string m_path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mdb");
+        private readonly OleDbHelper m_db;
+        private readonly Timer m_timer = new Timer { Interval = 100 };
+        /// <summary>Texts of the message boxes shown, each answered with the button named by Answer (Mono's box buttons carry no DialogResult), else its first.</summary>
+        private readonly List<string> m_msgs = new List<string>();
+        private DialogResult Answer = DialogResult.Yes;
+        private LibEditForm m_form;
+
+        public LibEditTests()
+        {
+            DataFile.Create(m_path, DataFile.LibrarySchema);
+            FeeQuery.DBHelper = m_db = new OleDbHelper(Utility.GetJetConnectionString(m_path));
+            foreach (string f in new[] { "s_tables", "s_libTables" })
+                ((IDictionary)typeof(CommonTable).GetField(f, Any).GetValue(null)).Clear();
+            int book = Insert("T_定额手册名表 (名称,定额库ID,手册序号,备注)", "第一册", 1, 1, "");
+            int ch = Insert("T_定额手册章表 (手册ID,章序号,名称,备注)", book, 1, "第一章", "");
+            Insert("T_定额手册节表 (章ID,节序号,小节序号,节名称,小节名称,工作内容,备注)", ch, 1, 0, "一节", "", "", "");
+            Insert("T_定额手册节表 (章ID,节序号,小节序号,节名称,小节名称,工作内容,备注)", ch, 2, 0, "二节", "", "", "");
+            foreach (object[] r in new[] { new object[] { "TX-001", 1, "甲" }, new object[] { "TX-002", 1, "乙" }, new object[] { "TX-101", 2, "丙" } })
+                Insert("Z_标准定额表 (定额编号,定额库ID,小节ID,条目名称,单位,技工工日,普工工日,夜间增加费,标志,显示,技术参数,拆除不保留关联机械)", r[0], 1, r[1], r[2], "个", 1, 2, 0, 0, true, 0, true);
+            foreach (object[] r in new[] { new object[] { "C1", 1, "光缆" }, new object[] { "C2", 1, "光缆二" }, new object[] { "C3", 2, "电缆" } })
+                Insert("Z_标准材料表 (编码,材料库ID,小类ID,名称,规格型号,单位,本地价,显示,主材,调价系数,逐条处理)", r[0], 1, r[1], r[2], "", "米", 1, true, true, 1, false);
+            Insert("Z_标准机械表 (编码,机械库ID,名称,规格型号,单位,全国价,地方价)", "J1", 1, "吊车", "", "台班", 1, 1);
+            Insert("Z_标准仪器仪表表 (编码,仪器仪表库ID,名称,规格型号,单位,全国价,地方价)", "Y1", 1, "测试仪", "", "台班", 1, 1);
+            Insert("T_设备类别表 (类别名称,设备库ID)", "电源", 1);
+            Insert("T_设备类别表 (类别名称,设备库ID)", "传输", 1);
+            Insert("Z_标准设备表 (编码,设备库ID,类别ID,名称,规格型号,单位,本地价,主设备,调价系数)", "S1", 1, 1, "开关电源", "", "架", 1, true, 1);
+            Insert("T_工程量清单类别表 (类别名称)", "电源工程");
+            Insert("Z_标准工程量清单表 (编码,工程量清单库ID,类别ID,名称,单位)", "Q1", 1, 1, "配电屏", "架");
+            Insert("R_定额材料表 (定额编号,小节ID,定额库ID,编码,数量,关联主材,回收主材,回收数量,索引)", "TX-001", 1, 1, "C3", 2, 0, 0, 0, 1);
+            m_timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToList())
+                {
+                    m_timer.Stop();
+                    m_msgs.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
+                    Button[] b = f.Controls.OfType<Button>().ToArray();
+                    (b.FirstOrDefault(x => x.Text == Answer.ToString()) ?? b[0]).PerformClick();
+                    m_timer.Start();
+                }
+            };
+            m_timer.Start();
+        }
+
+        public void Dispose()
+        {
+            Answer = DialogResult.No;
+            if (m_form != null)
+                m_form.Dispose();
+            m_timer.Dispose();
+            m_db.Dispose();
+            FeeQuery.DBHelper = null;
+            File.Delete(m_path);
+        }
+
+        private int Insert(string table, params object[] values)
+        {
+            using (DbCommand cmd = m_db.GetCommand("Insert Into " + table + " Values (" + string.Join(",", values.Select(v => "?")) + ")"))
+            {
+                foreach (object v in values)
+                {
+                    DbParameter p = cmd.CreateParameter();
+                    p.Value = v;
+                    cmd.Parameters.Add(p);
+                }
+                cmd.ExecuteNonQuery();
+            }
+            return Convert.ToInt32(m_db.ExecuteScalar("Select @@IDENTITY"));
+        }
+
+        private object Scalar(string sql)
+        {
+            return m_db.ExecuteScalar(sql);
+        }
+
+        private static object Get(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any);
+                if (f != null) return f.GetValue(o);
+                PropertyInfo p = t.GetProperty(name, Any);
+                if (p != null) return p.GetValue(o, null);
+            }
+            throw new MissingMemberException(name);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(Any | BindingFlags.DeclaredOnly).Where(x => x.Name == name && x.GetParameters().Length == args.Length))
+                    return m.Invoke(o, args);
+            throw new MissingMethodException(name);
+        }
+
+        /// <summary>A toolbar/bar button handler with (sender, e) = (null, null).</summary>
+        private static void Click(object o, string handler)
+        {
+            Call(o, handler, null, null);
+        }
+
+        private LibEditControl Open(MT kind)
+        {
+            m_form = new LibEditForm(kind, true, 1, "库");
+            m_form.WindowState = FormWindowState.Normal;
+            m_msgs.Clear();
+            m_form.Show();
+            Application.DoEvents();
+            Assert.Empty(m_msgs);
+            return (LibEditControl)Get(m_form, "libEditControl1");
+        }
+
+        private static RightEditBaseControl Right(LibEditControl c)
+        {
+            object r = Get(c, "m_ctrlRight");
+            return (RightEditBaseControl)(r is RationControl ? Get(r, "rationTopControl1") : r);
+        }
+
+        private static DataView View(LibEditControl c)
+        {
+            return (DataView)Get(Right(c), "m_dv");
+        }
+
+        private static TreeNode Node(LibEditControl c, string text)
+        {
+            return Flat(c.LeftTreeView.Nodes).First(n => n.Text.EndsWith(text));
+        }
+
+        private static IEnumerable<TreeNode> Flat(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                yield return n;
+                foreach (TreeNode m in Flat(n.Nodes)) yield return m;
+            }
+        }
+
+        private static void Select(LibEditControl c, TreeNode n)
+        {
+            c.LeftTreeView.SelectedNode = n;
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void TreeNodeFiltersEntriesAndGivesNewRowsItsCategory()
+        {
+            LibEditControl c = Open(MT.MT_Material);
+            Assert.Equal(3, View(c).Count);
+            Select(c, Node(c, "电缆").Nodes[0]);
+            Assert.Equal(new[] { "C3" }, View(c).Cast<DataRowView>().Select(v => (string)v["编码"]));
+            DataRowView nr = View(c).AddNew();
+            Assert.Equal(new object[] { 2, 2, 1 }, new[] { nr["小类ID"], nr["材料主类ID"], nr["材料库ID"] });
+            nr.CancelEdit();
+
+            m_form.Dispose();
+            c = Open(MT.MT_Ration);
+            Select(c, Node(c, "二节"));
+            Assert.Equal(new[] { "TX-101" }, View(c).Cast<DataRowView>().Select(v => (string)v["定额编号"]));
+            nr = View(c).AddNew();
+            Assert.Equal(2, Convert.ToInt32(nr["小节ID"]));
+            nr.CancelEdit();
+        }
+
+        [Fact]
+        public void EntriesAreAddedEditedDeletedAndSavedAndClosingAsksFirst()
+        {
+            LibEditControl c = Open(MT.MT_Machine);
+            RightEditBaseControl r = Right(c);
+            DataView dv = View(c);
+            // the code constraints SetLibDataTableDefaultValue sets
+            DataRowView nr = dv.AddNew();
+            nr["名称"] = "焊机";
+            Assert.Throws<NoNullAllowedException>(() => nr.EndEdit());
+            nr["编码"] = "J1";
+            Assert.Throws<ConstraintException>(() => nr.EndEdit());
+            nr["编码"] = "J2";
+            nr.EndEdit();
+            dv[0]["名称"] = "大吊车";
+            Assert.True(r.Modified);
+            Click(r, "Save_Click");
+            Assert.Equal("成功保存！", m_msgs.Last());
+            Assert.Equal("焊机", Scalar("Select 名称 From Z_标准机械表 Where 编码='J2' And 机械库ID=1"));
+            Assert.Equal("大吊车", Scalar("Select 名称 From Z_标准机械表 Where 编码='J1'"));
+
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)Get(r, "gridView1");
+            gv.FocusedRowHandle = 0;
+            gv.SelectRow(0);
+            Click(r, "Delete_Click");
+            Assert.Equal("要删除所选择项吗？", m_msgs.Last());
+            Assert.Single(dv);
+            // closing with the change pending: Cancel keeps the form, No drops the change
+            Answer = DialogResult.Cancel;
+            m_form.Close();
+            Assert.Equal("当前数据有修改，保存吗?", m_msgs.Last());
+            Assert.True(!m_form.IsDisposed, string.Join("|", m_msgs));
+            Answer = DialogResult.No;
+            m_form.Close();
+            Assert.Equal(2, Convert.ToInt32(Scalar("Select Count(*) From Z_标准机械表")));
+        }
+
+        [Fact]
+        public void MaterialSubCategoriesAndDeviceCategoriesAreAddedRenamedDeletedAndCleared()
+        {
+            LibEditControl c = Open(MT.MT_Material);
+            object box = Get(c, "toolStripTextBox名称");
+            Select(c, Node(c, "光缆"));
+            Click(c, "toolStripButton添加新类_Click");
+            Assert.Equal("    请先输入新名称。\n新名称为空，无法添加！", m_msgs.Last());
+            box.GetType().GetProperty("EditValue").SetValue(box, "尾纤");
+            Click(c, "toolStripButton添加新类_Click");
+            object id = Scalar("Select IID From T_材料小类表 Where 类别名称='尾纤' And 材料主类ID=1 And 材料库ID=1");
+            TreeNode tn = Node(c, "尾纤");
+            Assert.Equal(id, tn.Tag);
+            Select(c, tn);
+            box.GetType().GetProperty("EditValue").SetValue(box, "跳纤");
+            Click(c, "toolStripButton重命名_Click");
+            Assert.Equal("跳纤", Scalar("Select 类别名称 From T_材料小类表 Where IID=" + id));
+            Click(c, "toolStripButton删除_Click");
+            Assert.Equal("真的要删除当前小类:跳纤 吗？", m_msgs.Last());
+            Assert.Null(Scalar("Select IID From T_材料小类表 Where IID=" + id));
+            // a sub-category still holding entries stays
+            Select(c, Node(c, "电缆").Nodes[0]);
+            Click(c, "toolStripButton删除_Click");
+            Assert.Equal("当前小类下还有材料存在，不能删除！", m_msgs.Last());
+            Click(c, "toolStripButton清除_Click");
+            Assert.Empty(View(c));
+            m_form.Dispose();
+
+            c = Open(MT.MT_Device);
+            box = Get(c, "toolStripTextBox名称");
+            Select(c, c.LeftTreeView.Nodes[0]);
+            box.GetType().GetProperty("EditValue").SetValue(box, "交换");
+            Click(c, "toolStripButton添加新类_Click");
+            Assert.NotNull(Scalar("Select IID From T_设备类别表 Where 类别名称='交换' And 设备库ID=1"));
+            Select(c, Node(c, "电源"));
+            Click(c, "toolStripButton删除_Click");
+            Assert.Equal("当前小类下还有设备存在，不能删除！", m_msgs.Last());
+        }
+    }
+}
