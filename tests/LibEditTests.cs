@@ -258,5 +258,56 @@ namespace ObviLix.Tests
             Click(c, "toolStripButton删除_Click");
             Assert.Equal("当前小类下还有设备存在，不能删除！", m_msgs.Last());
         }
+
+        [Fact]
+        public void EntriesDraggedOntoATreeNodeMoveToItsCategory()
+        {
+            LibEditControl c = Open(MT.MT_Device);
+            TreeNode to = Node(c, "传输");
+            Select(c, c.LeftTreeView.Nodes[0]);
+            object data = new DataObject(typeof(List<DataRow>).FullName, new List<DataRow> { View(c)[0].Row });
+            System.Drawing.Point pt = c.LeftTreeView.PointToScreen(new System.Drawing.Point(to.Bounds.X + 2, to.Bounds.Y + 2));
+            Call(c, "treeView1_DragOver", null, new DragEventArgs((IDataObject)data, 0, pt.X, pt.Y, DragDropEffects.Move, DragDropEffects.None));
+            Call(c, "treeView1_DragDrop", null, new DragEventArgs((IDataObject)data, 0, pt.X, pt.Y, DragDropEffects.Move, DragDropEffects.Move));
+            Click(Right(c), "Save_Click");
+            Assert.Equal(to.Tag, Scalar("Select 类别ID From Z_标准设备表 Where 编码='S1'"));
+        }
+
+        [Fact]
+        public void DeviceSubItemsAndWorkListRationsAreKeptUnderTheirMasterRow()
+        {
+            LibEditControl c = Open(MT.MT_Device);
+            RightEditBaseControl r = Right(c);
+            DataRowView sub = ((DataView)((DevExpress.XtraGrid.Views.Base.ColumnView)Get(r, "gridView2")).DataSource).AddNew();
+            sub["名称"] = "整流模块";
+            sub.EndEdit();
+            Click(r, "Save_Click");
+            Assert.Equal(1m, Scalar("Select 数量 From Z_标准设备下级表 Where 主设备编码='S1' And 设备库ID=1 And 名称='整流模块'"));
+            m_form.Dispose();
+
+            c = Open(MT.MT_WorkLoading);
+            r = Right(c);
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)Get(r, "gridView2");
+            DataView dv = (DataView)gv.DataSource;
+            foreach (string code in new[] { " TX-002 ", "TX-001" })
+            {
+                DataRowView v = dv.AddNew();
+                v["定额编号"] = code;
+                v.EndEdit();
+                Call(r, "gridView2_CellValueChanged", gv, new DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs(dv.Count - 1, gv.Columns.ColumnByFieldName("定额编号"), code));
+            }
+            Assert.Equal(new object[] { "TX-002", "乙", "个", true, false }, new[] { dv[0]["定额编号"], dv[0]["定额名称"], dv[0]["单位"], dv[0]["主定额"], dv[1]["主定额"] });
+            dv[1]["主定额"] = true;
+            Call(r, "gridView2_CellValueChanged", gv, new DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs(1, gv.Columns.ColumnByFieldName("主定额"), true));
+            Assert.Equal(false, dv[0]["主定额"]);
+            dv[1]["定额编号"] = "TX-002";
+            var e = new DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs(1);
+            Call(r, "gridView2_ValidateRow", gv, e);
+            Assert.Equal("一个工程量编码下不能有相同的定额编号，", e.ErrorText);
+            dv[1]["定额编号"] = "TX-001";
+            Click(r, "Save_Click");
+            Assert.Equal(true, Scalar("Select 主定额 From Z_标准工程量清单定额表 Where 清单编码='Q1' And 定额编号='TX-001' And 工程量清单库ID=1"));
+            Assert.Equal("成功保存！", m_msgs.Last());
+        }
     }
 }
