@@ -232,7 +232,7 @@ namespace ObviLix.LibManager.Controls
             finally
             {
                 gridView.GridControl.EndUpdate();
-                base.GridView.GridControl.Select();
+                gridView.GridControl.Select();
             }
             return true;
         }
