@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms suite (DevExpress.XtraTab): tab control and pages on the WinForms
 // TabControl, written from the calling code only.
+using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -28,6 +29,8 @@ namespace DevExpress.XtraTab
     public class XtraTabControl : TabControl, ISupportInitialize
     {
         public XtraTabControl() { TabPages = new XtraTabPageCollection( this ); }
+        // Mono's TabControl keeps a stale selected index once its last page is removed; leaving it then would throw.
+        protected override void OnLeave( EventArgs e ) { if ( SelectedIndex < TabCount ) base.OnLeave( e ); }
 
         public new XtraTabPageCollection TabPages { get; private set; }
         public XtraTabPage SelectedTabPage { get { return (XtraTabPage)SelectedTab; } set { SelectedTab = value; } }
