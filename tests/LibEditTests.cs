@@ -27,6 +27,9 @@ namespace ObviLix.Tests
         private readonly List<string> m_msgs = new List<string>();
         private DialogResult Answer = DialogResult.Yes;
         private LibEditForm m_form;
+        /// <summary>Answers a modal dialog (other than a message box) that a handler shows.</summary>
+        private Action<Form> m_dialog;
+        private bool m_inDialog;
 
         public LibEditTests()
         {
@@ -59,6 +62,13 @@ namespace ObviLix.Tests
                     Button[] b = f.Controls.OfType<Button>().ToArray();
                     (b.FirstOrDefault(x => x.Text == Answer.ToString()) ?? b[0]).PerformClick();
                     m_timer.Start();
+                }
+                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().DeclaringType != typeof(MessageBox));
+                if (d != null && m_dialog != null && !m_inDialog && Application.OpenForms.Cast<Form>().Last() == d)
+                {
+                    // run outside the tick: Mono's timer does not tick again while its handler runs
+                    m_inDialog = true;
+                    d.BeginInvoke(new Action(() => { m_dialog(d); m_inDialog = false; }));
                 }
             };
             m_timer.Start();
@@ -308,6 +318,111 @@ namespace ObviLix.Tests
             Click(r, "Save_Click");
             Assert.Equal(true, Scalar("Select 主定额 From Z_标准工程量清单定额表 Where 清单编码='Q1' And 定额编号='TX-001' And 工程量清单库ID=1"));
             Assert.Equal("成功保存！", m_msgs.Last());
+        }
+
+        private static void Set(object o, string name, object value)
+        {
+            o.GetType().GetProperty(name).SetValue(o, value);
+        }
+
+        /// <summary>A ration as the library reads it back (name and work days live in the encoded column).</summary>
+        private static DataRow SavedRation(string code)
+        {
+            ((IDictionary)typeof(CommonTable).GetField("s_libTables", Any).GetValue(null)).Clear();
+            return CommonTable.GetLibDataTable(ViewEnum.E_Ration, 1).Select("定额编号='" + code + "'").Single();
+        }
+
+        private static void Focus(RightEditBaseControl r, string code)
+        {
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)Get(r, "gridView1");
+            DataView dv = (DataView)Get(r, "m_dv");
+            int i = Enumerable.Range(0, dv.Count).First(n => dv[n][dv.Table.Columns.Contains("定额编号") ? "定额编号" : "编码"].Equals(code));
+            gv.FocusedRowHandle = i;
+            gv.ClearSelection();
+            gv.SelectRow(i);
+        }
+
+        [Fact]
+        public void ANewRationIsMadeFromTheFocusedOneWithItsLinks()
+        {
+            LibEditControl c = Open(MT.MT_Ration);
+            RightEditBaseControl top = Right(c);
+            Select(c, Node(c, "一节"));
+            Focus(top, "TX-001");
+            string code = "TX-002";
+            m_dialog = f =>
+            {
+                ((AddRationForm)f).ResultDataRow["定额编号"] = code;
+                code = "TX-009";
+                Set(Get(f, "checkEdit关联材料"), "Checked", true);
+                ((Button)Get(f, "simpleButtonOK")).PerformClick();
+            };
+            Click(top, "toolStripButton参考新建定额_Click");
+            Assert.Equal("定额编号:TX-002已存在，请重新输入！", m_msgs.Last());
+            Click(top, "Save_Click");
+            Assert.Equal("成功保存！", m_msgs.Last());
+            DataRow dr = SavedRation("TX-009");
+            Assert.Equal(new object[] { "甲", 1 }, new[] { dr["条目名称"], dr["小节ID"] });
+            Assert.Equal(2m, Scalar("Select 数量 From R_定额材料表 Where 定额编号='TX-009' And 编码='C3' And 定额库ID=1"));
+        }
+
+        [Fact]
+        public void RationsArePastedFromTheClipboardIntoTheSection()
+        {
+            LibEditControl c = Open(MT.MT_Ration);
+            RightEditBaseControl top = Right(c);
+            Select(c, Node(c, "二节"));
+            Clipboard.SetText("TX-201,Cable,m,1.5,2\r\n坏行\r\nTX-202,安装,个,x,1\r\n");
+            Call(top, "On从剪贴板粘贴", null, null);
+            Assert.Equal(new[] { "TX-101", "TX-201" }, View(c).Cast<DataRowView>().Select(v => (string)v["定额编号"]));
+            Click(top, "Save_Click");
+            DataRow dr = SavedRation("TX-201");
+            Assert.Equal(new object[] { "Cable", 1.5m, 2 }, new[] { dr["条目名称"], dr["技工工日"], dr["小节ID"] });
+        }
+
+        [Fact]
+        public void ResourceLinksOfARationAreAddedEditedMovedDeletedAndGrouped()
+        {
+            LibEditControl c = Open(MT.MT_Ration);
+            RightEditBaseControl top = Right(c);
+            RationControl rc = (RationControl)Get(c, "m_ctrlRight");
+            Select(c, Node(c, "一节"));
+            Focus(top, "TX-001");
+            object down = Get(top, "toolStripButton查看关联信息");
+            Set(down, "Down", true);
+            Click(top, "查看关联信息_CheckedChanged");
+            LibEditControl picker = (LibEditControl)Get(rc, "libEditControl材料");
+            Func<string, DataRow> pick = code => View(picker).Cast<DataRowView>().First(v => v["编码"].Equals(code)).Row;
+            foreach (string code in new[] { "C1", "C3", "C2" })
+                Call(rc, "libEditControl材料_DblClickGridViewEvent", pick(code), EventArgs.Empty);
+            Assert.Equal("该编码已加入关联!", m_msgs.Single());
+            AttachControl ac = (AttachControl)Get(rc, "attachControl材料");
+            object grid = Get(ac, "attachGridControl1");
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)Get(grid, "gridView1");
+            Func<string> codes = () => string.Join(",", Enumerable.Range(0, gv.RowCount).Select(i => gv.GetDataRow(i)["编码"]));
+            Assert.Equal("C3,C1,C2", codes());
+            gv.GetDataRow(1)["数量"] = 3m;
+            gv.GetDataRow(1)["回收数量"] = 0.5m;
+            gv.FocusedRowHandle = 2;
+            Call(Get(grid, "moveUpBottomControl1"), "simpleButton上移_Click", null, null);
+            Assert.Equal("C3,C2,C1", codes());
+            gv.FocusedRowHandle = 0;
+            gv.ClearSelection();
+            gv.SelectRow(0);
+            ((ToolStripItem)Get(((DevExpress.XtraGrid.GridControl)Get(grid, "gridControl1")).EmbeddedNavigator.Buttons.Remove, "Item")).PerformClick();
+            Assert.Equal("要删除吗?", m_msgs.Last());
+            Assert.Equal("C2,C1", codes());
+            // 设计定材料: the grouped links
+            DevExpress.XtraTab.XtraTabControl tabs = (DevExpress.XtraTab.XtraTabControl)Get(rc, "xtraTabControl材料");
+            tabs.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)Get(rc, "xtraTabPageX材料");
+            Call(rc, "libEditControl材料_DblClickGridViewEvent", pick("C1"), EventArgs.Empty);
+            Click(top, "Save_Click");
+            Assert.Equal("成功保存！", m_msgs.Last());
+            Assert.Equal(3m, Scalar("Select 数量 From R_定额材料表 Where 定额编号='TX-001' And 编码='C1' And 定额库ID=1"));
+            Assert.Equal(0.5m, Scalar("Select 回收数量 From R_定额材料表 Where 定额编号='TX-001' And 编码='C1'"));
+            Assert.Null(Scalar("Select 编码 From R_定额材料表 Where 定额编号='TX-001' And 编码='C3'"));
+            Assert.True(Convert.ToInt32(Scalar("Select 索引 From R_定额材料表 Where 编码='C2'")) < Convert.ToInt32(Scalar("Select 索引 From R_定额材料表 Where 编码='C1'")));
+            Assert.Equal(1, Scalar("Select 类索引 From R_X定额材料表 Where 定额编号='TX-001' And 编码='C1' And 小节ID=1"));
         }
     }
 }
