@@ -424,5 +424,89 @@ namespace ObviLix.Tests
             Assert.True(Convert.ToInt32(Scalar("Select 索引 From R_定额材料表 Where 编码='C2'")) < Convert.ToInt32(Scalar("Select 索引 From R_定额材料表 Where 编码='C1'")));
             Assert.Equal(1, Scalar("Select 类索引 From R_X定额材料表 Where 定额编号='TX-001' And 编码='C1' And 小节ID=1"));
         }
+
+        [Fact]
+        public void RationsUsingAResourceAreListedOneTabPerRationLibrary()
+        {
+            Insert("M_定额库名表 (名称,系统标志)", "他库", false);
+            Insert("Z_标准定额表 (定额编号,定额库ID,小节ID,条目名称,单位)", "TY-1", 2, 0, "丁", "个");
+            Insert("R_X定额材料表 (定额编号,小节ID,定额库ID,编码,数量,类索引,组索引)", "TY-1", 0, 2, "C3", 1, 1, 1);
+            LibEditControl c = Open(MT.MT_Material);
+            RightEditBaseControl r = Right(c);
+            Focus(r, "C3");
+            Click(r, "查看关联定额_Click");
+            ShowAttachRationForm sarf = m_form.m_formShowAttachRation;
+            Func<string[]> codes = () => ((DevExpress.XtraTab.XtraTabControl)Get(sarf, "tabControl1")).TabPages.Cast<DevExpress.XtraTab.XtraTabPage>()
+                .Select(p => p.Text + ":" + string.Join(",", ((DataView)((DevExpress.XtraGrid.GridControl)p.Controls[0]).DataSource).Cast<DataRowView>().Select(v => v["定额编号"] + v["条目名称"].ToString()))).ToArray();
+            Assert.True(sarf.Visible);
+            Assert.Equal(new[] { "标准定额库:TX-001甲", "他库:TY-1丁" }, codes());
+            // it follows the focused resource while shown
+            Focus(r, "C1");
+            Assert.Equal(new[] { "标准定额库:", "他库:" }, codes());
+            Assert.Equal("查看:C1 关联的定额", sarf.Text);
+        }
+
+        [Fact]
+        public void HandbookChaptersAndSectionsAreRenamedAddedDeletedAndAnnotated()
+        {
+            LibEditControl c = Open(MT.MT_Ration);
+            object hb = Get(Get(c, "m_ctrlRight"), "ration手册章节维护Control1");
+            Action<string, string> text = (name, v) => ((Control)Get(hb, name)).Text = v;
+            Select(c, Node(c, "第一册"));
+            Click(hb, "simpleButton添加新册_Click");
+            Assert.Equal("新册名为空，不能新建！", m_msgs.Last());
+            text("textEdit手册名称", "第一册");
+            Click(hb, "simpleButton添加新册_Click");
+            Assert.Equal("该手册名称在库中已存在，不能添加！", m_msgs.Last());
+            text("textEdit手册名称", "第二册");
+            Click(hb, "simpleButton添加新册_Click");
+            Assert.Equal("第二册", Scalar("Select 名称 From T_定额手册名表 Where 定额库ID=1 And IID=2"));
+            Assert.Equal("第二册", c.LeftTreeView.Nodes[1].Text);
+
+            Select(c, Node(c, "第一章"));
+            Click(hb, "simpleButton添加_Click");
+            Assert.Equal("新名称为空，不能新建！", m_msgs.Last());
+            text("textEdit新名称", "三节");
+            Click(hb, "simpleButton添加_Click");
+            Assert.Equal(3, Scalar("Select 节序号 From T_定额手册节表 Where 章ID=1 And 节名称='三节'"));
+            Select(c, Node(c, "三节"));
+            text("textEdit名称", "");
+            Click(hb, "simpleButton重命名_Click");
+            Assert.Equal("新名称为空，不能重命名！", m_msgs.Last());
+            text("textEdit名称", "叁节");
+            Click(hb, "simpleButton重命名_Click");
+            text("memoEdit备注", "注");
+            Click(hb, "simpleButton保存备注_Click");
+            Assert.Equal("备注保存成功！", m_msgs.Last());
+            text("memoEdit工作内容", "开箱");
+            Click(hb, "simpleButton保存工作内容_Click");
+            Assert.Equal("工作内容保存成功！", m_msgs.Last());
+            DataTable dt = m_db.GetDataTable("Select 节名称,备注,工作内容,数据1,数据3,数据4 From T_定额手册节表 Where 章ID=1 And 节序号=3");
+            CommonTable.RestoreOtherDataTable(dt, new[] { "节名称", "数据1", "工作内容", "数据3", "备注", "数据4" });
+            Assert.Equal(new object[] { "叁节", "注", "开箱" }, new[] { dt.Rows[0]["节名称"], dt.Rows[0]["备注"], dt.Rows[0]["工作内容"] });
+
+            Select(c, Node(c, "一节"));
+            Click(hb, "simpleButton删除_Click");
+            Assert.StartsWith("    如果删除一节", m_msgs.Last());
+            Assert.Null(Scalar("Select 定额编号 From Z_标准定额表 Where 定额编号='TX-001'"));
+            Assert.Null(Scalar("Select 编码 From R_定额材料表 Where 定额编号='TX-001'"));
+            Assert.Null(Scalar("Select IID From T_定额手册节表 Where IID=1"));
+        }
+
+        [Fact]
+        public void ThePickerLibraryIsRememberedPerRationLibrary()
+        {
+            Insert("M_材料库名表 (名称,系统标志)", "系统材料库", true);
+            Insert("Z_标准材料表 (编码,材料库ID,小类ID,名称,单位,显示,主材)", "X9", 2, 1, "系统料", "个", true, true);
+            LibEditControl c = Open(MT.MT_Ration);
+            LibEditControl picker = (LibEditControl)Get(Get(c, "m_ctrlRight"), "libEditControl材料");
+            RightEditBaseControl r = Right(picker);
+            object combo = Get(r, "toolStripComboBoxLibName");
+            object item = ((IEnumerable)Get(Get(r, "repositoryItemComboBox2"), "Items")).Cast<object>().Last();
+            Set(combo, "EditValue", item);
+            Assert.Equal(new[] { "X9" }, View(picker).Cast<DataRowView>().Select(v => (string)v["编码"]));
+            Assert.False(r.IsEdit);
+            Assert.Equal(2, CommonTable.GetConfigIntValue("定额库1MT_Material", 1));
+        }
     }
 }
