@@ -923,6 +923,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         private GridView Grid { get { return view as GridView; } }
+
+        // A paint queued before its window was closed does not reach the (disposed) data behind it.
+        protected override void OnPaint(PaintEventArgs e) { Form f = FindForm(); if (f != null && !f.IsDisposed && !f.Disposing) base.OnPaint(e); }
+
         private GridColumn ColumnAt(int index) { return index >= 0 && index < ColumnCount ? Columns[index].Tag as GridColumn : null; }
 
         internal int IndexOf(GridColumn c)
