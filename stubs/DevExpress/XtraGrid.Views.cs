@@ -600,6 +600,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     object v = GetRowCellValue(h, visibleColumns[c].FieldName);
                     NPOI.SS.UserModel.ICell cell = xr.CreateCell(c);
+                    if (v == null || v is DBNull) continue;
                     if (v is bool) cell.SetCellValue((bool)v);
                     else if (v is DateTime) cell.SetCellValue(GetDisplayText(h, visibleColumns[c], v));
                     else if (v is IConvertible && !(v is string) && !(v is DBNull)) cell.SetCellValue(Convert.ToDouble(v));
