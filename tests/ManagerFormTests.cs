@@ -9,6 +9,7 @@ using DevExpress.XtraEditors;
 using LANBERIO;
 using LANBERIO.CommonTools;
 using ObviLix.LibManager;
+using ObviLix.LibManager.ImportExport;
 using Xunit;
 using Kind = ObviLix.LibManager.ManagerForm.ManagerTypeEnum;
 
@@ -229,6 +230,30 @@ namespace ObviLix.Tests
                 Assert.Equal(2, Scalar("Select Count(*) From M_定额库名表 Where 名称='标准定额库'"));
                 Assert.Equal(2, Scalar("Select Count(*) From Z_标准定额表 A,T_定额手册节表 B,T_定额手册章表 C,T_定额手册名表 D Where A.小节ID=B.IID And B.章ID=C.IID And C.手册ID=D.IID And D.定额库ID=2 And A.定额库ID=2"));
                 Assert.Equal(2, Scalar("Select Count(*) From R_定额材料表 A,Z_标准定额表 B Where A.定额编号=B.定额编号 And A.小节ID=B.小节ID And A.定额库ID=2 And B.定额库ID=2"));
+            }
+        }
+
+        [Fact]
+        public void AttachImportAddsTheFilesRationsAndNewMaterials()
+        {
+            SeedRations();
+            m_db.ExecuteNonQuery("Insert Into M_定额库名表 (名称,系统标志) Values ('定额二',0)");
+            string file = Path.Combine(m_dir, "a.UAT");
+            using (ManagerForm f = Open(Kind.MT_Ration))
+            {
+                Click(f, "toolStripButton导出", Pwd("888888"), File(file), Ok);
+                using (RationDataSet ds = new RationDataSet())
+                {
+                    ds.ReadXml(file);
+                    ds.M_定额库名表.Rows.Add(-2, "C09", false, 1, 1, "名称=光缆＄$单位=m");
+                    ds.Tables["R_定额材料表"].Rows[0]["编码"] = "C09";
+                    ds.WriteXml(file);
+                }
+                Focus(f, 1);
+                Click(f, "toolStripButton附加复制", Pwd("888888"), File(file), Yes, Ok);
+                Assert.Equal(2, Scalar("Select Count(*) From Z_标准定额表 A,T_定额手册节表 B Where A.小节ID=B.IID And A.定额库ID=2"));
+                Assert.Equal(1, Scalar("Select Count(*) From R_定额材料表 Where 定额库ID=2 And 编码='C09'"));
+                Assert.Equal(1, Scalar("Select 小类ID From Z_标准材料表 Where 材料库ID=1 And 编码='C09' And 名称='光缆'"));
             }
         }
 
