@@ -21,8 +21,8 @@ namespace ObviLix.Tests
         private readonly OleDbHelper m_db;
         private readonly Queue<Action<Form>> m_answers = new Queue<Action<Form>>();
         private readonly List<string> m_texts = new List<string>();
-        private Form m_last;
-        private DateTime m_lastTime;
+        private readonly HashSet<Form> m_done = new HashSet<Form>();
+        private Form m_busy;
 
         public ManagerFormTests()
         {
@@ -78,14 +78,20 @@ namespace ObviLix.Tests
         private void Answer(Form owner)
         {
             Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x != owner && x.Visible);
-            if (f == null || f == m_last && DateTime.Now < m_lastTime.AddSeconds(1))
+            if (f == null || f == m_busy || m_done.Contains(f))
                 return;
-            m_last = f;
-            m_lastTime = DateTime.Now;
+            m_busy = f;
             if (f.GetType().DeclaringType == typeof(MessageBox))
                 m_texts.Add((string)Get(f, "msgbox_text"));
             Action<Form> a = m_answers.Count > 0 ? m_answers.Dequeue() : x => { m_texts.Add("unexpected " + x.GetType().Name); Cancel(x); };
-            f.BeginInvoke((Action)delegate { a(f); });
+            // only the program's own dialogs are answered again, when an answer did not close them
+            f.BeginInvoke((Action)delegate
+            {
+                m_busy = null;
+                a(f);
+                if (f.DialogResult != DialogResult.None || !(f is ObviLix.Controls.BaseForm))
+                    m_done.Add(f);
+            });
         }
 
         private ManagerForm Open(Kind kind)
