@@ -613,6 +613,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     object v = GetRowCellValue(h, visibleColumns[c].FieldName);
                     NPOI.SS.UserModel.ICell cell = xr.CreateCell(c);
+                    if (v == null || v is DBNull) continue;
                     if (v is bool) cell.SetCellValue((bool)v);
                     else if (v is DateTime) cell.SetCellValue(GetDisplayText(h, visibleColumns[c], v));
                     else if (v is IConvertible && !(v is string) && !(v is DBNull)) cell.SetCellValue(Convert.ToDouble(v));
@@ -933,6 +934,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         private GridView Grid { get { return view as GridView; } }
+
+        // A paint queued before its window was closed does not reach the (disposed) data behind it.
+        protected override void OnPaint(PaintEventArgs e) { Form f = FindForm(); if (f != null && !f.IsDisposed && !f.Disposing) base.OnPaint(e); }
+
         private GridColumn ColumnAt(int index) { return index >= 0 && index < ColumnCount ? Columns[index].Tag as GridColumn : null; }
 
         internal int IndexOf(GridColumn c)
