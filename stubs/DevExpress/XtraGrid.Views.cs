@@ -230,7 +230,7 @@ namespace DevExpress.XtraGrid.Views.Base
             set
             {
                 if (focusedColumn == value) return;
-                CloseEditor();
+                PostEditor();
                 focusedColumn = value;
                 SyncFocus();
                 if (FocusedColumnChanged != null) FocusedColumnChanged(this, new FocusedColumnChangedEventArgs());
@@ -273,13 +273,20 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (surface.ContainsFocus) MessageBox.Show(surface, e.ErrorText, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
-            editedRow = null;
             if (newRowView != null)
             {
+                // a new row the table refuses (a missing or repeated key) stays in the grid to be corrected
                 DataRowView r = newRowView;
                 newRowView = null;
-                r.EndEdit();
+                try { r.EndEdit(); }
+                catch (DataException ex)
+                {
+                    newRowView = r;
+                    if (surface.ContainsFocus) MessageBox.Show(surface, ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
             }
+            editedRow = null;
             return true;
         }
 
@@ -395,6 +402,13 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Posts the open editor's value into the DataRow and commits a row added through the grid.</summary>
         public override void CloseEditor()
         {
+            PostEditor();
+            if (newRowView != null) CommitRow();
+        }
+
+        /// <summary>Posts the open editor's value only: moving to another cell of a new row leaves it uncommitted.</summary>
+        private void PostEditor()
+        {
             if (editor != null)
             {
                 object v = editor.EditValue;
@@ -403,7 +417,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 HideEditor();
                 PostValue(row, col, v);
             }
-            if (newRowView != null) CommitRow();
         }
 
         internal void PostValue(DataRow row, GridColumn col, object value)
