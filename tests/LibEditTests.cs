@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -87,16 +86,7 @@ namespace ObviLix.Tests
 
         private int Insert(string table, params object[] values)
         {
-            using (DbCommand cmd = m_db.GetCommand("Insert Into " + table + " Values (" + string.Join(",", values.Select(v => "?")) + ")"))
-            {
-                foreach (object v in values)
-                {
-                    DbParameter p = cmd.CreateParameter();
-                    p.Value = v;
-                    cmd.Parameters.Add(p);
-                }
-                cmd.ExecuteNonQuery();
-            }
+            FeeQuery.Query(m_db, "Insert Into " + table + " Values (" + string.Join(",", values.Select(v => "?")) + ")", values);
             return Convert.ToInt32(m_db.ExecuteScalar("Select @@IDENTITY"));
         }
 

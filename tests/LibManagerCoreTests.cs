@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Common;
 using System.IO;
 using System.Windows.Forms;
 using LANBERIO;
@@ -17,16 +16,7 @@ namespace ObviLix.Tests
     {
         private static int Insert(DbHelper h, string sql, params object[] values)
         {
-            using (DbCommand cmd = h.GetCommand(sql))
-            {
-                foreach (object v in values)
-                {
-                    DbParameter p = cmd.CreateParameter();
-                    p.Value = v;
-                    cmd.Parameters.Add(p);
-                }
-                cmd.ExecuteNonQuery();
-            }
+            FeeQuery.Query(h, sql, values);
             return Convert.ToInt32(h.ExecuteScalar("Select @@IDENTITY"));
         }
 
