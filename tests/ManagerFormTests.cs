@@ -26,9 +26,18 @@ namespace ObviLix.Tests
 
         public ManagerFormTests()
         {
+            ForgetFileDialogFolder();
             Directory.CreateDirectory(m_dir);
             DataFile.Create(Path.Combine(m_dir, "Library.mdb"), DataFile.LibrarySchema);
             FeeQuery.DBHelper = m_db = new OleDbHelper(Utility.GetJetConnectionString(Path.Combine(m_dir, "Library.mdb")));
+        }
+
+        // Mono's file dialog opens in the folder it remembers (~/.mono/mwf_config) and hangs when that folder
+        // is gone, as after an earlier run's temporary folder is deleted: start it in the temporary folder.
+        internal static void ForgetFileDialogFolder()
+        {
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue", BindingFlags.Static | BindingFlags.Public)
+                .Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetTempPath() });
         }
 
         public void Dispose()

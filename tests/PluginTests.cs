@@ -25,6 +25,7 @@ namespace ObviLix.Tests
 
         public PluginTests()
         {
+            ManagerFormTests.ForgetFileDialogFolder();
             Directory.CreateDirectory(m_dir);
             MenuPlugin.MainForm = null;
         }
