@@ -283,24 +283,31 @@ namespace ObviLix.Tests
         }
 
         [Fact]
-        public void TemplateNameMustBeGivenAndUnlikeAnotherTemplates()
+        public void TemplateNameMustBeGivenAndUnlikeAnotherTemplatesBeforeOkSavesIt()
         {
             FeeQuery.DBHelper.ExecuteNonQuery("Insert Into T_工程模板表 (名称, 向导说明) Values ('线路', '')");
-            DataTable dt = Query("Select IID, 名称, 向导说明 From T_工程模板表");
-            int nID = (int)dt.Rows[0]["IID"];
-            using (工程模板基本信息Form f = new 工程模板基本信息Form(dt, 0, null))
+            string[] errors = new string[2];
+            using (MainForm main = new MainForm(null, new System.Collections.Generic.List<MenuPlugin>()))
+            using (Answer<工程模板基本信息Form>(f =>
             {
-                CancelEventHandler validating = Handler(f, "textEdit2_Validating");
                 TextEdit name = Get<TextEdit>(f, "textEdit2");
-                foreach (string text in new[] { " ", "线路" })
+                Button ok = Get<Button>(f, "simpleButtonOK");
+                for (int i = 0; i < 2; i++)
                 {
-                    name.Text = text;
-                    CancelEventArgs e = new CancelEventArgs();
-                    validating(name, e);
-                    Assert.True(e.Cancel);
+                    name.Text = new[] { "", "线路" }[i];
+                    ok.PerformClick();
+                    errors[i] = f.DialogResult == DialogResult.None ? name.ErrorText : "closed";
                 }
-                Assert.Equal("已有相同工程模板名称存在", name.ErrorText);
-            }
+                name.Text = "管道";
+                Get<MemoEdit>(f, "textEdit3").Text = "说明";
+                ok.PerformClick();
+            }))
+                main.Entries.Single(e => e.Caption == "新建工程模板").PerformClick();
+            Assert.Equal(new[] { "工程模板名称不能为空", "已有相同工程模板名称存在" }, errors);
+            DataTable dt = Query("Select IID, 名称, 向导说明 From T_工程模板表 Order By IID");
+            Assert.Equal(new object[] { "线路", "管道" }, dt.Rows.Cast<DataRow>().Select(r => r["名称"]));
+            Assert.Equal("说明", dt.Rows[1]["向导说明"]);
+            int nID = (int)dt.Rows[0]["IID"];
             using (工程模板基本信息Form f = new 工程模板基本信息Form(dt, nID, "线路"))
             {
                 Load(f, "工程模板基本信息Form_Load");

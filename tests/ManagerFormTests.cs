@@ -184,8 +184,9 @@ namespace ObviLix.Tests
         {
             using (ManagerForm f = Open(Kind.MT_Machine))
             {
-                Click(f, "toolStripButton加空库", Pwd("123"), Ok, Cancel);
-                Assert.Equal(new[] { "密码输入不正确，无法继续！" }, m_texts);
+                // a blank password is refused by the box itself: OK does nothing
+                Click(f, "toolStripButton加空库", x => { Pwd("")(x); m_texts.Add(((TextEdit)Get(x, "textEdit密码")).ErrorText); }, Pwd("123"), Ok, Cancel);
+                Assert.Equal(new[] { "密码不能为空", "密码输入不正确，无法继续！" }, m_texts);
                 Assert.Equal(1, Scalar("Select Count(*) From M_机械库名表"));
             }
         }
