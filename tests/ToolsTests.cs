@@ -137,6 +137,38 @@ namespace ObviLix.Tests
             Assert.True(other.Enabled);
         }
 
+        [Fact]
+        public void ToolStripItemHelperKeepsUpdatingRunsTheClockAndHintsAMenuItemByItsCaption()
+        {
+            var status = new ToolStripStatusLabel();
+            var time = new ToolStripStatusLabel();
+            bool modified = false;
+            var helper = new ToolStripItemHelper { ToolStripItem状态 = status, ToolStripItem时间 = time, UseAutoUpdate = true, UpdateDateTimeOn状态条 = true };
+            var save = new ToolStripMenuItem("保存(&S)");
+            helper.Add(save, item => modified, item => { });
+            Assert.True(helper.UseAutoUpdate);
+            string shown = time.Text;
+            Assert.True(Within(() => !save.Enabled));
+            modified = true;
+            Assert.True(Within(() => save.Enabled));
+            Assert.True(Within(() => time.Text != shown));
+            typeof(ToolStripItem).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(save, new object[] { EventArgs.Empty });
+            Assert.Equal("保存", status.Text);
+            helper.UseAutoUpdate = helper.UpdateDateTimeOn状态条 = false;
+        }
+
+        // Runs the message loop for up to a second, until done
+        private static bool Within(Func<bool> done)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 1000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return done();
+        }
+
         // The test host's domain has no entry assembly; InterfaceHelper reads the program folder from
         // it, so an empty program is run in this domain first (the runtime then takes it as the entry).
         internal static void RunEmptyProgram(string folder)

@@ -143,7 +143,7 @@ namespace LANBERIO
 				{
 					// Tooltip first; when blank, the item text is cut at its last '(' so "Open(O)"
 					// shows as "Open".
-					string text = item.ToolTipText.Trim();
+					string text = (item.ToolTipText ?? "").Trim();
 					if (text.Length == 0)
 					{
 						text = item.Text;
@@ -308,7 +308,7 @@ namespace LANBERIO
 			{
 				if (flag)
 				{
-					this.m_updateTimer.Start();
+					this.m_updateTimer.Stop();
 				}
 				// Skips the whole pass when another thread holds the lock instead of waiting.
 				if (Monitor.TryEnter(this))
@@ -347,7 +347,7 @@ namespace LANBERIO
 			{
 				if (flag)
 				{
-					this.m_updateTimer.Stop();
+					this.m_updateTimer.Start();
 				}
 			}
 		}
@@ -448,6 +448,7 @@ namespace LANBERIO
 					// Refreshes the date and time immediately rather than waiting for the first
 					// tick.
 					this.OnUpdate时间日期(null, null);
+					this.m_timerDate.Start();
 				}
 			}
 		}
@@ -480,6 +481,7 @@ namespace LANBERIO
 					}
 					// Runs one enable-state pass immediately.
 					this.PerformUpdate();
+					this.m_updateTimer.Start();
 				}
 			}
 		}
