@@ -362,12 +362,12 @@ namespace ObviLix.Tests
             LibEditControl c = Open(MT.MT_Ration);
             RightEditBaseControl top = Right(c);
             Select(c, Node(c, "二节"));
-            Clipboard.SetText("TX-201,Cable,m,1.5,2\r\n坏行\r\nTX-202,安装,个,x,1\r\n");
+            Clipboard.SetText("TX-201,吊线架设,千米条,1.5,2\r\n坏行\r\nTX-202,安装,个,x,1\r\n");
             Call(top, "On从剪贴板粘贴", null, null);
             Assert.Equal(new[] { "TX-101", "TX-201" }, View(c).Cast<DataRowView>().Select(v => (string)v["定额编号"]));
             Click(top, "Save_Click");
             DataRow dr = SavedRation("TX-201");
-            Assert.Equal(new object[] { "Cable", 1.5m, 2 }, new[] { dr["条目名称"], dr["技工工日"], dr["小节ID"] });
+            Assert.Equal(new object[] { "吊线架设", "千米条", 1.5m, 2 }, new[] { dr["条目名称"], dr["单位"], dr["技工工日"], dr["小节ID"] });
         }
 
         [Fact]

@@ -66,7 +66,7 @@ namespace ObviLix.LibManager.Controls
                 // Paired with EndUpdate in finally, which also runs on the early return when the
                 // clipboard holds no text.
                 this.gridControl1.BeginUpdate();
-                object oData = Clipboard.GetData(DataFormats.Text);
+                object oData = Clipboard.GetData(DataFormats.UnicodeText);
                 if (oData == null)
                     return;
                 string s = ((string)oData).Trim();
