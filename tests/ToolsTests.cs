@@ -206,8 +206,12 @@ namespace ObviLix.Tests
             helper.AddToRecent("a.prj");
             Assert.Null(jumpList.GetValue(helper));
 
+            using (RegistryKey k = Registry.ClassesRoot.CreateSubKey(".obvtest"))
+                k.SetValue("", "Other.Document");
             helper.Inital(".obvtest");
             Assert.True(Directory.Exists(Path.Combine(store, "ClassesRoot")));
+            using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(".obvtest"))
+                Assert.Null(k.GetValue(""));
             using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@".obvtest\OpenWithProgIds"))
                 Assert.Equal("", k.GetValue("GARLETORBudget3000"));
             string folder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);

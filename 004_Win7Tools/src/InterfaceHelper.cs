@@ -61,7 +61,7 @@ namespace Win7Tools
                 if(! CheckFileRegistration(strExt))
                 {
                     try{
-                        using (RegistryKey regKeyExt_del = Registry.ClassesRoot.OpenSubKey(strExt))
+                        using (RegistryKey regKeyExt_del = Registry.ClassesRoot.OpenSubKey(strExt, true))
                         {
                             // Removing the extension's default value makes the extension point to
                             // no single ProgID, so the Open With list built below decides. A
