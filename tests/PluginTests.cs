@@ -190,16 +190,19 @@ namespace ObviLix.Tests
         }
 
         [Fact]
-        public void CollectedExportListsTheEquipmentAndMaterialsOfEveryProjectFile()
+        public void CollectedExportListsTheEquipmentAndMaterialsOfEveryProjectFileOpened()
         {
             string a = NewProject("A", 1), b = NewProject("B", 2);
             MyPlugin plugin = new MyPlugin();
             Control panel = plugin.CreateCollectFormUserControl(200);
-            ((MenuPlugin.ICollectFormHelper)panel).GetCollectProjectEvent += () =>
-                new SortedList<string, List<int>> { { a, new List<int> { 1 } }, { b, new List<int> { 1 } } };
-            using (var h = new OleDbHelper(Utility.GetJetConnectionString(a)))
+            using (MainForm main = new MainForm(null, new List<MenuPlugin>()))
             {
-                panel.Tag = new object[] { h, 1, null };
+                foreach (string project in new[] { a, b, a })
+                    main.OpenProject(project);
+                // handed to the panel as the host's collect window does
+                var opened = (SortedList<string, List<int>>)typeof(MainForm).GetField("m_mapProject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                ((MenuPlugin.ICollectFormHelper)panel).GetCollectProjectEvent += () => opened;
+                panel.Tag = new object[] { CommonTable.ProjectHelper, MenuPlugin.ProjectID, null };
                 string file = Path.Combine(m_dir, "sum.xls");
                 Answered(file, () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(Find<Button>(panel).Single(), new object[] { EventArgs.Empty }));
@@ -209,8 +212,10 @@ namespace ObviLix.Tests
                 ISheet fee = book.GetSheet("概预算费用(新)");
                 Assert.Equal(new[] { "9", "8", "20", "500", "400", "9.5", "12.5" }, new[] { 4, 5, 6, 22, 27, 46, 48 }.Select(r => Cells(fee, r, "C")));
                 ISheet list = book.GetSheet("用料申请清单");
-                Assert.Equal(new[] { "交换机|3|300|是", "电源|1|50|否", "交换机|3|600|是", "电源|1|100|否", "光缆|10|100|否", "电缆|5|50|否", "光缆|10|200|否", "电缆|5|100|否", "-|-|-|-" },
-                    Enumerable.Range(3, 9).Select(r => Cells(list, r, "CGHL")));
+                // both projects of A (values x1, x1000), then both of B (x2, x2000)
+                Assert.Equal(new[] { "交换机|3|300|是", "电源|1|50|否", "交换机|3|300000|是", "电源|1|50000|否", "交换机|3|600|是", "电源|1|100|否", "交换机|3|600000|是", "电源|1|100000|否",
+                    "光缆|10|100|否", "电缆|5|50|否", "光缆|10|100000|否", "电缆|5|50000|否", "光缆|10|200|否", "电缆|5|100|否", "光缆|10|200000|否", "电缆|5|100000|否", "-|-|-|-" },
+                    Enumerable.Range(3, 17).Select(r => Cells(list, r, "CGHL")));
                 ISheet work = book.GetSheet("主要工作量");
                 Assert.Equal(new[] { "立电杆|根|4", "-|-|-" }, new[] { 3, 4 }.Select(r => Cells(work, r, "BCD")));
             }

@@ -149,7 +149,6 @@ namespace ObviLix
             }
             CommonTable.ProjectHelper = helper;
             MenuPlugin.ProjectID = listID.Count > 0 ? listID[0] : 0;
-            m_mapProject.Clear();
             m_mapProject[strFileName] = listID;
             Text = "ObviLix - " + strFileName;
             UpdatePluginButtons();
