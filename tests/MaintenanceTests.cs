@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTab;
@@ -158,9 +159,12 @@ namespace ObviLix.Tests
             {
                 DataTable dt = CommonTable.T_货币名称表;
                 dt.Rows[0]["人民币兑换费率"] = 7.1m;
-                DataRow dr = dt.NewRow();
-                dr["外币名称"] = "欧元";
-                dt.Rows.Add(dr);
+                foreach (string name in new[] { "欧元", "日元" })
+                {
+                    DataRow dr = dt.NewRow();
+                    dr["外币名称"] = name;
+                    dt.Rows.Add(dr);
+                }
             };
             using (MoneyExchangeRateForm f = new MoneyExchangeRateForm())
             {
@@ -172,13 +176,21 @@ namespace ObviLix.Tests
             }
             Assert.Equal(1, CommonTable.T_货币名称表.Rows.Count);
             using (MoneyExchangeRateForm f = new MoneyExchangeRateForm())
-            using (Answer<MoneyExchangeRateForm>(x => { edit(x); Get<SimpleButton>(x, "simpleButtonOK").PerformClick(); }))
+            using (Answer<MoneyExchangeRateForm>(x =>
+            {
+                edit(x);
+                // 欧元 clicked (in another column than the focused one), then the navigator's "-"
+                GridInput.Click(Get<ColumnView>(x, "gridView1"), "人民币兑换费率", 1);
+                ((ToolStripItem)typeof(NavigatorButton).GetField("Item", Any).GetValue(Get<GridControl>(x, "gridControl1").EmbeddedNavigator.Buttons.Remove)).PerformClick();
+                Get<SimpleButton>(x, "simpleButtonOK").PerformClick();
+            }))
             {
                 Assert.Equal(DialogResult.OK, f.ShowDialog());
             }
             DataTable saved = Query("Select 外币名称, 美元兑换费率, 人民币兑换费率 From T_货币名称表 Order By IID");
             Assert.Equal(new object[] { "美元", 1m, 7.1m }, saved.Rows[0].ItemArray);
-            Assert.Equal(new object[] { "欧元", 1m, 1m }, saved.Rows[1].ItemArray);
+            Assert.Equal(new object[] { "日元", 1m, 1m }, saved.Rows[1].ItemArray);
+            Assert.Equal(2, saved.Rows.Count);
         }
 
         [Fact]

@@ -1031,8 +1031,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (ColumnCount == 0 || rowHandle < 0 || rowHandle >= RowCount) return;
             int ci = column == null ? -1 : IndexOf(column);
+            if (ci < 0) ci = CurrentCellAddress.X >= 0 ? CurrentCellAddress.X : 0;
+            // Already there (the user's click put it there): setting it again would select the row out of the view's sight.
+            if (CurrentCellAddress == new Point(ci, rowHandle)) return;
             pushing = true;
-            try { CurrentCell = this[ci < 0 ? (CurrentCellAddress.X >= 0 ? CurrentCellAddress.X : 0) : ci, rowHandle]; }
+            try { CurrentCell = this[ci, rowHandle]; }
             catch (Exception) { }
             finally { pushing = false; }
         }
