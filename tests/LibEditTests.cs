@@ -413,6 +413,14 @@ namespace ObviLix.Tests
             Assert.Null(Scalar("Select 编码 From R_定额材料表 Where 定额编号='TX-001' And 编码='C3'"));
             Assert.True(Convert.ToInt32(Scalar("Select 索引 From R_定额材料表 Where 编码='C2'")) < Convert.ToInt32(Scalar("Select 索引 From R_定额材料表 Where 编码='C1'")));
             Assert.Equal(1, Scalar("Select 类索引 From R_X定额材料表 Where 定额编号='TX-001' And 编码='C1' And 小节ID=1"));
+            // shown again with the saved 设计定材料 rows, then another section
+            Set(down, "Down", false);
+            Click(top, "查看关联信息_CheckedChanged");
+            Set(down, "Down", true);
+            Click(top, "查看关联信息_CheckedChanged");
+            Select(c, Node(c, "二节"));
+            Assert.Equal("TX-101", View(c).Cast<DataRowView>().Single()["定额编号"]);
+            Assert.Equal(0, gv.RowCount);
         }
 
         [Fact]

@@ -46,6 +46,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal abstract Control Surface { get; }
         internal abstract void SetSource(object source);
         internal abstract void UpdateLockReleased();
+        internal abstract void GridClosed();
 
         internal bool Locked { get { return LockCount > 0 || (grid != null && grid.IsUpdateLocked); } }
         public void BeginUpdate() { LockCount++; }
@@ -397,6 +398,12 @@ namespace DevExpress.XtraGrid.Views.Base
             editor = null;
             surface.Controls.Remove(ed);
             ed.Dispose();
+        }
+
+        /// <summary>Its grid is closing: the view no longer follows its rows (a DataView disposed after it raises no focus change).</summary>
+        internal override void GridClosed()
+        {
+            if (dv != null) dv.ListChanged -= OnListChanged;
         }
 
         /// <summary>Posts the open editor's value into the DataRow and commits a row added through the grid.</summary>

@@ -138,6 +138,13 @@ namespace DevExpress.XtraGrid
             if (FocusedView != null) FocusedView.Surface.Focus();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                foreach (BaseView v in views) v.GridClosed();
+            base.Dispose(disposing);
+        }
+
         internal void RaiseKeyDown(KeyEventArgs e) { OnKeyDown(e); }
         internal void RaiseMouse(int kind, MouseEventArgs e)
         {
