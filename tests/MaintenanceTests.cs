@@ -169,12 +169,19 @@ namespace ObviLix.Tests
             using (MoneyExchangeRateForm f = new MoneyExchangeRateForm())
             {
                 Assert.True(Refused(Handler(f, "repositoryItemTextEdit1_Validating"), ""));
-                using (Answer<MoneyExchangeRateForm>(x => { edit(x); Get<SimpleButton>(x, "simpleButtonCancel").PerformClick(); }))
+                using (Answer<MoneyExchangeRateForm>(x =>
+                {
+                    edit(x);
+                    // a row started in the grid and not ended
+                    GridInput.Click(Get<ColumnView>(x, "gridView1"), "外币名称", 3);
+                    GridInput.Type(Get<ColumnView>(x, "gridView1"), "英镑");
+                    Get<SimpleButton>(x, "simpleButtonCancel").PerformClick();
+                }))
                 {
                     Assert.Equal(DialogResult.Cancel, f.ShowDialog());
                 }
             }
-            Assert.Equal(1, CommonTable.T_货币名称表.Rows.Count);
+            Assert.Equal(1, CommonTable.T_货币名称表.DefaultView.Count);
             using (MoneyExchangeRateForm f = new MoneyExchangeRateForm())
             using (Answer<MoneyExchangeRateForm>(x =>
             {

@@ -400,10 +400,14 @@ namespace DevExpress.XtraGrid.Views.Base
             ed.Dispose();
         }
 
-        /// <summary>Its grid is closing: the view no longer follows its rows (a DataView disposed after it raises no focus change).</summary>
+        /// <summary>
+        /// Its grid is closing: the view no longer follows its rows (a DataView disposed after it raises no focus change),
+        /// and a new row that was never ended is cancelled, not left in the view of a cached table.
+        /// </summary>
         internal override void GridClosed()
         {
             if (dv != null) dv.ListChanged -= OnListChanged;
+            if (newRowView != null) newRowView.CancelEdit();
         }
 
         /// <summary>Posts the open editor's value into the DataRow and commits a row added through the grid.</summary>
