@@ -283,6 +283,21 @@ namespace ObviLix.Tests
             sub.EndEdit();
             Click(r, "Save_Click");
             Assert.Equal(1m, Scalar("Select 数量 From Z_标准设备下级表 Where 主设备编码='S1' And 设备库ID=1 And 名称='整流模块'"));
+            // a new device typed in, and its sub-items typed in its detail without leaving its row
+            Select(c, Node(c, "电源"));
+            DevExpress.XtraGrid.Views.Base.ColumnView master = (DevExpress.XtraGrid.Views.Base.ColumnView)((DevExpress.XtraGrid.GridControl)Get(r, "gridControl1")).MainView;
+            DevExpress.XtraGrid.Views.Base.ColumnView detail = (DevExpress.XtraGrid.Views.Base.ColumnView)Get(r, "gridView2");
+            GridInput.Click(master, "名称", master.RowCount);
+            GridInput.Type(master, "机架");
+            GridInput.Click(master, "编码", master.RowCount - 1);
+            GridInput.Type(master, "SB-11");
+            foreach (string name in new[] { "模块甲", "模块乙" })
+            {
+                GridInput.Click(detail, "名称", detail.RowCount);
+                GridInput.Type(detail, name, Keys.Enter);
+            }
+            Click(r, "Save_Click");
+            Assert.Equal(2, Convert.ToInt32(Scalar("Select Count(*) From Z_标准设备下级表 Where 主设备编码='SB-11' And 名称 Like '模块_'")));
             m_form.Dispose();
 
             c = Open(MT.MT_WorkLoading);

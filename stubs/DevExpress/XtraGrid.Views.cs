@@ -243,7 +243,12 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             DataRow row = GetDataRow(handle);
             if (row == null) handle = -1;
-            if (handle == focused && row == focusedRow) return true;
+            if (handle == focused && row == focusedRow)
+            {
+                // focused again: the detail level follows the row's key as it is now (a new row gets its key after it started)
+                if (GridControl != null) GridControl.MasterRowChanged(this);
+                return true;
+            }
             if (commit)
             {
                 CloseEditor();
