@@ -46,6 +46,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal abstract Control Surface { get; }
         internal abstract void SetSource(object source);
         internal abstract void UpdateLockReleased();
+        internal abstract void GridClosed();
 
         internal bool Locked { get { return LockCount > 0 || (grid != null && grid.IsUpdateLocked); } }
         public void BeginUpdate() { LockCount++; }
@@ -242,7 +243,12 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             DataRow row = GetDataRow(handle);
             if (row == null) handle = -1;
-            if (handle == focused && row == focusedRow) return true;
+            if (handle == focused && row == focusedRow)
+            {
+                // focused again: the detail level follows the row's key as it is now (a new row gets its key after it started)
+                if (GridControl != null) GridControl.MasterRowChanged(this);
+                return true;
+            }
             if (commit)
             {
                 CloseEditor();
@@ -397,6 +403,16 @@ namespace DevExpress.XtraGrid.Views.Base
             editor = null;
             surface.Controls.Remove(ed);
             ed.Dispose();
+        }
+
+        /// <summary>
+        /// Its grid is closing: the view no longer follows its rows (a DataView disposed after it raises no focus change),
+        /// and a new row that was never ended is cancelled, not left in the view of a cached table.
+        /// </summary>
+        internal override void GridClosed()
+        {
+            if (dv != null) dv.ListChanged -= OnListChanged;
+            if (newRowView != null) newRowView.CancelEdit();
         }
 
         /// <summary>Posts the open editor's value into the DataRow and commits a row added through the grid.</summary>
@@ -1031,8 +1047,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (ColumnCount == 0 || rowHandle < 0 || rowHandle >= RowCount) return;
             int ci = column == null ? -1 : IndexOf(column);
+            if (ci < 0) ci = CurrentCellAddress.X >= 0 ? CurrentCellAddress.X : 0;
+            // Already there (the user's click put it there): setting it again would select the row out of the view's sight.
+            if (CurrentCellAddress == new Point(ci, rowHandle)) return;
             pushing = true;
-            try { CurrentCell = this[ci < 0 ? (CurrentCellAddress.X >= 0 ? CurrentCellAddress.X : 0) : ci, rowHandle]; }
+            try { CurrentCell = this[ci, rowHandle]; }
             catch (Exception) { }
             finally { pushing = false; }
         }
