@@ -223,6 +223,23 @@ namespace ObviLix.Tests
                 Load(f, "RationRangeBaseForm_Load");
                 Assert.Equal(2, ((DataView)Get<RationRangeControl>(f, "rationRangeControl1").DataSource).Count);
             }
+            // a click on Cancel with a cell editor open, and after Escape closed it
+            foreach (Keys end in new[] { Keys.None, Keys.Escape })
+                using (RationRangeForm f = new RationRangeForm { RationRangeType = RationRangeTypeEnum.工程干扰费 })
+                {
+                    using (Answer<RationRangeForm>(x =>
+                    {
+                        ColumnView gv = Get<ColumnView>(Get<RationRangeControl>(x, "rationRangeControl1"), "gridView1");
+                        GridInput.Click(gv, "起始定额编号", gv.RowCount);
+                        GridInput.Type(gv, "TXL9-001", end);
+                        SimpleButton cancel = Get<SimpleButton>(x, "simpleButtonCancel");
+                        cancel.Focus();
+                        cancel.PerformClick();
+                    }))
+                    {
+                        Assert.Equal(DialogResult.Cancel, f.ShowDialog());
+                    }
+                }
         }
 
         [Fact]

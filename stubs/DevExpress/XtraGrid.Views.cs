@@ -401,6 +401,7 @@ namespace DevExpress.XtraGrid.Views.Base
             BaseEdit ed = editor;
             if (ed == null) return;
             editor = null;
+            GridControl.DropPendingValidation(ed);
             surface.Controls.Remove(ed);
             ed.Dispose();
         }

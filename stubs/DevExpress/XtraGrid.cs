@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -141,8 +142,26 @@ namespace DevExpress.XtraGrid
         protected override void Dispose(bool disposing)
         {
             if (disposing)
+            {
+                DropPendingValidation(this);
                 foreach (BaseView v in views) v.GridClosed();
+            }
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Mono keeps on the form the controls whose validation a click on a non-validating button (Cancel) put off,
+        /// and removing one of them from inside a user control throws there: the grid's controls leave that list first.
+        /// </summary>
+        internal static void DropPendingValidation(Control c)
+        {
+            Form form = c.FindForm();
+            FieldInfo fi = typeof(ContainerControl).GetField("pending_validation_chain", BindingFlags.Instance | BindingFlags.NonPublic);
+            ArrayList list = form == null || fi == null ? null : fi.GetValue(form) as ArrayList;
+            if (list == null) return;
+            foreach (Control x in list.ToArray())
+                if (x == c || c.Contains(x)) list.Remove(x);
+            if (list.Count == 0) fi.SetValue(form, null);
         }
 
         internal void RaiseKeyDown(KeyEventArgs e) { OnKeyDown(e); }
