@@ -330,7 +330,7 @@ namespace ObviLix.Tests
                 Button ok = Get<Button>(f, "simpleButtonOK");
                 for (int i = 0; i < 2; i++)
                 {
-                    name.Text = new[] { "", "线路" }[i];
+                    name.Text = new[] { " ", "线路" }[i];
                     ok.PerformClick();
                     errors[i] = f.DialogResult == DialogResult.None ? name.ErrorText : "closed";
                 }
