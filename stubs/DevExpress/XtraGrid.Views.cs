@@ -384,14 +384,15 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        /// <summary>Enter and Escape typed anywhere inside the editor (its inner box has the focus) close it.</summary>
+        /// <summary>Enter and Escape typed anywhere inside the editor (its inner box has the focus) close it, once per key
+        /// (the editor also raises its inner box's keys as its own).</summary>
         private static void HookEditorKeys(Control c, KeyEventHandler handler)
         {
             c.PreviewKeyDown += delegate(object s, PreviewKeyDownEventArgs e)
             {
                 if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape) e.IsInputKey = true;
             };
-            c.KeyDown += handler;
+            c.KeyDown += delegate(object s, KeyEventArgs e) { if (!e.Handled) handler(s, e); };
             foreach (Control child in c.Controls) HookEditorKeys(child, handler);
         }
 
