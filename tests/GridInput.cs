@@ -49,6 +49,27 @@ namespace ObviLix.Tests
                 Raise(box, "OnKeyDown", new KeyEventArgs(end));
         }
 
+        /// <summary>Presses a dialog key (Tab, Escape) where the keyboard is; gives the control that has it afterwards.</summary>
+        public static Control Press(Form form, Keys key)
+        {
+            Control c = Focused(form);
+            Xunit.Assert.True(c != null, "no control of the form has the keyboard");
+            c.GetType().GetMethod("ProcessDialogKey", Any, null, new[] { typeof(Keys) }, null).Invoke(c, new object[] { key });
+            Application.DoEvents();
+            return Focused(form);
+        }
+
+        private static Control Focused(Control c)
+        {
+            if (c.Focused) return c;
+            foreach (Control x in c.Controls)
+            {
+                Control f = Focused(x);
+                if (f != null) return f;
+            }
+            return null;
+        }
+
         private static TextBox Box(Control c)
         {
             foreach (Control x in c.Controls)

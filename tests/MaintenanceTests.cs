@@ -201,6 +201,28 @@ namespace ObviLix.Tests
         }
 
         [Fact]
+        public void CurrencyGridKeysMoveOneCellAndEscapeClosesTheCellThenTheDialogSavingNothing()
+        {
+            using (MoneyExchangeRateForm f = new MoneyExchangeRateForm())
+            using (Answer<MoneyExchangeRateForm>(x =>
+            {
+                ColumnView gv = Get<ColumnView>(x, "gridView1");
+                GridInput.Click(gv, "外币名称", 1);
+                GridInput.Type(gv, "欧元");
+                Assert.IsAssignableFrom<DataGridView>(GridInput.Press(x, Keys.Tab));
+                Assert.Equal("美元兑换费率", gv.FocusedColumn.FieldName);
+                GridInput.Type(gv, "7.8", Keys.Enter);
+                Assert.Equal(new object[] { "欧元", 7.8m, "人民币兑换费率" }, new[] { gv.GetRowCellValue(1, "外币名称"), gv.GetRowCellValue(1, "美元兑换费率"), gv.FocusedColumn.FieldName });
+                GridInput.Type(gv, "9.1", Keys.Escape);
+                GridInput.Press(x, Keys.Escape);
+            }))
+            {
+                Assert.Equal(DialogResult.Cancel, f.ShowDialog());
+            }
+            Assert.Equal(1, Query("Select * From T_货币名称表").Rows.Count);
+        }
+
+        [Fact]
         public void RationRangeDialogSavesTheRowsOfItsTypeAndShowsThemAgain()
         {
             using (RationRangeForm f = new RationRangeForm { RationRangeType = RationRangeTypeEnum.夜间施工增加费 })

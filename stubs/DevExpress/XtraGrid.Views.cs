@@ -1130,7 +1130,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             base.OnCurrentCellChanged(e);
             // Only the user moves the focus here; the grid's own first placement of its current cell is ignored.
             if (!pushing && (user > 0 || ContainsFocus) && CurrentCellAddress.Y >= 0)
+            {
+                // a key typed in the open editor (Tab) moved the cell: the editor is dropped, the keyboard stays in the grid
+                bool keys = view.IsEditing && ContainsFocus && !Focused;
                 view.SurfaceFocusChanged(CurrentCellAddress.Y, ColumnAt(CurrentCellAddress.X));
+                if (keys && !view.IsEditing && !IsDisposed) Focus();
+            }
         }
 
         protected override void OnHandleCreated(EventArgs e)
