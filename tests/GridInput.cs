@@ -59,23 +59,17 @@ namespace ObviLix.Tests
             return Focused(form);
         }
 
-        private static Control Focused(Control c)
-        {
-            if (c.Focused) return c;
-            foreach (Control x in c.Controls)
-            {
-                Control f = Focused(x);
-                if (f != null) return f;
-            }
-            return null;
-        }
+        private static TextBox Box(Control c) { return (TextBox)Find(c, x => x is TextBox); }
 
-        private static TextBox Box(Control c)
+        private static Control Focused(Control c) { return Find(c, x => x.Focused); }
+
+        private static Control Find(Control c, Predicate<Control> match)
         {
+            if (match(c)) return c;
             foreach (Control x in c.Controls)
             {
-                TextBox t = x as TextBox ?? Box(x);
-                if (t != null) return t;
+                Control f = Find(x, match);
+                if (f != null) return f;
             }
             return null;
         }
