@@ -93,13 +93,15 @@ namespace ObviLix.Tests
             if (f.GetType().DeclaringType == typeof(MessageBox))
                 m_texts.Add((string)Get(f, "msgbox_text"));
             Action<Form> a = m_answers.Count > 0 ? m_answers.Dequeue() : x => { m_texts.Add("unexpected " + x.GetType().Name); Cancel(x); };
-            // only the program's own dialogs are answered again, when an answer did not close them
+            // not answered again while its answer runs (the answer may show boxes of its own); only the program's own
+            // dialogs are answered again, when an answer did not close them
             f.BeginInvoke((Action)delegate
             {
                 m_busy = null;
+                m_done.Add(f);
                 a(f);
-                if (f.DialogResult != DialogResult.None || !(f is ObviLix.Controls.BaseForm))
-                    m_done.Add(f);
+                if (f.DialogResult == DialogResult.None && f is ObviLix.Controls.BaseForm)
+                    m_done.Remove(f);
             });
         }
 
