@@ -17,7 +17,7 @@ namespace ObviLix.Tests
             return (DataGridView)typeof(ColumnView).GetField("surface", Any).GetValue(view);
         }
 
-        private static void Raise(Control c, string method, EventArgs e)
+        private static void Raise(Control c, string method, object e)
         {
             c.GetType().GetMethod(method, Any, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
             Application.DoEvents();
@@ -54,8 +54,7 @@ namespace ObviLix.Tests
         {
             Control c = Focused(form);
             Xunit.Assert.True(c != null, "no control of the form has the keyboard");
-            c.GetType().GetMethod("ProcessDialogKey", Any, null, new[] { typeof(Keys) }, null).Invoke(c, new object[] { key });
-            Application.DoEvents();
+            Raise(c, "ProcessDialogKey", key);
             return Focused(form);
         }
 
