@@ -437,6 +437,11 @@ namespace ObviLix.Controls
         private void LoadGridColumn(GridControl grid)
         {
             GridView view = grid.MainView as GridView;
+            // Only a GridView has a column layout to restore; another kind of view is left as it is.
+            if (view == null)
+            {
+                return;
+            }
             // Quick-hide is turned off before the layout is restored. This applies even when no
             // layout has been saved for this grid.
             view.OptionsCustomization.AllowQuickHideColumns = false;
