@@ -333,6 +333,10 @@ namespace ObviLix.Tests
                 }
                 dt = Get<DataTable>(grid, "m_dt");
                 dt.Rows[0]["费率"] = 3m;
+                // a rate cell left with only the decimal point is taken as 0
+                GridInput.Click(Get<ColumnView>(grid, "gridView1"), "费率", 1);
+                GridInput.Type(Get<ColumnView>(grid, "gridView1"), ".", Keys.Enter);
+                Assert.Equal(0m, dt.Rows[1]["费率"]);
                 Assert.True(OnOK(f));
                 f.Hide();
             }
@@ -407,13 +411,17 @@ namespace ObviLix.Tests
                 excel.Columns.Add("名称");
                 excel.Columns.Add("qty");
                 excel.Columns.Add("其它");
+                Assert.False(Get<GridControl>(c, "gridControl_Relation").Enabled);
                 c.Re构建Excel关系表(excel);
+                Assert.True(Get<GridControl>(c, "gridControl_Relation").Enabled);
                 Assert.Equal(new[] { "名称", "数量", "" }, c.ExcelRelationDataTable.Rows.Cast<DataRow>().Select(r => (string)r["工程字段"]));
                 CommonTable.SetConfigValue(header + "_其它", "名称");
                 c.ExcelRelationDataTable.Rows[1]["工程字段"] = "名称";
                 CommonTable.SetConfigValue(header + "_qty", "");
                 c.ChangeExcelRelationInfo();
                 Assert.Equal(new[] { "名称", "", "名称" }, c.ExcelRelationDataTable.Rows.Cast<DataRow>().Select(r => (string)r["工程字段"]));
+                c.SetDesDescriptions("名称", "单价");
+                Assert.Equal(new object[] { "名称", "单价" }, Get<DevExpress.XtraEditors.Repository.RepositoryItemComboBox>(c, "repositoryItemComboBox1").Items.Cast<object>());
             }
         }
     }

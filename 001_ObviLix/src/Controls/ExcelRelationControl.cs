@@ -53,6 +53,7 @@ namespace ObviLix.Controls
             gridView_Relation.CloseEditor();
             gridView_Relation.HideEditor();
             repositoryItemComboBox1.Items.BeginUpdate();
+            repositoryItemComboBox1.Items.Clear();
             m_listDesDescriptions.Clear();
             m_listDesDescriptions.AddRange( strDess );
             repositoryItemComboBox1.Items.AddRange( strDess );
@@ -73,6 +74,8 @@ namespace ObviLix.Controls
                     this.Set工程字段数据( dr, false );
                     m_dtExcelRelation.Rows.Add( dr );
                 }
+                // The grid starts disabled and takes edits once it holds the rebuilt rows.
+                gridControl_Relation.Enabled = true;
             }
             catch ( System.Exception e )
             {
