@@ -170,12 +170,16 @@ namespace ObviLix.Maintenance
                 return;
             }
             string str = (string)e.Value;
+            // An empty cell or a bare decimal point parses as 0, like a missing value.
+            decimal dec;
             if (!str.EndsWith("%"))
             {
-                e.Value = decimal.Parse(str);
+                decimal.TryParse(str, out dec);
+                e.Value = dec;
                 return;
             }
-            e.Value = decimal.Parse(str.TrimEnd(new char[] { '%' }));
+            decimal.TryParse(str.TrimEnd(new char[] { '%' }), out dec);
+            e.Value = dec;
         }
 
         private void gridView1_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
@@ -227,7 +231,10 @@ namespace ObviLix.Maintenance
                 {
                     backColor = Color.FromArgb(245, 245, 245); ;
                 }
-                e.Graphics.FillRectangle(new SolidBrush(backColor), e.Bounds);
+                using (SolidBrush brush = new SolidBrush(backColor))
+                {
+                    e.Graphics.FillRectangle(brush, e.Bounds);
+                }
                 e.Appearance.DrawString(e.Cache, e.DisplayText, e.Bounds);
                 e.Handled = true;
                 return;
