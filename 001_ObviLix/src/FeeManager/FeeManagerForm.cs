@@ -86,10 +86,10 @@ namespace ObviLix.FeeManager
                         return false;
                     else if (dr == DialogResult.Yes)
                     {
-                        // Save errors are not reported back here; true is returned whatever
-                        // SaveData returned, so the switch or close goes ahead.
+                        // A failed save (its error already shown) leaves the changes unsaved; the switch
+                        // or close is then blocked, so the edits stay in the editor.
                         simpleButtonSave_Click(null, null);
-                        return true;
+                        return !m_ctrlRightFee.Modified;
                     }
                     else
                         return true;

@@ -171,7 +171,8 @@ namespace ObviLix.FeeManager
             }
             catch
             {
-                return;
+                // The failure goes to the caller, whose save or switch then stops and shows it.
+                throw;
             }
         }
         #endregion

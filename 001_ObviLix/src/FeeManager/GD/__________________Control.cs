@@ -134,6 +134,7 @@ namespace ObviLix.FeeManager.GD
             this.repositoryItemTextEdit1.DisplayFormat.FormatString = "F3";
             this.repositoryItemTextEdit1.DisplayFormat.FormatType = FormatType.Numeric;
             this.repositoryItemTextEdit1.Mask.EditMask = "F3";
+            this.repositoryItemTextEdit1.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
             this.repositoryItemTextEdit1.Mask.UseMaskAsDisplayFormat = true;
             this.repositoryItemTextEdit1.Name = "repositoryItemTextEdit1";
             this.gc工程类别.AppearanceCell.BackColor = Color.FromArgb(240, 240, 240);
