@@ -218,6 +218,15 @@ namespace ObviLix.Tests
                     Enumerable.Range(3, 17).Select(r => Cells(list, r, "CGHL")));
                 ISheet work = book.GetSheet("主要工作量");
                 Assert.Equal(new[] { "立电杆|根|4", "-|-|-" }, new[] { 3, 4 }.Select(r => Cells(work, r, "BCD")));
+
+                // a project without its stored summary table (表一) is still exported, its two totals as 0
+                CommonTable.ProjectHelper.ExecuteNonQuery("Delete From P_显示表 Where 表格ID=1");
+                m_seen.Clear();
+                file = Path.Combine(m_dir, "sum2.xls");
+                Answered(file, () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Find<Button>(panel).Single(), new object[] { EventArgs.Empty }));
+                Assert.Equal("提示:成功导出到:" + file + "\r\n\r\n需要现在打开该文件吗？", m_seen.Last());
+                Assert.Equal(new[] { "0", "0" }, new[] { 46, 48 }.Select(r => Cells(Read(file).GetSheet("概预算费用(新)"), r, "C")));
             }
         }
 

@@ -83,7 +83,7 @@ namespace RalbeVik.info.武汉
             Type type = this.GetType();
             string str = type.FullName;
             str = str.Substring(0, str.LastIndexOf('.') + 1);
-            Stream stream = type.Assembly.GetManifestResourceStream(str + "预算信息表格.xls");
+            using (Stream stream = type.Assembly.GetManifestResourceStream(str + "预算信息表格.xls"))
             using (FileStream fs = new FileStream(strFileName, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 Byte[] bys = new Byte[stream.Length];
@@ -100,7 +100,11 @@ namespace RalbeVik.info.武汉
             }
             finally
             {
-                m_objExcelApp.Save(strFileName);
+                // A workbook that could not be opened leaves nothing to save.
+                if (m_objExcelApp != null)
+                {
+                    m_objExcelApp.Save(strFileName);
+                }
                 m_objExcelApp = null;
             }
         }
@@ -240,8 +244,8 @@ namespace RalbeVik.info.武汉
         {
             using (DataTable dt = GetDataTable(new ObviLix.Calculate.PrintTableDataSet.P_表一显示表DataTable(), TableIDEnum.表一))
             {
-                DataRow dr = dt.Select("工程或费用名称='总计'")[0];
-                object obj = dr["预备费"];
+                DataRow[] drs = dt.Select("工程或费用名称='总计'");
+                object obj = drs.Length == 0 ? DBNull.Value : drs[0]["预备费"];
                 Check显示表Value(ref obj);
                 Set概预算费用Text(46, obj);
             }
@@ -258,7 +262,8 @@ namespace RalbeVik.info.武汉
             {
                 using (DataTable dt = GetDataTable(new ObviLix.Calculate.PrintTableDataSet.P_表一显示表DataTable(), TableIDEnum.表一))
                 {
-                    obj = dt.Select("工程或费用名称='总计'")[0]["运营费"];
+                    DataRow[] drs = dt.Select("工程或费用名称='总计'");
+                    obj = drs.Length == 0 ? "" : drs[0]["运营费"];
                     try
                     {
                         String s = obj.ToString().Trim();
@@ -566,7 +571,7 @@ namespace RalbeVik.info.武汉
             {
                 return obj;
             }
-            return ((String)obj).Replace("\"", "\"\"");
+            return ((String)obj).Replace("\"", "");
         }
 
         private void SetText(int nRow, string strCol, object objValue)
