@@ -135,6 +135,8 @@ namespace ObviLix.Tests
             helper.PerformUpdate();
             Assert.False(item.Enabled);
             Assert.True(other.Enabled);
+            // the pass leaves the helper unlocked for another thread
+            Assert.True(System.Threading.Tasks.Task.Run(() => System.Threading.Monitor.TryEnter(helper)).Result);
         }
 
         [Fact]
@@ -217,7 +219,7 @@ namespace ObviLix.Tests
             string folder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
             using (RegistryKey k = Registry.ClassesRoot.OpenSubKey(@"GARLETORBudget3000\shell\Open\Command", true))
             {
-                Assert.Equal("\"" + folder + "\\GARLETORBudgetLeader.exe\" %1", k.GetValue(""));
+                Assert.Equal("\"" + folder + "\\GARLETORBudgetLeader.exe\" \"%1\"", k.GetValue(""));
                 k.SetValue("", "kept");
             }
             new Win7Tools.InterfaceHelper().Inital(".obvtest");

@@ -304,14 +304,16 @@ namespace LANBERIO
 		public void PerformUpdate()
 		{
 			bool flag = ((this.m_updateTimer != null) && this.m_updateTimer.Enabled) ? true : false;
+			bool entered = false;
 			try
 			{
 				if (flag)
 				{
 					this.m_updateTimer.Stop();
 				}
-				// Skips the whole pass when another thread holds the lock instead of waiting.
-				if (Monitor.TryEnter(this))
+				// Skips the whole pass when another thread holds the lock instead of waiting; the lock
+				// taken here is released in the finally block.
+				if (entered = Monitor.TryEnter(this))
 				{
 					int tickCount = Environment.TickCount;
 					// Throttles updates to one pass per 100 ms; int subtraction keeps this right
@@ -345,6 +347,10 @@ namespace LANBERIO
 			}
 			finally
 			{
+				if (entered)
+				{
+					Monitor.Exit(this);
+				}
 				if (flag)
 				{
 					this.m_updateTimer.Start();

@@ -79,8 +79,15 @@ namespace Win7Tools
                     {
                         regkey.SetValue("FriendlyTypeName", "@shell32.dll,-8975");
 
-                        regkey.SetValue("DefaultIcon", "@shell32.dll,-47");
-                        regkey.SetValue("CurVer", progId);
+                        // The shell reads the icon and the current version from subkeys' default values.
+                        using (RegistryKey regkeyIcon = regkey.CreateSubKey("DefaultIcon"))
+                        {
+                            regkeyIcon.SetValue(string.Empty, "@shell32.dll,-47");
+                        }
+                        using (RegistryKey regkeyCurVer = regkey.CreateSubKey("CurVer"))
+                        {
+                            regkeyCurVer.SetValue(string.Empty, progId);
+                        }
                         // This must match appId so files opened through this ProgID join the same
                         // taskbar group and recent list.
                         regkey.SetValue("AppUserModelID", progId);
@@ -94,9 +101,9 @@ namespace Win7Tools
                                 using (RegistryKey regkeyShellRunCommand = regkeyShellRun.CreateSubKey("Command"))
                                 {
                                     // The quoted path keeps a folder with spaces as one argument;
-                                    // %1 passes the double-clicked file to the launcher, which
-                                    // must sit beside the entry assembly.
-                                    regkeyShellRunCommand.SetValue(string.Empty, "\"" + executableFolder + "\\GARLETORBudgetLeader.exe\" %1");
+                                    // the quoted "%1" passes the double-clicked file, spaces and all,
+                                    // to the launcher, which must sit beside the entry assembly.
+                                    regkeyShellRunCommand.SetValue(string.Empty, "\"" + executableFolder + "\\GARLETORBudgetLeader.exe\" \"%1\"");
                                 }
                             }
                         }

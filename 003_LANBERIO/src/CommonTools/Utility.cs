@@ -121,7 +121,7 @@ namespace LANBERIO.CommonTools
         public static DialogResult GARLETORWaringMessageBox(string text)
         {
             string caption = "错误";
-            return MessageBox.Show(Form.ActiveForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            return MessageBox.Show(Form.ActiveForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         /// <summary>
