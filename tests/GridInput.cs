@@ -37,6 +37,13 @@ namespace ObviLix.Tests
             Raise(rows, "OnMouseClick", e);
         }
 
+        /// <summary>The text a cell of the field in the row shows.</summary>
+        public static string Text(ColumnView view, string field, int row)
+        {
+            DataGridView rows = Rows(view);
+            return (string)rows.Rows[row].Cells.Cast<DataGridViewCell>().First(c => ((GridColumn)c.OwningColumn.Tag).FieldName == field).FormattedValue;
+        }
+
         /// <summary>Types the text into the focused cell (opening its editor), then the key given (Enter, Escape).</summary>
         public static void Type(ColumnView view, string text, Keys end = Keys.None)
         {

@@ -350,20 +350,28 @@ namespace ObviLix.Tests
         [Fact]
         public void ANewRationIsMadeFromTheFocusedOneWithItsLinks()
         {
+            m_db.ExecuteNonQuery("Update Z_标准材料表 Set 规格型号=Null Where 编码='C3'");
             LibEditControl c = Open(MT.MT_Ration);
             RightEditBaseControl top = Right(c);
             Select(c, Node(c, "一节"));
             Focus(top, "TX-001");
-            string code = "TX-002";
+            Queue<string> codes = new Queue<string>(new[] { "TX-002", "TX'9", "TX-009" });
             m_dialog = f =>
             {
-                ((AddRationForm)f).ResultDataRow["定额编号"] = code;
-                code = "TX-009";
+                ((AddRationForm)f).ResultDataRow["定额编号"] = codes.Dequeue();
                 Set(Get(f, "checkEdit关联材料"), "Checked", true);
                 ((Button)Get(f, "simpleButtonOK")).PerformClick();
             };
             Click(top, "toolStripButton参考新建定额_Click");
             Assert.Equal("定额编号:TX-002已存在，请重新输入！", m_msgs.Last());
+            // a code holding a quote: its links show when it is focused (C3 drawn with no 规格型号), and a new ration from it takes them
+            Focus(top, "TX'9");
+            Set(Get(top, "toolStripButton查看关联信息"), "Down", true);
+            Click(top, "查看关联信息_CheckedChanged");
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)Get(Get(Get(Get(c, "m_ctrlRight"), "attachControl材料"), "attachGridControl1"), "gridView1");
+            Assert.Equal("C3", gv.GetDataRow(0)["编码"]);
+            Assert.Equal("", GridInput.Text(gv, "规格型号", 0));
+            Click(top, "toolStripButton参考新建定额_Click");
             Click(top, "Save_Click");
             Assert.Equal("成功保存！", m_msgs.Last());
             DataRow dr = SavedRation("TX-009");

@@ -68,7 +68,7 @@ namespace ObviLix.LibManager.Controls
             {
                 return "小节ID=-1";
             }
-            return string.Concat(new object[] { "小节ID=", m_drRation["小节ID"], " And 定额编号='", m_drRation["定额编号"], "'" });
+            return string.Concat(new object[] { "小节ID=", m_drRation["小节ID"], " And 定额编号='", m_drRation["定额编号"].ToString().Replace("'", "''"), "'" });
         }
 
         protected override DataTable DataSource
@@ -101,7 +101,7 @@ namespace ObviLix.LibManager.Controls
                     // when Select or Rows.Add throws.
                     base.GridView.BeginUpdate();
                 }
-                DataRow[] rowArray = this.m_dtAttach.Select("小节ID=" + drOld["小节ID"] + " And 定额编号='" + drOld["定额编号"] + "'");
+                DataRow[] rowArray = this.m_dtAttach.Select("小节ID=" + drOld["小节ID"] + " And 定额编号='" + drOld["定额编号"].ToString().Replace("'", "''") + "'");
                 for (int i = 0; i < rowArray.Length; i++)
                 {
                     DataRow newRow = this.m_dtAttach.NewRow();
@@ -274,7 +274,7 @@ namespace ObviLix.LibManager.Controls
                 int index = rightDataViewSortedBy编码.Find(dataRow["编码"]);
                 if (index != -1)
                 {
-                    e.DisplayText = (string)rightDataViewSortedBy编码[index][e.Column.FieldName];
+                    e.DisplayText = Convert.ToString(rightDataViewSortedBy编码[index][e.Column.FieldName]);
                 }
             }
         }
