@@ -428,7 +428,17 @@ namespace ObviLix.Tests
             // 设计定材料: the grouped links
             DevExpress.XtraTab.XtraTabControl tabs = (DevExpress.XtraTab.XtraTabControl)Get(rc, "xtraTabControl材料");
             tabs.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)Get(rc, "xtraTabPageX材料");
-            Call(rc, "libEditControl材料_DblClickGridViewEvent", pick("C1"), EventArgs.Empty);
+            foreach (string code in new[] { "C1", "C2", "C3" })
+                Call(rc, "libEditControl材料_DblClickGridViewEvent", pick(code), EventArgs.Empty);
+            // the three combined into one group, then each made a group of its own (单组)
+            GroupControl grp = (GroupControl)((DevExpress.XtraTab.XtraTabControl)Get(Get(rc, "customSelControlX材料"), "xtraTabControl1")).SelectedTabPage.Controls[0];
+            DevExpress.XtraGrid.Views.Grid.GridView xv = grp.groupGridControl1.MainGridView;
+            Func<string> groups = () => string.Join(",", Enumerable.Range(0, xv.RowCount).Select(i => xv.GetDataRow(i)["组索引"]));
+            Enumerable.Range(0, 3).ToList().ForEach(xv.SelectRow);
+            Click(grp, "buttonCombine_Click");
+            Assert.Equal("1,1,1", groups());
+            Click(grp, "buttonSingleGroup_Click");
+            Assert.Equal("1,2,3", groups());
             Click(top, "Save_Click");
             Assert.Equal("成功保存！", m_msgs.Last());
             Assert.Equal(3m, Scalar("Select 数量 From R_定额材料表 Where 定额编号='TX-001' And 编码='C1' And 定额库ID=1"));

@@ -365,9 +365,14 @@ namespace ObviLix.LibManager.Controls {
             try {
                 groupGridControl1.GridControl.BeginUpdate();
                 // Numbers each row as its own group in current view order, e.g. three rows become
-                // 1,2,3.
-                for (int i = 0; i < m_dv.Count; i++) {
-                    m_dv[i].Row["组索引"] = i + 1;
+                // 1,2,3. Rows are copied out first because m_dv is sorted by the group field, so
+                // each new group index moves its row within m_dv.
+                List<DataRow> list = new List<DataRow>();
+                foreach (DataRowView drv in m_dv) {
+                    list.Add(drv.Row);
+                }
+                for (int i = 0; i < list.Count; i++) {
+                    list[i]["组索引"] = i + 1;
                 }
                 groupGridControl1.ResetRowColumn();
             }
