@@ -142,6 +142,9 @@ namespace ObviLix.LibManager.Controls {
                 "组索引",
                 DataViewRowState.CurrentRows);
 
+            // A handler attached by an earlier Initial is detached before Checked is set, so this
+            // assignment does not flip the class sign and the handler is attached at most once.
+            checkBoxRadio.CheckedChanged -= new EventHandler(checkBoxRadio_CheckedChanged);
             if (m_dv.Count == 0) {
                 checkBoxRadio.Checked = false;
             }
@@ -161,8 +164,7 @@ namespace ObviLix.LibManager.Controls {
             }
             else {
                 // The handler is attached only in edit mode, after Checked has been set above, so
-                // the initial assignment does not flip the class sign. Calling Initial twice with
-                // bEdit true attaches it twice.
+                // the initial assignment does not flip the class sign.
                 checkBoxRadio.CheckedChanged += new EventHandler(checkBoxRadio_CheckedChanged);
             }
             groupGridControl1.SetNoMoveDownUp();
