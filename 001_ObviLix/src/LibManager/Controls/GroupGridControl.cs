@@ -169,14 +169,14 @@ namespace ObviLix.LibManager.Controls {
             }
             // Checking or unchecking one row applies to its whole group; with IsRadioCheck set,
             // checking also clears every other group.
-            int nIndex = (int)dr["组索引"];
+            int nIndex = (int)dr[m_strGroupField];
             bool bCheck = Convert.ToBoolean(e.Value);
 
             DataView dv = this.GridControl.DataSource as DataView;
             try {
                 this.GridControl.BeginUpdate();
                 foreach (DataRowView drv in dv) {
-                    if (drv["组索引"].Equals(nIndex)) {
+                    if (drv[m_strGroupField].Equals(nIndex)) {
                         drv["选择"] = bCheck;
                     }
                     else {
