@@ -502,7 +502,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 case NavigatorButtonType.Remove: if (CanEditCells) DeleteSelectedRows(); break;
                 case NavigatorButtonType.Edit: ShowEditor(); break;
                 case NavigatorButtonType.EndEdit: CloseEditor(); CommitRow(); break;
-                case NavigatorButtonType.CancelEdit: HideEditor(); break;
+                case NavigatorButtonType.CancelEdit:
+                    // as the grid's CancelUpdateCurrentRow: the open editor is dropped, and so is the focused new row not yet committed
+                    HideEditor();
+                    if (newRowView != null && newRowView.Row == focusedRow) { DataRowView nv = newRowView; newRowView = null; editedRow = null; nv.CancelEdit(); }
+                    break;
             }
         }
 

@@ -124,7 +124,7 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        /// <summary>Navigator actions on the focused view: First/Prev/Next/Last move the focus, Append starts a new row, Remove deletes the selected rows.</summary>
+        /// <summary>Navigator actions on the focused view: First/Prev/Next/Last move the focus, Append starts a new row, Remove deletes the selected rows, CancelEdit drops the open edit.</summary>
         public void DoAction(NavigatorButtonType type)
         {
             ColumnView view = FocusedView as ColumnView;

@@ -99,9 +99,9 @@ namespace ObviLix.LibManager.Controls
             }
             catch
             {
-                // If committing the pending edit fails, the navigator's Remove action runs on the
-                // current row.
-                GridView.GridControl.EmbeddedNavigator.NavigatableControl.DoAction(NavigatorButtonType.Remove);
+                // If committing the pending edit fails, the navigator's CancelEdit action drops
+                // that edit; the current row itself is kept.
+                GridView.GridControl.EmbeddedNavigator.NavigatableControl.DoAction(NavigatorButtonType.CancelEdit);
             }
                       
             try
