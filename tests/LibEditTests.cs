@@ -501,6 +501,11 @@ namespace ObviLix.Tests
             Click(hb, "simpleButton添加_Click");
             Assert.Equal(3, Scalar("Select 节序号 From T_定额手册节表 Where 章ID=1 And 节名称='三节'"));
             Select(c, Node(c, "三节"));
+            foreach (string name in new[] { "甲目", "乙目" })
+            {
+                text("textEdit新名称", name);
+                Click(hb, "simpleButton添加_Click");
+            }
             text("textEdit名称", "");
             Click(hb, "simpleButton重命名_Click");
             Assert.Equal("新名称为空，不能重命名！", m_msgs.Last());
@@ -515,6 +520,8 @@ namespace ObviLix.Tests
             DataTable dt = m_db.GetDataTable("Select 节名称,备注,工作内容,数据1,数据3,数据4 From T_定额手册节表 Where 章ID=1 And 节序号=3");
             CommonTable.RestoreOtherDataTable(dt, new[] { "节名称", "数据1", "工作内容", "数据3", "备注", "数据4" });
             Assert.Equal(new object[] { "叁节", "注", "开箱" }, new[] { dt.Rows[0]["节名称"], dt.Rows[0]["备注"], dt.Rows[0]["工作内容"] });
+            // the row of each of its two subsections renamed with the section
+            Assert.Equal(new[] { "叁节", "叁节" }, dt.Rows.Cast<DataRow>().Select(r => r["节名称"]));
 
             Select(c, Node(c, "一节"));
             Click(hb, "simpleButton删除_Click");

@@ -289,9 +289,11 @@ namespace ObviLix.LibManager.Controls
             try
             {
                 TreeTool.RationTypeData data = this.Data;
-                string strColName, strSql;
+                string strColName, strSql, strWhere = " Where IID=" + data.ID;
                 // The name column depends on the level: 名称 for the handbook and chapter tables,
-                // 节名称 for a section row and 小节名称 for a subsection row.
+                // 节名称 for a section row and 小节名称 for a subsection row. A section's subsection
+                // rows carry a copy of its 节名称, so a section renames every row with its chapter's
+                // ID and its 节序号.
                 if (data.IsBook || data.IsChapter)
                 {
                     strColName = "名称";
@@ -299,6 +301,7 @@ namespace ObviLix.LibManager.Controls
                 else if (data.IsSection)
                 {
                     strColName = "节名称";
+                    strWhere = string.Format(" Where 章ID={0} And 节序号={1}", (m_tn.Parent.Tag as TreeTool.RationTypeData).ID, data.SubNO);
                 }
                 else
                 {
@@ -306,15 +309,15 @@ namespace ObviLix.LibManager.Controls
                 }
                 // Single quotes are doubled so a quote in the name stays part of the SQL string
                 // literal. For example, a'b is written as 'a''b'.
-                strSql = string.Format("Update {0} Set {3}='{1}' Where IID={2}", data.TableName, strName.Replace("'", "''"),data.ID,strColName);
+                strSql = string.Format("Update {0} Set {3}='{1}'{2}", data.TableName, strName.Replace("'", "''"),strWhere,strColName);
 
                 using (DbHelperTransHelper th = new DbHelperTransHelper(this.DBHelper))
                 {
 
                     th.DbHelper.ExecuteNonQuery(strSql);
-                    // The same row and column are passed to EncryptOtherTable through the same
+                    // The same rows and column are passed to EncryptOtherTable through the same
                     // helper, after the update and before UseCommit is set.
-                    CommonTable.EncryptOtherTable(th, data.TableName, " Where IID=" + data.ID, strColName);
+                    CommonTable.EncryptOtherTable(th, data.TableName, strWhere, strColName);
                     th.UseCommit = true;
 
                 }
