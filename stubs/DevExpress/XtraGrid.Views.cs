@@ -205,6 +205,9 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Number of rows shown; handles 0..RowCount-1 are valid.</summary>
         public int RowCount { get { return dv == null ? 0 : dv.Count; } }
 
+        /// <summary>Number of data rows (the stand-in has no column filter, group rows or counted new-item row: RowCount).</summary>
+        public int DataRowCount { get { return RowCount; } }
+
         public DataRow GetDataRow(int rowHandle)
         {
             DataRowView r = GetRowView(rowHandle);

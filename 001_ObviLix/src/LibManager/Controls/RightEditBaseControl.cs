@@ -1007,9 +1007,9 @@ namespace ObviLix.LibManager.Controls
                 int nRow;
 
                 // DataView.Find returns a position in m_dv's sort order, which equals the grid row
-                // handle only while the grid adds no sort of its own. Otherwise the grid rows are
-                // scanned on the m_dv sort field.
-                if (0 == gridView1.SortedColumns.Count)
+                // handle only while the grid shows every row of m_dv in that order (no sort and no
+                // filter of its own). Otherwise the grid rows are scanned on the m_dv sort field.
+                if (0 == gridView1.SortedColumns.Count && gridView1.DataRowCount == m_dv.Count)
                 {// 没有排序采用本方法
                     nRow = m_dv.Find(strCode);
                 }
