@@ -714,8 +714,10 @@ namespace ObviLix.LibManager.Controls
 
                 // The outline is drawn straight onto the tree's window, so it lasts only until
                 // RedrawLastDrag invalidates that area.
-                Graphics g = Graphics.FromHwnd( treeView1.Handle );
-                g.DrawRectangle( System.Drawing.SystemPens.Highlight, tnOver.Bounds );
+                using ( Graphics g = Graphics.FromHwnd( treeView1.Handle ) )
+                {
+                    g.DrawRectangle( System.Drawing.SystemPens.Highlight, tnOver.Bounds );
+                }
             }
             else
             {
