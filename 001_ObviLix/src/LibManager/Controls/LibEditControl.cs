@@ -533,7 +533,7 @@ namespace ObviLix.LibManager.Controls
             try
             {
                 // The node's Tag must hold a numeric ID. A parse failure, like any other error in
-                // this block, is swallowed without a message.
+                // this block, is shown in a message box.
                 long nTypeID = long.Parse(selectedNode.Tag.ToString());
                 // A second check looks across all libraries. Any row that refers to this category
                 // ID, in any library, blocks the delete. The ID is parsed as a long before it is
@@ -574,8 +574,10 @@ namespace ObviLix.LibManager.Controls
                         break;
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show(this, ex.Message);
+            }
         }
 
         /// <summary>
