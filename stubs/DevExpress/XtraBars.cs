@@ -458,6 +458,7 @@ namespace DevExpress.XtraBars
     public class PopupMenu : Component, ISupportInitialize
     {
         public PopupMenu() { LinksPersistInfo = new LinksInfo( delegate { } ); }
+        public PopupMenu( IContainer container ) : this() { if ( container != null ) container.Add( this ); }
         public LinksInfo LinksPersistInfo { get; private set; }
         public BarManager Manager { get; set; }
         public string Name { get; set; }

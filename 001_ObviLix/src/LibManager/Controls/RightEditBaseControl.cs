@@ -1219,6 +1219,7 @@ namespace ObviLix.LibManager.Controls
 
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
 			this.repositoryItemTextEdit名称 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
 			this.repositoryItemTextEdit编号 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
 			this.repositoryItemCalcEdit数字 = new DevExpress.XtraEditors.Repository.RepositoryItemCalcEdit();
@@ -1228,11 +1229,11 @@ namespace ObviLix.LibManager.Controls
 			this.gridControl1 = new DevExpress.XtraGrid.GridControl();
 			this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
 			this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
-			this.timerDataGridDrag = new System.Windows.Forms.Timer();
-			this.barManager1 = new DevExpress.XtraBars.BarManager();
+			this.timerDataGridDrag = new System.Windows.Forms.Timer(this.components);
+			this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
 			this.bar1 = new DevExpress.XtraBars.Bar();
 			this.toolStripSplitButton删除 = new DevExpress.XtraBars.BarButtonItem();
-			this.popupMenu1 = new DevExpress.XtraBars.PopupMenu();
+			this.popupMenu1 = new DevExpress.XtraBars.PopupMenu(this.components);
 			this.barButtonItem8 = new DevExpress.XtraBars.BarButtonItem();
 			this.toolStripMenuItem直接删除 = new DevExpress.XtraBars.BarButtonItem();
 			this.toolStripComboBoxLibName = new DevExpress.XtraBars.BarEditItem();
