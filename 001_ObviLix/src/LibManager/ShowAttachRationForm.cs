@@ -275,11 +275,13 @@ namespace ObviLix.LibManager
                 // meaning above.
                 tabControl1.Images = simpleButtonOK.ImageList;
             }
-            catch
+            catch (Exception e)
             {
+                MessageBox(e.Message);
+                return;
             }
-            // The flag is set even when loading failed, so later calls do not retry and the tab
-            // control stays empty.
+            // The flag is set only after a successful load; a failed load is shown and tried
+            // again on the next call.
             m_bInitialed = true;
         }
         protected override void Dispose(bool disposing)
