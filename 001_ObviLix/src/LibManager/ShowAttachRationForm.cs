@@ -31,7 +31,7 @@ namespace ObviLix.LibManager
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            if (m.Msg == WM_SYSCOMMAND && m.WParam.ToInt32() == SC_CLOSE)
+            if (m.Msg == WM_SYSCOMMAND && (m.WParam.ToInt32() & 0xFFF0) == SC_CLOSE)
             {
                 Hide();
             }
