@@ -170,19 +170,20 @@ namespace ObviLix.LibManager.Controls
         {
             try
             {
+                DataRow dr;
                 using (DbHelperTransHelper helper = new DbHelperTransHelper(DBHelper))
                 {
                     // Indexing [0] throws when no row matches the node's IID; the catch turns that
                     // into a message.
-                    DataRow dr = CommonTable.T_设备类别表.Select("IID=" + tn.Tag)[0];
+                    dr = CommonTable.T_设备类别表.Select("IID=" + tn.Tag)[0];
                     dr.Delete();
                     TreeCommandGenerator.Execute(dr, helper.OleDbTransaction.Connection,
                         helper.OleDbTransaction, false, false);
-                    dr.AcceptChanges();
                     helper.UseCommit = true;
                 }
-                // The tree node is removed only after the delete is committed, so tree and table
-                // stay in step on failure.
+                // The row leaves the cached table and the tree node is removed only after the
+                // delete is committed, so tree and table stay in step on failure.
+                dr.AcceptChanges();
                 tn.Remove();
             }
             catch (Exception ex)
@@ -196,17 +197,18 @@ namespace ObviLix.LibManager.Controls
         {
             try
             {
+                DataRow dr;
                 using (DbHelperTransHelper helper = new DbHelperTransHelper(DBHelper))
                 {
-                    DataRow dr = CommonTable.T_设备类别表.Select("IID=" + treeNode.Tag)[0];
+                    dr = CommonTable.T_设备类别表.Select("IID=" + treeNode.Tag)[0];
                     dr["类别名称"] = strText;
                     TreeCommandGenerator.Execute(dr, helper.OleDbTransaction.Connection,
                         helper.OleDbTransaction, false, false);
-                    dr.AcceptChanges();
                     helper.UseCommit = true;
                 }
-                // The caption changes only after a successful commit; on error the row's old name
-                // is restored.
+                // The row's change is accepted and the caption changes only after a successful
+                // commit; on error the row's old name is restored.
+                dr.AcceptChanges();
                 treeNode.Text = strText;
             }
             catch (Exception ex)

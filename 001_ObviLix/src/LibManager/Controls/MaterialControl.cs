@@ -205,21 +205,22 @@ namespace ObviLix.LibManager.Controls
         {
             try
             {
+                DataRow drTree;
                 using (DbHelperTransHelper dth = new DbHelperTransHelper(DBHelper))
                 {
                     // Indexing [0] throws when no row has this IID, and the catch then reports the
                     // error.
-                    DataRow drTree = CommonTable.T_材料子类表.Select("IID=" + treeNode.Tag)[0];
+                    drTree = CommonTable.T_材料子类表.Select("IID=" + treeNode.Tag)[0];
 
                     drTree["类别名称"] = strText;
 
                     TreeCommandGenerator.Execute(drTree, dth.OleDbTransaction.Connection, dth.OleDbTransaction, false, false);
-                    // Changes are accepted before the commit is flagged; if the transaction is
-                    // later not committed, the cached row already shows the new name.
-                    drTree.AcceptChanges();
                    
                     dth.UseCommit = true;
                 }
+                // Changes are accepted only after the transaction block has committed; a failure
+                // inside it goes to the catch, which rejects the new name.
+                drTree.AcceptChanges();
 
                 // The tree node is renamed only after the database update succeeds.
                 treeNode.Text = strText;
@@ -235,18 +236,20 @@ namespace ObviLix.LibManager.Controls
         {
             try
             {
+                DataRow drTree;
                 using (DbHelperTransHelper dth = new DbHelperTransHelper(DBHelper))
                 {
-                    DataRow drTree = CommonTable.T_材料子类表.Select("IID=" + tn.Tag)[0];                    
+                    drTree = CommonTable.T_材料子类表.Select("IID=" + tn.Tag)[0];                    
                     // The row is marked Deleted first so that the generator issues a delete;
-                    // AcceptChanges then removes it from the cached table.
+                    // AcceptChanges, once the transaction block has committed, then removes it
+                    // from the cached table.
                     drTree.Delete();
 
                     TreeCommandGenerator.Execute(drTree, dth.OleDbTransaction.Connection, dth.OleDbTransaction, false, false);                 
-                    drTree.AcceptChanges();
                     
                     dth.UseCommit = true;
                 }
+                drTree.AcceptChanges();
 
                 tn.Remove();
             }
