@@ -350,20 +350,28 @@ namespace ObviLix.Tests
         [Fact]
         public void ANewRationIsMadeFromTheFocusedOneWithItsLinks()
         {
+            m_db.ExecuteNonQuery("Update Z_标准材料表 Set 规格型号=Null Where 编码='C3'");
             LibEditControl c = Open(MT.MT_Ration);
             RightEditBaseControl top = Right(c);
             Select(c, Node(c, "一节"));
             Focus(top, "TX-001");
-            string code = "TX-002";
+            Queue<string> codes = new Queue<string>(new[] { "TX-002", "TX'9", "TX-009" });
             m_dialog = f =>
             {
-                ((AddRationForm)f).ResultDataRow["定额编号"] = code;
-                code = "TX-009";
+                ((AddRationForm)f).ResultDataRow["定额编号"] = codes.Dequeue();
                 Set(Get(f, "checkEdit关联材料"), "Checked", true);
                 ((Button)Get(f, "simpleButtonOK")).PerformClick();
             };
             Click(top, "toolStripButton参考新建定额_Click");
             Assert.Equal("定额编号:TX-002已存在，请重新输入！", m_msgs.Last());
+            // a code holding a quote: its links show when it is focused (C3 drawn with no 规格型号), and a new ration from it takes them
+            Focus(top, "TX'9");
+            Set(Get(top, "toolStripButton查看关联信息"), "Down", true);
+            Click(top, "查看关联信息_CheckedChanged");
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)Get(Get(Get(Get(c, "m_ctrlRight"), "attachControl材料"), "attachGridControl1"), "gridView1");
+            Assert.Equal("C3", gv.GetDataRow(0)["编码"]);
+            Assert.Equal("", GridInput.Text(gv, "规格型号", 0));
+            Click(top, "toolStripButton参考新建定额_Click");
             Click(top, "Save_Click");
             Assert.Equal("成功保存！", m_msgs.Last());
             DataRow dr = SavedRation("TX-009");
@@ -420,7 +428,17 @@ namespace ObviLix.Tests
             // 设计定材料: the grouped links
             DevExpress.XtraTab.XtraTabControl tabs = (DevExpress.XtraTab.XtraTabControl)Get(rc, "xtraTabControl材料");
             tabs.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)Get(rc, "xtraTabPageX材料");
-            Call(rc, "libEditControl材料_DblClickGridViewEvent", pick("C1"), EventArgs.Empty);
+            foreach (string code in new[] { "C1", "C2", "C3" })
+                Call(rc, "libEditControl材料_DblClickGridViewEvent", pick(code), EventArgs.Empty);
+            // the three combined into one group, then each made a group of its own (单组)
+            GroupControl grp = (GroupControl)((DevExpress.XtraTab.XtraTabControl)Get(Get(rc, "customSelControlX材料"), "xtraTabControl1")).SelectedTabPage.Controls[0];
+            DevExpress.XtraGrid.Views.Grid.GridView xv = grp.groupGridControl1.MainGridView;
+            Func<string> groups = () => string.Join(",", Enumerable.Range(0, xv.RowCount).Select(i => xv.GetDataRow(i)["组索引"]));
+            Enumerable.Range(0, 3).ToList().ForEach(xv.SelectRow);
+            Click(grp, "buttonCombine_Click");
+            Assert.Equal("1,1,1", groups());
+            Click(grp, "buttonSingleGroup_Click");
+            Assert.Equal("1,2,3", groups());
             Click(top, "Save_Click");
             Assert.Equal("成功保存！", m_msgs.Last());
             Assert.Equal(3m, Scalar("Select 数量 From R_定额材料表 Where 定额编号='TX-001' And 编码='C1' And 定额库ID=1"));
@@ -483,6 +501,11 @@ namespace ObviLix.Tests
             Click(hb, "simpleButton添加_Click");
             Assert.Equal(3, Scalar("Select 节序号 From T_定额手册节表 Where 章ID=1 And 节名称='三节'"));
             Select(c, Node(c, "三节"));
+            foreach (string name in new[] { "甲目", "乙目" })
+            {
+                text("textEdit新名称", name);
+                Click(hb, "simpleButton添加_Click");
+            }
             text("textEdit名称", "");
             Click(hb, "simpleButton重命名_Click");
             Assert.Equal("新名称为空，不能重命名！", m_msgs.Last());
@@ -497,6 +520,8 @@ namespace ObviLix.Tests
             DataTable dt = m_db.GetDataTable("Select 节名称,备注,工作内容,数据1,数据3,数据4 From T_定额手册节表 Where 章ID=1 And 节序号=3");
             CommonTable.RestoreOtherDataTable(dt, new[] { "节名称", "数据1", "工作内容", "数据3", "备注", "数据4" });
             Assert.Equal(new object[] { "叁节", "注", "开箱" }, new[] { dt.Rows[0]["节名称"], dt.Rows[0]["备注"], dt.Rows[0]["工作内容"] });
+            // the row of each of its two subsections renamed with the section
+            Assert.Equal(new[] { "叁节", "叁节" }, dt.Rows.Cast<DataRow>().Select(r => r["节名称"]));
 
             Select(c, Node(c, "一节"));
             Click(hb, "simpleButton删除_Click");

@@ -205,6 +205,9 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Number of rows shown; handles 0..RowCount-1 are valid.</summary>
         public int RowCount { get { return dv == null ? 0 : dv.Count; } }
 
+        /// <summary>Number of data rows (the stand-in has no column filter, group rows or counted new-item row: RowCount).</summary>
+        public int DataRowCount { get { return RowCount; } }
+
         public DataRow GetDataRow(int rowHandle)
         {
             DataRowView r = GetRowView(rowHandle);
@@ -502,7 +505,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 case NavigatorButtonType.Remove: if (CanEditCells) DeleteSelectedRows(); break;
                 case NavigatorButtonType.Edit: ShowEditor(); break;
                 case NavigatorButtonType.EndEdit: CloseEditor(); CommitRow(); break;
-                case NavigatorButtonType.CancelEdit: HideEditor(); break;
+                case NavigatorButtonType.CancelEdit:
+                    // as the grid's CancelUpdateCurrentRow: the open editor is dropped, and so is the focused new row not yet committed
+                    HideEditor();
+                    if (newRowView != null && newRowView.Row == focusedRow) { DataRowView nv = newRowView; newRowView = null; editedRow = null; nv.CancelEdit(); }
+                    break;
             }
         }
 

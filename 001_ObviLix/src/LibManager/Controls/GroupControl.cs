@@ -142,6 +142,9 @@ namespace ObviLix.LibManager.Controls {
                 "组索引",
                 DataViewRowState.CurrentRows);
 
+            // A handler attached by an earlier Initial is detached before Checked is set, so this
+            // assignment does not flip the class sign and the handler is attached at most once.
+            checkBoxRadio.CheckedChanged -= new EventHandler(checkBoxRadio_CheckedChanged);
             if (m_dv.Count == 0) {
                 checkBoxRadio.Checked = false;
             }
@@ -161,8 +164,7 @@ namespace ObviLix.LibManager.Controls {
             }
             else {
                 // The handler is attached only in edit mode, after Checked has been set above, so
-                // the initial assignment does not flip the class sign. Calling Initial twice with
-                // bEdit true attaches it twice.
+                // the initial assignment does not flip the class sign.
                 checkBoxRadio.CheckedChanged += new EventHandler(checkBoxRadio_CheckedChanged);
             }
             groupGridControl1.SetNoMoveDownUp();
@@ -365,9 +367,14 @@ namespace ObviLix.LibManager.Controls {
             try {
                 groupGridControl1.GridControl.BeginUpdate();
                 // Numbers each row as its own group in current view order, e.g. three rows become
-                // 1,2,3.
-                for (int i = 0; i < m_dv.Count; i++) {
-                    m_dv[i].Row["组索引"] = i + 1;
+                // 1,2,3. Rows are copied out first because m_dv is sorted by the group field, so
+                // each new group index moves its row within m_dv.
+                List<DataRow> list = new List<DataRow>();
+                foreach (DataRowView drv in m_dv) {
+                    list.Add(drv.Row);
+                }
+                for (int i = 0; i < list.Count; i++) {
+                    list[i]["组索引"] = i + 1;
                 }
                 groupGridControl1.ResetRowColumn();
             }

@@ -1007,9 +1007,9 @@ namespace ObviLix.LibManager.Controls
                 int nRow;
 
                 // DataView.Find returns a position in m_dv's sort order, which equals the grid row
-                // handle only while the grid adds no sort of its own. Otherwise the grid rows are
-                // scanned on the m_dv sort field.
-                if (0 == gridView1.SortedColumns.Count)
+                // handle only while the grid shows every row of m_dv in that order (no sort and no
+                // filter of its own). Otherwise the grid rows are scanned on the m_dv sort field.
+                if (0 == gridView1.SortedColumns.Count && gridView1.DataRowCount == m_dv.Count)
                 {// 没有排序采用本方法
                     nRow = m_dv.Find(strCode);
                 }
@@ -1219,6 +1219,7 @@ namespace ObviLix.LibManager.Controls
 
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
 			this.repositoryItemTextEdit名称 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
 			this.repositoryItemTextEdit编号 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
 			this.repositoryItemCalcEdit数字 = new DevExpress.XtraEditors.Repository.RepositoryItemCalcEdit();
@@ -1228,11 +1229,11 @@ namespace ObviLix.LibManager.Controls
 			this.gridControl1 = new DevExpress.XtraGrid.GridControl();
 			this.gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
 			this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
-			this.timerDataGridDrag = new System.Windows.Forms.Timer();
-			this.barManager1 = new DevExpress.XtraBars.BarManager();
+			this.timerDataGridDrag = new System.Windows.Forms.Timer(this.components);
+			this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
 			this.bar1 = new DevExpress.XtraBars.Bar();
 			this.toolStripSplitButton删除 = new DevExpress.XtraBars.BarButtonItem();
-			this.popupMenu1 = new DevExpress.XtraBars.PopupMenu();
+			this.popupMenu1 = new DevExpress.XtraBars.PopupMenu(this.components);
 			this.barButtonItem8 = new DevExpress.XtraBars.BarButtonItem();
 			this.toolStripMenuItem直接删除 = new DevExpress.XtraBars.BarButtonItem();
 			this.toolStripComboBoxLibName = new DevExpress.XtraBars.BarEditItem();
