@@ -234,6 +234,19 @@ namespace ObviLix.Tests
                 Assert.Equal(3, Scalar("Select Count(*) From Z_标准机械表 Where 机械库ID=1"));
                 Assert.Equal(1m, Scalar("Select 全国价 From Z_标准机械表 Where 机械库ID=1 And 编码='J02'"));
             }
+            // devices: S1 in both libraries, S2 only in the other, each with a sub-item
+            m_db.ExecuteNonQuery("Insert Into M_设备库名表 (名称,系统标志) Values ('设备二',0)");
+            foreach (string s in new[] { "1,'S1','甲'", "2,'S1','乙'", "2,'S2','丙'" })
+            {
+                m_db.ExecuteNonQuery("Insert Into Z_标准设备表 (设备库ID,编码,名称) Values (" + s + ")");
+                m_db.ExecuteNonQuery("Insert Into Z_标准设备下级表 (设备库ID,主设备编码,名称) Values (" + s + ")");
+            }
+            using (ManagerForm f = Open(Kind.MT_Device))
+            {
+                Click(f, "toolStripButton附加复制", Pwd("888888"), Ok, Ok);
+                Assert.Equal("丙", Scalar("Select 名称 From Z_标准设备下级表 Where 设备库ID=1 And 主设备编码='S2'"));
+                Assert.Equal(1, Scalar("Select Count(*) From Z_标准设备下级表 Where 设备库ID=1 And 主设备编码='S1'"));
+            }
         }
 
         [Fact]

@@ -1439,7 +1439,7 @@ namespace ObviLix.LibManager
                     // Sub-equipment is copied only for main equipment codes that remain in B_Temp.
                     // B_Temp was already cut down to codes missing from the target, so sub-items
                     // of codes kept from the target are not copied.
-                    list.Add( string.Format( str + " And 主设备编码 Not In (Select 编码 From B_Temp) Order By IID" , nDesID , nSrcID ) );
+                    list.Add( string.Format( str + " And 主设备编码 In (Select 编码 From B_Temp) Order By IID" , nDesID , nSrcID ) );
                     break;
             }
 
