@@ -98,7 +98,8 @@ namespace ObviLix.Tests
             f.BeginInvoke((Action)delegate
             {
                 m_busy = null;
-                m_done.Add(f);
+                if (m_done.Add(f)) // answered again once hidden: a file dialog keeps its form for the next showing
+                    f.VisibleChanged += delegate { if (!f.Visible) m_done.Remove(f); };
                 a(f);
                 if (f.DialogResult == DialogResult.None && f is ObviLix.Controls.BaseForm)
                     m_done.Remove(f);
@@ -294,11 +295,20 @@ namespace ObviLix.Tests
             m_db.ExecuteNonQuery("Insert Into M_机械库名表 (名称,系统标志) Values ('机械二',0)");
             SeedMachines(1, "J01", "J02");
             string file = Path.Combine(m_dir, "a.xls");
+            string other = Path.Combine(m_dir, "b.xls");
+            using (ManagerForm f = Open(Kind.MT_Apparatus))
+                Click(f, "toolStripButton导出", Pwd("888888"), File(other), Cancel);
             using (ManagerForm f = Open(Kind.MT_Machine))
             {
                 Click(f, "toolStripButton导出", Pwd("888888"), File(file), Cancel);
                 Focus(f, 1);
-                Click(f, "toolStripButton导入", Pwd("888888"), x => Call(x, "buttonEdit1_ButtonClick", null, null), File(file), Ok, Ok);
+                // the instrument export's sheet has the same name but lacks 调遣吨位: picked after a.xls, it disables OK
+                Action<Form> pick = x => Call(x, "buttonEdit1_ButtonClick", null, null);
+                Click(f, "toolStripButton导入", Pwd("888888"), x => { pick(x); pick(x); m_texts.Add("OK " + ((Control)Get(x, "simpleButtonOK")).Enabled); },
+                    File(file), File(other), Ok, Cancel);
+                Assert.Contains("没有在工作表中找到列：调遣吨位", m_texts);
+                Assert.Contains("OK False", m_texts);
+                Click(f, "toolStripButton导入", Pwd("888888"), pick, File(file), Ok, Ok);
                 Assert.Equal(2, Scalar("Select Count(*) From Z_标准机械表 Where 机械库ID=2"));
             }
         }

@@ -76,10 +76,12 @@ namespace ObviLix.LibManager
                     {
                         if (dt.Rows.Count == 0) throw new MyException("没有找到工作表");
                         // The handler is detached while the list is rebuilt so clearing and
-                        // refilling items does not validate a half-filled sheet list.
+                        // refilling items does not validate a half-filled sheet list. The selection
+                        // is cleared too, so selecting the first sheet afterwards always checks it.
                         this.comboBoxEdit1.SelectedIndexChanged -= new EventHandler(comboBoxEdit1_SelectedIndexChanged);
                         this.comboBoxEdit1.Properties.BeginUpdate();
                         this.comboBoxEdit1.Properties.Items.Clear();
+                        this.comboBoxEdit1.EditValue = null;
                         foreach (DataRow r in dt.Rows)
                         {
                             this.comboBoxEdit1.Properties.Items.Add(r["TABLE_NAME"]);
