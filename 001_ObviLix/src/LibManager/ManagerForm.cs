@@ -1633,11 +1633,11 @@ namespace ObviLix.LibManager
                         using ( DataView dv = new DataView( dt , "类别名称='" + dr[ "类别名称" ].ToString().Replace( "'" , "''" ) + "'" , "IID" , DataViewRowState.CurrentRows ) )
                         {
                             // The loop starts at 1 because dv is sorted by IID and index 0 is the
-                            // survivor. That is not always dr itself, but dr's IID is what
-                            // equipment is redirected to.
+                            // survivor. That is not always dr itself, so equipment is redirected to
+                            // dv[0]'s IID.
                             for ( int i = 1 ; i < dv.Count ; ++i )
                             {
-                                dbHelper.ExecuteNonQuery( string.Format( "Update Z_标准设备表 Set 类别ID={0} Where 类别ID={1}" , dr[ "IID" ] , dv[ i ][ "IID" ] ) );
+                                dbHelper.ExecuteNonQuery( string.Format( "Update Z_标准设备表 Set 类别ID={0} Where 类别ID={1}" , dv[ 0 ][ "IID" ] , dv[ i ][ "IID" ] ) );
                                 dbHelper.ExecuteNonQuery( string.Format( "Delete From T_设备类别表 Where IID={0}" , dv[ i ][ "IID" ] ) );
                                 listDel.Add( dv[ i ].Row );
                             }
@@ -1690,7 +1690,7 @@ namespace ObviLix.LibManager
                         {
                             for ( int i = 1 ; i < dv.Count ; ++i )
                             {
-                                dbHelper.ExecuteNonQuery( string.Format( "Update Z_标准材料表 Set 小类ID={0} Where 小类ID={1}" , dr[ "IID" ] , dv[ i ][ "IID" ] ) );
+                                dbHelper.ExecuteNonQuery( string.Format( "Update Z_标准材料表 Set 小类ID={0} Where 小类ID={1}" , dv[ 0 ][ "IID" ] , dv[ i ][ "IID" ] ) );
                                 dbHelper.ExecuteNonQuery( string.Format( "Delete From T_材料小类表 Where IID={0}" , dv[ i ][ "IID" ] ) );
                                 listDel.Add( dv[ i ].Row );
                             }
