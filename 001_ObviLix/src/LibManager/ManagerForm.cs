@@ -1298,6 +1298,7 @@ namespace ObviLix.LibManager
             }
             catch ( Exception )
             {
+                return false;
             }
             return true;
         }
