@@ -321,13 +321,16 @@ namespace ObviLix.LibManager
                     using ( DbHelperTransHelper h = new DbHelperTransHelper( FeeQuery.DBHelper ) )
                     {
                         // GetLibName adds and saves the new row, so after it returns the new
-                        // library is the last row of m_dtName.
+                        // library is the last row of m_dtName. A row it failed to save is dropped.
                         DataRow dr = gridView1.GetDataRow( gridView1.FocusedRowHandle );
                         srcLibName = ( string )dr[ "名称" ];
                         List<int> list参考IDs; 
                         int nSrcID = ( int )dr[ "IID" ];
                         if ( !GetLibName( null , srcLibName , nSrcID , out list参考IDs ) )
+                        {
+                            m_dtName.RejectChanges();
                             return;
+                        }
                         // Repaints the form after the dialog closes, before the long copy starts.
                         this.Refresh();
                         DataRow lastDR = m_dtName.Rows[ m_dtName.Rows.Count - 1 ];
@@ -1950,9 +1953,10 @@ namespace ObviLix.LibManager
             }
             catch ( Exception ex )
             {
+                // A failed save shows the error here and returns false.
                 ExceptionMessageBox( 2002 , ex );
+                return false;
             }
-            // True is returned even if saving failed; the error is shown here.
             return true;
         }
 
