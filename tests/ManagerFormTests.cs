@@ -98,7 +98,8 @@ namespace ObviLix.Tests
             f.BeginInvoke((Action)delegate
             {
                 m_busy = null;
-                m_done.Add(f);
+                if (m_done.Add(f)) // answered again once hidden: a file dialog keeps its form for the next showing
+                    f.VisibleChanged += delegate { if (!f.Visible) m_done.Remove(f); };
                 a(f);
                 if (f.DialogResult == DialogResult.None && f is ObviLix.Controls.BaseForm)
                     m_done.Remove(f);
@@ -234,6 +235,19 @@ namespace ObviLix.Tests
                 Assert.Equal(3, Scalar("Select Count(*) From Z_标准机械表 Where 机械库ID=1"));
                 Assert.Equal(1m, Scalar("Select 全国价 From Z_标准机械表 Where 机械库ID=1 And 编码='J02'"));
             }
+            // devices: S1 in both libraries, S2 only in the other, each with a sub-item
+            m_db.ExecuteNonQuery("Insert Into M_设备库名表 (名称,系统标志) Values ('设备二',0)");
+            foreach (string s in new[] { "1,'S1','甲'", "2,'S1','乙'", "2,'S2','丙'" })
+            {
+                m_db.ExecuteNonQuery("Insert Into Z_标准设备表 (设备库ID,编码,名称) Values (" + s + ")");
+                m_db.ExecuteNonQuery("Insert Into Z_标准设备下级表 (设备库ID,主设备编码,名称) Values (" + s + ")");
+            }
+            using (ManagerForm f = Open(Kind.MT_Device))
+            {
+                Click(f, "toolStripButton附加复制", Pwd("888888"), Ok, Ok);
+                Assert.Equal("丙", Scalar("Select 名称 From Z_标准设备下级表 Where 设备库ID=1 And 主设备编码='S2'"));
+                Assert.Equal(1, Scalar("Select Count(*) From Z_标准设备下级表 Where 设备库ID=1 And 主设备编码='S1'"));
+            }
         }
 
         [Fact]
@@ -281,11 +295,20 @@ namespace ObviLix.Tests
             m_db.ExecuteNonQuery("Insert Into M_机械库名表 (名称,系统标志) Values ('机械二',0)");
             SeedMachines(1, "J01", "J02");
             string file = Path.Combine(m_dir, "a.xls");
+            string other = Path.Combine(m_dir, "b.xls");
+            using (ManagerForm f = Open(Kind.MT_Apparatus))
+                Click(f, "toolStripButton导出", Pwd("888888"), File(other), Cancel);
             using (ManagerForm f = Open(Kind.MT_Machine))
             {
                 Click(f, "toolStripButton导出", Pwd("888888"), File(file), Cancel);
                 Focus(f, 1);
-                Click(f, "toolStripButton导入", Pwd("888888"), x => Call(x, "buttonEdit1_ButtonClick", null, null), File(file), Ok, Ok);
+                // the instrument export's sheet has the same name but lacks 调遣吨位: picked after a.xls, it disables OK
+                Action<Form> pick = x => Call(x, "buttonEdit1_ButtonClick", null, null);
+                Click(f, "toolStripButton导入", Pwd("888888"), x => { pick(x); pick(x); m_texts.Add("OK " + ((Control)Get(x, "simpleButtonOK")).Enabled); },
+                    File(file), File(other), Ok, Cancel);
+                Assert.Contains("没有在工作表中找到列：调遣吨位", m_texts);
+                Assert.Contains("OK False", m_texts);
+                Click(f, "toolStripButton导入", Pwd("888888"), pick, File(file), Ok, Ok);
                 Assert.Equal(2, Scalar("Select Count(*) From Z_标准机械表 Where 机械库ID=2"));
             }
         }

@@ -321,13 +321,16 @@ namespace ObviLix.LibManager
                     using ( DbHelperTransHelper h = new DbHelperTransHelper( FeeQuery.DBHelper ) )
                     {
                         // GetLibName adds and saves the new row, so after it returns the new
-                        // library is the last row of m_dtName.
+                        // library is the last row of m_dtName. A row it failed to save is dropped.
                         DataRow dr = gridView1.GetDataRow( gridView1.FocusedRowHandle );
                         srcLibName = ( string )dr[ "名称" ];
                         List<int> list参考IDs; 
                         int nSrcID = ( int )dr[ "IID" ];
                         if ( !GetLibName( null , srcLibName , nSrcID , out list参考IDs ) )
+                        {
+                            m_dtName.RejectChanges();
                             return;
+                        }
                         // Repaints the form after the dialog closes, before the long copy starts.
                         this.Refresh();
                         DataRow lastDR = m_dtName.Rows[ m_dtName.Rows.Count - 1 ];
@@ -1298,6 +1301,7 @@ namespace ObviLix.LibManager
             }
             catch ( Exception )
             {
+                return false;
             }
             return true;
         }
@@ -1439,7 +1443,7 @@ namespace ObviLix.LibManager
                     // Sub-equipment is copied only for main equipment codes that remain in B_Temp.
                     // B_Temp was already cut down to codes missing from the target, so sub-items
                     // of codes kept from the target are not copied.
-                    list.Add( string.Format( str + " And 主设备编码 Not In (Select 编码 From B_Temp) Order By IID" , nDesID , nSrcID ) );
+                    list.Add( string.Format( str + " And 主设备编码 In (Select 编码 From B_Temp) Order By IID" , nDesID , nSrcID ) );
                     break;
             }
 
@@ -1633,11 +1637,11 @@ namespace ObviLix.LibManager
                         using ( DataView dv = new DataView( dt , "类别名称='" + dr[ "类别名称" ].ToString().Replace( "'" , "''" ) + "'" , "IID" , DataViewRowState.CurrentRows ) )
                         {
                             // The loop starts at 1 because dv is sorted by IID and index 0 is the
-                            // survivor. That is not always dr itself, but dr's IID is what
-                            // equipment is redirected to.
+                            // survivor. That is not always dr itself, so equipment is redirected to
+                            // dv[0]'s IID.
                             for ( int i = 1 ; i < dv.Count ; ++i )
                             {
-                                dbHelper.ExecuteNonQuery( string.Format( "Update Z_标准设备表 Set 类别ID={0} Where 类别ID={1}" , dr[ "IID" ] , dv[ i ][ "IID" ] ) );
+                                dbHelper.ExecuteNonQuery( string.Format( "Update Z_标准设备表 Set 类别ID={0} Where 类别ID={1}" , dv[ 0 ][ "IID" ] , dv[ i ][ "IID" ] ) );
                                 dbHelper.ExecuteNonQuery( string.Format( "Delete From T_设备类别表 Where IID={0}" , dv[ i ][ "IID" ] ) );
                                 listDel.Add( dv[ i ].Row );
                             }
@@ -1690,7 +1694,7 @@ namespace ObviLix.LibManager
                         {
                             for ( int i = 1 ; i < dv.Count ; ++i )
                             {
-                                dbHelper.ExecuteNonQuery( string.Format( "Update Z_标准材料表 Set 小类ID={0} Where 小类ID={1}" , dr[ "IID" ] , dv[ i ][ "IID" ] ) );
+                                dbHelper.ExecuteNonQuery( string.Format( "Update Z_标准材料表 Set 小类ID={0} Where 小类ID={1}" , dv[ 0 ][ "IID" ] , dv[ i ][ "IID" ] ) );
                                 dbHelper.ExecuteNonQuery( string.Format( "Delete From T_材料小类表 Where IID={0}" , dv[ i ][ "IID" ] ) );
                                 listDel.Add( dv[ i ].Row );
                             }
@@ -1949,9 +1953,10 @@ namespace ObviLix.LibManager
             }
             catch ( Exception ex )
             {
+                // A failed save shows the error here and returns false.
                 ExceptionMessageBox( 2002 , ex );
+                return false;
             }
-            // True is returned even if saving failed; the error is shown here.
             return true;
         }
 
