@@ -488,9 +488,19 @@ namespace DevExpress.XtraGrid.Views.Base
             if (rows.Count == 0 && focusedRow != null) rows.Add(focusedRow);
             foreach (DataRow r in rows)
             {
-                if (newRowView != null && newRowView.Row == r) { DataRowView nv = newRowView; newRowView = null; editedRow = null; nv.CancelEdit(); }
-                else if (r.RowState != DataRowState.Deleted && r.RowState != DataRowState.Detached) r.Delete();
+                if (!CancelNewRow(r) && r.RowState != DataRowState.Deleted && r.RowState != DataRowState.Detached) r.Delete();
             }
+        }
+
+        /// <summary>Cancels the row added through the grid when it is r and not yet committed; false for any other row.</summary>
+        private bool CancelNewRow(DataRow r)
+        {
+            if (newRowView == null || newRowView.Row != r) return false;
+            DataRowView nv = newRowView;
+            newRowView = null;
+            editedRow = null;
+            nv.CancelEdit();
+            return true;
         }
 
         internal void DoNavigatorAction(NavigatorButtonType type)
@@ -508,7 +518,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 case NavigatorButtonType.CancelEdit:
                     // as the grid's CancelUpdateCurrentRow: the open editor is dropped, and so is the focused new row not yet committed
                     HideEditor();
-                    if (newRowView != null && newRowView.Row == focusedRow) { DataRowView nv = newRowView; newRowView = null; editedRow = null; nv.CancelEdit(); }
+                    CancelNewRow(focusedRow);
                     break;
             }
         }
