@@ -58,23 +58,23 @@ namespace ObviLix.Controls
             row.BeginEdit();
 
             String label = (String)this.Tag;
-            decimal fRate_Labor = 1.0M, fRate_Material = 1.0M, fRate_Meterial = 1.0M, fRate_Instrument = 1.0M;
+            decimal fRate_Labor = 1.0M, fRate_Material = 1.0M, fRate_Machine = 1.0M, fRate_Instrument = 1.0M;
             switch (label)
             {
                 case "KJ":
                 case "GH":
-                    fRate_Meterial = fRate_Instrument = fRate_Labor = 1.1M;
+                    fRate_Machine = fRate_Instrument = fRate_Labor = 1.1M;
                     break;
                 case "CL":
                 case "CB":
                     fRate_Material = 0;
-                    fRate_Meterial = fRate_Instrument = fRate_Labor = 0.5M;
+                    fRate_Machine = fRate_Instrument = fRate_Labor = 0.5M;
                     break;
                 case "NN":
                     break;
             }
             row["人工系数"] = fRate_Labor;
-            row["机械系数"] = fRate_Meterial;
+            row["机械系数"] = fRate_Machine;
             row["材料系数"] = fRate_Material;
             row["仪器仪表系数"] = fRate_Instrument;
             row["标志"] = label;
