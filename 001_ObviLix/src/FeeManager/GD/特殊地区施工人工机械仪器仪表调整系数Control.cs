@@ -34,14 +34,14 @@ namespace ObviLix.FeeManager.GD
             {
                 // The grid columns bind to 名称, 提示文字, 条件 and 费率值, so each must stay in this field
                 // list or its column shows empty.
-                base.m_dt = base.QueryItem("人工机械调增量系数", "IID,名称,条件,提示文字,费率值");
-                this.gridControl特殊地区调增.DataSource = base.m_dt;
+                this.m_dt = this.QueryItem("人工机械调增量系数", "IID,名称,条件,提示文字,费率值");
+                this.gridControl特殊地区调增.DataSource = this.m_dt;
             }
             catch (Exception exception)
             {
                 // A failed query is reported through the base class and leaves the grid unbound
                 // rather than throwing.
-                base.ExceptionMessageBox(0x1b59, exception);
+                this.ExceptionMessageBox(7001, exception);
             }
         }
 
@@ -61,56 +61,56 @@ namespace ObviLix.FeeManager.GD
             this.gc工程类别 = new GridColumn();
             this.gc调整系数 = new GridColumn();
             this.repositoryItemTextEdit1 = new RepositoryItemTextEdit();
-            GridColumn column = new GridColumn();
+            GridColumn gc名称 = new GridColumn();
             Label label5 = new Label();
-            GridColumn column2 = new GridColumn();
+            GridColumn gc特殊地区种类 = new GridColumn();
             ((ISupportInitialize) this.gridControl特殊地区调增).BeginInit();
             ((ISupportInitialize) this.gridView2).BeginInit();
             ((ISupportInitialize) this.repositoryItemTextEdit1).BeginInit();
-            base.SuspendLayout();
-            column.AppearanceCell.BackColor = Color.FromArgb(240, 240, 240);
-            column.AppearanceCell.Options.UseBackColor = true;
-            column.Caption = "名称";
-            column.FieldName = "名称";
-            column.Fixed = FixedStyle.Left;
-            column.Name = "gc名称";
-            column.OptionsColumn.AllowEdit = false;
-            column.OptionsColumn.AllowFocus = false;
-            column.OptionsColumn.ReadOnly = true;
-            column.Visible = true;
-            column.VisibleIndex = 0;
-            column.Width = 0x8f;
+            this.SuspendLayout();
+            gc名称.AppearanceCell.BackColor = Color.FromArgb(240, 240, 240);
+            gc名称.AppearanceCell.Options.UseBackColor = true;
+            gc名称.Caption = "名称";
+            gc名称.FieldName = "名称";
+            gc名称.Fixed = FixedStyle.Left;
+            gc名称.Name = "gc名称";
+            gc名称.OptionsColumn.AllowEdit = false;
+            gc名称.OptionsColumn.AllowFocus = false;
+            gc名称.OptionsColumn.ReadOnly = true;
+            gc名称.Visible = true;
+            gc名称.VisibleIndex = 0;
+            gc名称.Width = 143;
             label5.AutoSize = true;
             label5.ForeColor = Color.Blue;
-            label5.Location = new Point(15, 0x34);
+            label5.Location = new Point(15, 52);
             label5.Name = "label5";
-            label5.Size = new Size(0x251, 12);
-            label5.TabIndex = 0x11;
+            label5.Size = new Size(593, 12);
+            label5.TabIndex = 17;
             label5.Text = "在高原、高寒、沙漠、沼泽、原始森林等特殊地区施工时，应对人工工日、机械台班和仪器仪表台班进行调整。";
-            column2.AppearanceCell.BackColor = Color.FromArgb(240, 240, 240);
-            column2.AppearanceCell.Options.UseBackColor = true;
-            column2.Caption = "特殊地区种类";
-            column2.FieldName = "条件";
-            column2.Fixed = FixedStyle.Left;
-            column2.Name = "gc特殊地区种类";
-            column2.OptionsColumn.AllowEdit = false;
-            column2.OptionsColumn.AllowFocus = false;
-            column2.Visible = true;
-            column2.VisibleIndex = 2;
-            column2.Width = 0xde;
+            gc特殊地区种类.AppearanceCell.BackColor = Color.FromArgb(240, 240, 240);
+            gc特殊地区种类.AppearanceCell.Options.UseBackColor = true;
+            gc特殊地区种类.Caption = "特殊地区种类";
+            gc特殊地区种类.FieldName = "条件";
+            gc特殊地区种类.Fixed = FixedStyle.Left;
+            gc特殊地区种类.Name = "gc特殊地区种类";
+            gc特殊地区种类.OptionsColumn.AllowEdit = false;
+            gc特殊地区种类.OptionsColumn.AllowFocus = false;
+            gc特殊地区种类.Visible = true;
+            gc特殊地区种类.VisibleIndex = 2;
+            gc特殊地区种类.Width = 222;
             this.gridControl特殊地区调增.Anchor = AnchorStyles.Bottom | AnchorStyles.Right | AnchorStyles.Left | AnchorStyles.Top;
             this.gridControl特殊地区调增.EmbeddedNavigator.Name = "";
-            this.gridControl特殊地区调增.Location = new Point(0x11, 0x49);
+            this.gridControl特殊地区调增.Location = new Point(17, 73);
             this.gridControl特殊地区调增.MainView = this.gridView2;
             this.gridControl特殊地区调增.Name = "gridControl特殊地区调增";
             this.gridControl特殊地区调增.RepositoryItems.AddRange(new 
                 RepositoryItem[] { this.repositoryItemTextEdit1 });
-            this.gridControl特殊地区调增.Size = new Size(0x23f, 0x199);
+            this.gridControl特殊地区调增.Size = new Size(575, 409);
             this.gridControl特殊地区调增.TabIndex = 13;
             this.gridControl特殊地区调增.ViewCollection.AddRange(new BaseView[] { this.gridView2 });
             this.gridView2.Appearance.HeaderPanel.Options.UseTextOptions = true;
             this.gridView2.Appearance.HeaderPanel.TextOptions.HAlignment = HorzAlignment.Center;
-            this.gridView2.Columns.AddRange(new GridColumn[] { column, this.gc工程类别, column2, this.gc调整系数 });
+            this.gridView2.Columns.AddRange(new GridColumn[] { gc名称, this.gc工程类别, gc特殊地区种类, this.gc调整系数 });
             this.gridView2.FixedLineWidth = 1;
             this.gridView2.GridControl = this.gridControl特殊地区调增;
             this.gridView2.Name = "gridView2";
@@ -129,7 +129,7 @@ namespace ObviLix.FeeManager.GD
             this.gc调整系数.OptionsColumn.AllowMerge = DefaultBoolean.False;
             this.gc调整系数.Visible = true;
             this.gc调整系数.VisibleIndex = 3;
-            this.gc调整系数.Width = 0x4c;
+            this.gc调整系数.Width = 76;
             this.repositoryItemTextEdit1.AutoHeight = false;
             this.repositoryItemTextEdit1.DisplayFormat.FormatString = "F3";
             this.repositoryItemTextEdit1.DisplayFormat.FormatType = FormatType.Numeric;
@@ -149,19 +149,19 @@ namespace ObviLix.FeeManager.GD
             this.gc工程类别.Visible = true;
             this.gc工程类别.VisibleIndex = 1;
             this.gc工程类别.Width = 150;
-            base.AutoScaleDimensions = new SizeF(6f, 12f);
-            base.Controls.Add(label5);
-            base.Controls.Add(this.gridControl特殊地区调增);
-            base.Name = "特殊地区施工人工机械仪器仪表调整系数Control";
-            base.Size = new Size(0x25d, 0x1f0);
+            this.AutoScaleDimensions = new SizeF(6f, 12f);
+            this.Controls.Add(label5);
+            this.Controls.Add(this.gridControl特殊地区调增);
+            this.Name = "特殊地区施工人工机械仪器仪表调整系数Control";
+            this.Size = new Size(605, 496);
             this.Title = "人工机械仪器仪表调整系数";
-            base.Controls.SetChildIndex(this.gridControl特殊地区调增, 0);
-            base.Controls.SetChildIndex(label5, 0);
+            this.Controls.SetChildIndex(this.gridControl特殊地区调增, 0);
+            this.Controls.SetChildIndex(label5, 0);
             ((ISupportInitialize) this.gridControl特殊地区调增).EndInit();
             ((ISupportInitialize) this.gridView2).EndInit();
             ((ISupportInitialize) this.repositoryItemTextEdit1).EndInit();
-            base.ResumeLayout(false);
-            base.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

@@ -30,22 +30,22 @@ namespace ObviLix.FeeManager.GD
         private void InitializeComponent()
         {
             this.label5 = new Label();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.label5.AutoSize = true;
             this.label5.ForeColor = Color.Blue;
-            this.label5.Location = new Point(0x19, 50);
+            this.label5.Location = new Point(25, 50);
             this.label5.Name = "label5";
-            this.label5.Size = new Size(0xb9, 12);
+            this.label5.Size = new Size(185, 12);
             this.label5.TabIndex = 20;
             this.label5.Text = "间接费由规费和企业管理费构成。";
-            base.AutoScaleDimensions = new SizeF(6f, 12f);
-            base.Controls.Add(this.label5);
-            base.Name = "间接费Control";
-            base.Size = new Size(0x236, 0x158);
+            this.AutoScaleDimensions = new SizeF(6f, 12f);
+            this.Controls.Add(this.label5);
+            this.Name = "间接费Control";
+            this.Size = new Size(566, 344);
             this.Title = "间接费";
-            base.Controls.SetChildIndex(this.label5, 0);
-            base.ResumeLayout(false);
-            base.PerformLayout();
+            this.Controls.SetChildIndex(this.label5, 0);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
