@@ -457,7 +457,7 @@ namespace ObviLix.Controls
                 // name-view name", so two grids in one control, or one grid reused in two control
                 // types, keep separate layouts. Rows come back sorted by VisibleIndex so that
                 // columns are placed from left to right.
-                DataRow[] drs = ((DataTable)CommonTable.ConfigDataSet.GridColumnWidth).Select("TableName='" + strTableName + "' And GridName='" + strGridName + "'", "VisibleIndex");
+                DataRow[] drs = CommonTable.ConfigDataSet.GridColumnWidth.Select("TableName='" + strTableName + "' And GridName='" + strGridName + "'", "VisibleIndex");
                 List<ConfigDataSet.GridColumnWidthRow> listFixed = new List<ConfigDataSet.GridColumnWidthRow>();
                 foreach (DataRow drWidth in drs)
                 {
@@ -714,7 +714,7 @@ namespace ObviLix.Controls
                 // All saved rows for this grid are deleted first, so the set written below
                 // replaces the earlier layout instead of adding to it; a column removed from the
                 // view leaves no stale row behind.
-                foreach (DataRow dr in ((DataTable)dt).Select("TableName='" + strTableName + "' And GridName='" + strGridName + "'"))
+                foreach (DataRow dr in dt.Select("TableName='" + strTableName + "' And GridName='" + strGridName + "'"))
                 {
                     dr.Delete();
                 }
@@ -729,7 +729,7 @@ namespace ObviLix.Controls
                     dr.VisibleIndex = gc.VisibleIndex;
                     dt.AddGridColumnWidthRow(dr);
                 }
-                ((DataTable)dt).AcceptChanges();
+                dt.AcceptChanges();
             }
             catch
             {
@@ -773,8 +773,7 @@ namespace ObviLix.Controls
             repositoryItemComboBox.Name = "repositoryItemComboBox";
             repositoryItemComboBox.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             repositoryItemComboBox.Appearance.ForeColor = System.Drawing.Color.Magenta;
-            // Charset 134 is passed to the font constructor as given.
-            repositoryItemComboBox.Appearance.Font = ((System.Drawing.Font)(new System.Drawing.Font("宋体", 12F, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(134)))));
+            repositoryItemComboBox.Appearance.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             BarEditItem item = AddBarEditItem(strText, tsAlignment, bBeginGroup, repositoryItemComboBox);
             SetBarEditItemWidth(item, 120);
 

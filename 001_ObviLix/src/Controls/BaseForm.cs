@@ -34,7 +34,7 @@ namespace ObviLix.Controls
         /// Light gray background for read-only cells; the Excel title column in
         /// ExcelRelationControl uses the same 240,240,240 value.
         /// </summary>
-        public readonly static Color m_corlorReadOnlyBK = Color.FromArgb( 240, 240, 240 );
+        public readonly static Color m_colorReadOnlyBK = Color.FromArgb( 240, 240, 240 );
 
         [DefaultValue( true ),Description("一次性设置窗口是否可放大缩小")]
         public bool CanSizable
@@ -83,11 +83,10 @@ namespace ObviLix.Controls
             TextEdit edit = sender as TextEdit;
             if ( edit == null )
                 return;
-            // new decimal(10,0,0,false,1) is 10 scaled by one decimal place, which is 1.0. The
-            // valid range is therefore 0 to 1 inclusive: 0.35 passes, while 1.2 or -0.1 sets the
+            // The valid range is 0 to 1 inclusive: 0.35 passes, while 1.2 or -0.1 sets the
             // error text and cancels.
             decimal d = Convert.ToDecimal( edit.EditValue );
-            if ( d > new decimal( 10, 0, 0, false, 1 ) || d < decimal.Zero )
+            if ( d > 1.0m || d < decimal.Zero )
             {
                 edit.ErrorText = "无效的百分比数值";
                 e.Cancel = true;
