@@ -146,8 +146,8 @@ namespace ObviLix.FeeManager
                 // The node Tag names a class in this namespace, created by reflection; renaming a
                 // control class or a Tag breaks the match silently, since a missing type yields
                 // null and no editor is shown.
-                string strpricename = "ObviLix.FeeManager." + (string)e.Node.Tag;
-                FeeBaseControl ctrlFee = this.GetType().Assembly.CreateInstance(strpricename) as FeeBaseControl;
+                string strTypeName = "ObviLix.FeeManager." + (string)e.Node.Tag;
+                FeeBaseControl ctrlFee = this.GetType().Assembly.CreateInstance(strTypeName) as FeeBaseControl;
 
                 if (ctrlFee != null)
                 {

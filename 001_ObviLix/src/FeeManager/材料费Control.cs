@@ -151,12 +151,12 @@ namespace ObviLix.FeeManager
                         {
                             continue;
                         }
-                        string deci运距 = (string)dr临时["运距"];
+                        string str运距 = (string)dr临时["运距"];
                         foreach (DataColumn dc in m_dt运杂费.Columns)
                         {
                             if (dc.ColumnName == "运距") { continue; }
                             //找到基数
-                            int i = dv材料运杂费.Find(new object[] { deci运距, m_map字段名2运杂费基数[dc.ColumnName] });
+                            int i = dv材料运杂费.Find(new object[] { str运距, m_map字段名2运杂费基数[dc.ColumnName] });
                             // Writes back only when the value differs, so unchanged cells leave
                             // the shared table's row state untouched.
                             if (i >= 0 && !dv材料运杂费[i]["费率值"].Equals(dr临时[dc]))
