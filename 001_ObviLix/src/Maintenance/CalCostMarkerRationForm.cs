@@ -55,10 +55,10 @@ namespace ObviLix.Maintenance
 
 		private static void Update技术参数(DataView dv, string str定额编号, decimal dValue)
 		{
-			int num = dv.Find(str定额编号);
-			if (num != -1)
+			int nIndex = dv.Find(str定额编号);
+			if (nIndex != -1)
 			{
-				dv[num]["技术参数"] = dValue;
+				dv[nIndex]["技术参数"] = dValue;
 			}
 		}
 
@@ -82,13 +82,13 @@ namespace ObviLix.Maintenance
 				dataColumn.DefaultValue = "管道";
 				// Upper bounds end in ZZZZ so that a string comparison takes in every suffixed
 				// code under the last number, e.g. TGD2-086A falls before TGD2-086ZZZZ.
-				CalCostMarkerRationForm.AddNewRow(dataTable, new string[]
+				AddNewRow(dataTable, new string[]
 				{
 					"TGD2-042",
 					"TGD2-086ZZZZ"
 				});
 				dataColumn.DefaultValue = "光缆";
-				CalCostMarkerRationForm.AddNewRow(dataTable, new string[]
+				AddNewRow(dataTable, new string[]
 				{
 					"TXL2-017",
 					"TXL2-034ZZZZ",
@@ -112,7 +112,7 @@ namespace ObviLix.Maintenance
 					"TXL4-061ZZZZ"
 				});
 				dataColumn.DefaultValue = "电缆";
-				CalCostMarkerRationForm.AddNewRow(dataTable, new string[]
+				AddNewRow(dataTable, new string[]
 				{
 					"TXL2-035",
 					"TXL2-038ZZZZ",
@@ -127,11 +127,11 @@ namespace ObviLix.Maintenance
 					"TXL4-062",
 					"TXL4-063ZZZZ"
 				});
-				using (OleDbCommandGenerator oleDbCommandGenerator = new OleDbCommandGenerator(dataTable))
+				using (OleDbCommandGenerator cmd = new OleDbCommandGenerator(dataTable))
 				{
-					oleDbCommandGenerator.AutoIncField = "IID";
-					oleDbCommandGenerator.SetAutoIncFieldAsPKField();
-					oleDbCommandGenerator.Execute(helper.Transaction, false);
+					cmd.AutoIncField = "IID";
+					cmd.SetAutoIncFieldAsPKField();
+					cmd.Execute(helper.Transaction, false);
 				}
 			}
 			object obj = helper.ExecuteScalar("Select IID From M_定额库名表 Where 名称='标准扩展定额库'");
@@ -146,21 +146,21 @@ namespace ObviLix.Maintenance
 			// Fibre entries TXL4-049..051: the last space-separated word of the name, if it ends
 			// in 芯, gives the core count, e.g. "... 24芯" sets 技术参数 to 24. Names that fail to parse
 			// are left unchanged.
-			using (DataView dataView = new DataView(libDataTable, "定额编号>='TXL4-049' And 定额编号<='TXL4-051ZZZZ'", "", DataViewRowState.CurrentRows))
+			using (DataView dv = new DataView(libDataTable, "定额编号>='TXL4-049' And 定额编号<='TXL4-051ZZZZ'", "", DataViewRowState.CurrentRows))
 			{
-				foreach (DataRowView dataRowView in dataView)
+				foreach (DataRowView drv in dv)
 				{
-					string text = dataRowView["条目名称"].ToString().Trim();
-					int num = text.LastIndexOf(' ');
-					if (num != -1)
+					string str名称 = drv["条目名称"].ToString().Trim();
+					int nPos = str名称.LastIndexOf(' ');
+					if (nPos != -1)
 					{
-						text = text.Substring(num).Trim();
-						if (text.EndsWith("芯"))
+						str名称 = str名称.Substring(nPos).Trim();
+						if (str名称.EndsWith("芯"))
 						{
 							try
 							{
-								int num2 = Convert.ToInt32(text.Substring(0, text.Length - 1).Trim());
-								dataRowView["技术参数"] = num2;
+								int n技术参数 = Convert.ToInt32(str名称.Substring(0, str名称.Length - 1).Trim());
+								drv["技术参数"] = n技术参数;
 							}
 							catch
 							{
@@ -171,22 +171,22 @@ namespace ObviLix.Maintenance
 			}
 			// Copper entries TXL2-035..038: the number before × in the last word becomes 技术参数,
 			// e.g. "100×2" gives 100.
-			using (DataView dataView2 = new DataView(libDataTable, "定额编号>='TXL2-035' And 定额编号<='TXL2-038ZZZZ'", "", DataViewRowState.CurrentRows))
+			using (DataView dv = new DataView(libDataTable, "定额编号>='TXL2-035' And 定额编号<='TXL2-038ZZZZ'", "", DataViewRowState.CurrentRows))
 			{
-				foreach (DataRowView dataRowView2 in dataView2)
+				foreach (DataRowView drv in dv)
 				{
-					string text2 = dataRowView2["条目名称"].ToString().Trim();
-					int num3 = text2.LastIndexOf(' ');
-					if (num3 != -1)
+					string str名称 = drv["条目名称"].ToString().Trim();
+					int nPos = str名称.LastIndexOf(' ');
+					if (nPos != -1)
 					{
-						text2 = text2.Substring(num3).Trim();
-						num3 = text2.IndexOf('×');
-						if (num3 != -1)
+						str名称 = str名称.Substring(nPos).Trim();
+						nPos = str名称.IndexOf('×');
+						if (nPos != -1)
 						{
 							try
 							{
-								int num4 = Convert.ToInt32(text2.Substring(0, num3).Trim());
-								dataRowView2["技术参数"] = num4;
+								int n技术参数 = Convert.ToInt32(str名称.Substring(0, nPos).Trim());
+								drv["技术参数"] = n技术参数;
 							}
 							catch
 							{
@@ -197,22 +197,22 @@ namespace ObviLix.Maintenance
 			}
 			// Duct entries TGD2-060..086: the text after "管道 " up to 孔 gives the hole count, e.g.
 			// "管道 6孔" gives 6. The offset of 3 skips the two characters 管道 and the space.
-			using (DataView dataView3 = new DataView(libDataTable, "定额编号>='TGD2-060' And 定额编号<='TGD2-086ZZZZ'", "", DataViewRowState.CurrentRows))
+			using (DataView dv = new DataView(libDataTable, "定额编号>='TGD2-060' And 定额编号<='TGD2-086ZZZZ'", "", DataViewRowState.CurrentRows))
 			{
-				foreach (DataRowView dataRowView3 in dataView3)
+				foreach (DataRowView drv in dv)
 				{
-					string text3 = dataRowView3["条目名称"].ToString().Trim();
-					int num5 = text3.IndexOf("管道 ");
-					if (num5 != -1)
+					string str名称 = drv["条目名称"].ToString().Trim();
+					int nPos = str名称.IndexOf("管道 ");
+					if (nPos != -1)
 					{
-						text3 = text3.Substring(num5 + 3).Trim();
-						num5 = text3.IndexOf('孔');
-						if (num5 != -1)
+						str名称 = str名称.Substring(nPos + 3).Trim();
+						nPos = str名称.IndexOf('孔');
+						if (nPos != -1)
 						{
 							try
 							{
-								int num6 = Convert.ToInt32(text3.Substring(0, num5).Trim());
-								dataRowView3["技术参数"] = num6;
+								int n技术参数 = Convert.ToInt32(str名称.Substring(0, nPos).Trim());
+								drv["技术参数"] = n技术参数;
 							}
 							catch
 							{
@@ -223,39 +223,39 @@ namespace ObviLix.Maintenance
 			}
 			// Sorting on 定额编号 is required because DataView.Find searches the sort key; codes not
 			// present in the library are skipped.
-			using (DataView dataView4 = new DataView(libDataTable, "", "定额编号", DataViewRowState.CurrentRows))
+			using (DataView dv = new DataView(libDataTable, "", "定额编号", DataViewRowState.CurrentRows))
 			{
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TXL2-108SA08", 108m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TXL2-108SA44", 144m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-046", 12m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-047", 18m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-048", 18m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-049", 24m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-050", 24m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-051", 20m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-052", 20m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-053", 36m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-054", 36m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-055", 48m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-056", 48m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-057", 54m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-058", 60m);
-				CalCostMarkerRationForm.Update技术参数(dataView4, "TGD2-059", 72m);
+				Update技术参数(dv, "TXL2-108SA08", 108m);
+				Update技术参数(dv, "TXL2-108SA44", 144m);
+				Update技术参数(dv, "TGD2-046", 12m);
+				Update技术参数(dv, "TGD2-047", 18m);
+				Update技术参数(dv, "TGD2-048", 18m);
+				Update技术参数(dv, "TGD2-049", 24m);
+				Update技术参数(dv, "TGD2-050", 24m);
+				Update技术参数(dv, "TGD2-051", 20m);
+				Update技术参数(dv, "TGD2-052", 20m);
+				Update技术参数(dv, "TGD2-053", 36m);
+				Update技术参数(dv, "TGD2-054", 36m);
+				Update技术参数(dv, "TGD2-055", 48m);
+				Update技术参数(dv, "TGD2-056", 48m);
+				Update技术参数(dv, "TGD2-057", 54m);
+				Update技术参数(dv, "TGD2-058", 60m);
+				Update技术参数(dv, "TGD2-059", 72m);
 			}
-			using (OleDbCommandGenerator oleDbCommandGenerator2 = new OleDbCommandGenerator(libDataTable, "Z_标准定额表"))
+			using (OleDbCommandGenerator cmd = new OleDbCommandGenerator(libDataTable, "Z_标准定额表"))
 			{
-				oleDbCommandGenerator2.AddPKFields(new string[]
+				cmd.AddPKFields(new string[]
 				{
 					"定额编号",
 					"定额库ID"
 				});
 				// Only the 技术参数 column is written back, keyed on 定额编号 plus 定额库ID, so the other
 				// library fields are not rewritten.
-				oleDbCommandGenerator2.SetIgnoreFieldsFromUesedFields(new string[]
+				cmd.SetIgnoreFieldsFromUesedFields(new string[]
 				{
 					"技术参数"
 				});
-				oleDbCommandGenerator2.Execute(helper.Transaction, false, true, false);
+				cmd.Execute(helper.Transaction, false, true, false);
 			}
 		}
 
@@ -267,16 +267,16 @@ namespace ObviLix.Maintenance
 				// not leave the range table half rebuilt.
 				using (DbHelperTransHelper dbHelperTransHelper = new DbHelperTransHelper(FeeQuery.DBHelper))
 				{
-					CalCostMarkerRationForm.Check造价指标定额范围表(dbHelperTransHelper.DbHelper);
-					RationRangeControl[] array = new RationRangeControl[]
+					Check造价指标定额范围表(dbHelperTransHelper.DbHelper);
+					RationRangeControl[] rationRangeControls = new RationRangeControl[]
 					{
 						this.rationRangeControl1,
 						this.rationRangeControl2,
 						this.rationRangeControl3
 					};
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < rationRangeControls.Length; i++)
 					{
-						RationRangeControl rationRangeControl = array[i];
+						RationRangeControl rationRangeControl = rationRangeControls[i];
 						DataTable dataTable = new DataTable("S_造价指标定额范围表");
 						dbHelperTransHelper.DbHelper.GetDataTable(dataTable, "Select * From S_造价指标定额范围表 Where 类别='" + rationRangeControl.Tag + "'");
 						// New rows added in a tab inherit its category from the control's Tag,
