@@ -227,7 +227,7 @@ namespace ObviLix.Tests
         {
             using (RationRangeForm f = new RationRangeForm { RationRangeType = RationRangeTypeEnum.夜间施工增加费 })
             {
-                Load(f, "RationRangeBaseForm_Load");
+                Load(f, "RationRangeForm_Load");
                 DataView dv = (DataView)Get<RationRangeControl>(f, "rationRangeControl1").DataSource;
                 foreach (string code in new[] { "TXL1", "TXL2" })
                 {
@@ -242,7 +242,7 @@ namespace ObviLix.Tests
             ClearCache();
             using (RationRangeForm f = new RationRangeForm { RationRangeType = RationRangeTypeEnum.夜间施工增加费 })
             {
-                Load(f, "RationRangeBaseForm_Load");
+                Load(f, "RationRangeForm_Load");
                 Assert.Equal(2, ((DataView)Get<RationRangeControl>(f, "rationRangeControl1").DataSource).Count);
             }
             // a click on Cancel with a cell editor open, and after Escape closed it

@@ -124,12 +124,12 @@ namespace ObviLix.Maintenance
             {
                 return;
             }
-            bool b = Convert.ToBoolean(obj);
+            bool b立即数标志 = Convert.ToBoolean(obj);
             if (b取反)
             {
-                b = !b;
+                b立即数标志 = !b立即数标志;
             }
-            ChangeEditMask(b);
+            ChangeEditMask(b立即数标志);
         }
 
         private void gridView1_FocusedColumnChanged(object sender, FocusedColumnChangedEventArgs e)
@@ -153,7 +153,7 @@ namespace ObviLix.Maintenance
             if (e.Value is decimal)
             {
                 e.Handled = true;
-                e.Value = string.Format("{0:F06}%", (decimal)e.Value);
+                e.Value = string.Format("{0:F06}%", e.Value);
             }
         }
 
@@ -229,7 +229,7 @@ namespace ObviLix.Maintenance
                 }
                 else
                 {
-                    backColor = Color.FromArgb(245, 245, 245); ;
+                    backColor = Color.FromArgb(245, 245, 245);
                 }
                 using (SolidBrush brush = new SolidBrush(backColor))
                 {

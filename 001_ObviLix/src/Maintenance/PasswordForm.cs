@@ -127,11 +127,11 @@ namespace ObviLix.Maintenance
             {
                 return;
             }
-            DevExpress.XtraEditors.TextEdit TE = (DevExpress.XtraEditors.TextEdit)sender;
-            if (TE.Text.Length == 0)
+            DevExpress.XtraEditors.TextEdit textEdit = (DevExpress.XtraEditors.TextEdit)sender;
+            if (textEdit.Text.Length == 0)
             {
                 e.Cancel = true;
-                TE.ErrorText = TE.Name.Substring("textEdit".Length) + "不能为空";
+                textEdit.ErrorText = textEdit.Name.Substring("textEdit".Length) + "不能为空";
             }
         }
 

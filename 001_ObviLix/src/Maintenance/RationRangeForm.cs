@@ -82,7 +82,7 @@ namespace ObviLix.Maintenance
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void RationRangeBaseForm_Load(object sender, EventArgs e)
+		private void RationRangeForm_Load(object sender, EventArgs e)
 		{
 			try 
 			{
@@ -175,7 +175,7 @@ namespace ObviLix.Maintenance
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.Name = "RationRangeForm";
-            this.Load += new System.EventHandler(this.RationRangeBaseForm_Load);
+            this.Load += new System.EventHandler(this.RationRangeForm_Load);
             this.Controls.SetChildIndex(this.rationRangeControl1, 0);
             this.Controls.SetChildIndex(this.simpleButtonOK, 0);
             this.Controls.SetChildIndex(this.simpleButtonCancel, 0);
