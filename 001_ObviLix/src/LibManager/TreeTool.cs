@@ -161,7 +161,7 @@ namespace ObviLix.LibManager
             InitialCategoryTreeView(tv, "全部清单", CommonTable.T_工程量清单类别表.Select("", "IID"));
         }
 
-        public static void InitialMeterialTreeView(TreeView tv, int nLibID)
+        public static void InitialMaterialTreeView(TreeView tv, int nLibID)
         {
             tv.BeginUpdate();
             tv.Nodes.Clear();

@@ -250,7 +250,7 @@ namespace ObviLix.LibManager.Controls
             // New material subcategory rows default to this library ID. The same table-wide
             // default is replaced each time the library ID changes.
             CommonTable.T_材料子类表.Columns["材料库ID"].DefaultValue = nLibID;
-            TreeTool.InitialMeterialTreeView(treeView1, nLibID);
+            TreeTool.InitialMaterialTreeView(treeView1, nLibID);
         }
 
         /// <summary>
