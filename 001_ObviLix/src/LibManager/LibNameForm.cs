@@ -81,10 +81,10 @@ namespace ObviLix.LibManager
         {
             m_list册IDs = new List<int>();
             checkedListBox册.Items.Clear();
-            foreach (DataRow v in FeeQuery.Query(FeeQuery.DBHelper, "Select IID,名称 From T_定额手册名表 Where 定额库ID=? Order By 手册序号,IID", nSrcRationLibID).Rows)
+            foreach (DataRow dr in FeeQuery.Query(FeeQuery.DBHelper, "Select IID,名称 From T_定额手册名表 Where 定额库ID=? Order By 手册序号,IID", nSrcRationLibID).Rows)
             {
-                m_list册IDs.Add(Convert.ToInt32(v[0]));
-                checkedListBox册.Items.Add(Convert.ToString(v[1]), true);
+                m_list册IDs.Add(Convert.ToInt32(dr[0]));
+                checkedListBox册.Items.Add(Convert.ToString(dr[1]), true);
             }
         }
 

@@ -105,30 +105,30 @@ namespace ObviLix.LibManager
                 Dictionary<int, TreeNode> books = new Dictionary<int, TreeNode>();
                 Dictionary<int, TreeNode> chapters = new Dictionary<int, TreeNode>();
                 Dictionary<string, TreeNode> sections = new Dictionary<string, TreeNode>();
-                foreach (DataRow v in FeeQuery.Query(FeeQuery.DBHelper, "Select IID,名称 From T_定额手册名表 Where 定额库ID=? Order By 手册序号,IID", nRationLibID).Rows)
+                foreach (DataRow dr in FeeQuery.Query(FeeQuery.DBHelper, "Select IID,名称 From T_定额手册名表 Where 定额库ID=? Order By 手册序号,IID", nRationLibID).Rows)
                 {
-                    TreeNode tn = CreateRation册TreeNode(Convert.ToString(v[1]), ToInt(v[0]));
-                    books[ToInt(v[0])] = tn;
+                    TreeNode tn = CreateRation册TreeNode(Convert.ToString(dr[1]), ToInt(dr[0]));
+                    books[ToInt(dr[0])] = tn;
                     tv.Nodes.Add(tn);
                 }
-                foreach (DataRow v in FeeQuery.Query(FeeQuery.DBHelper, "Select A.IID,A.手册ID,A.章序号,A.名称 From T_定额手册章表 A,T_定额手册名表 B Where A.手册ID=B.IID And B.定额库ID=? Order By A.章序号,A.IID", nRationLibID).Rows)
+                foreach (DataRow dr in FeeQuery.Query(FeeQuery.DBHelper, "Select A.IID,A.手册ID,A.章序号,A.名称 From T_定额手册章表 A,T_定额手册名表 B Where A.手册ID=B.IID And B.定额库ID=? Order By A.章序号,A.IID", nRationLibID).Rows)
                 {
-                    TreeNode tn = CreateRation章TreeNode(Convert.ToString(v[3]), ToInt(v[2]), ToInt(v[0]));
-                    chapters[ToInt(v[0])] = tn;
-                    books[ToInt(v[1])].Nodes.Add(tn);
+                    TreeNode tn = CreateRation章TreeNode(Convert.ToString(dr[3]), ToInt(dr[2]), ToInt(dr[0]));
+                    chapters[ToInt(dr[0])] = tn;
+                    books[ToInt(dr[1])].Nodes.Add(tn);
                 }
-                foreach (DataRow v in FeeQuery.Query(FeeQuery.DBHelper, "Select A.IID,A.章ID,A.节序号,A.小节序号,A.节名称,A.小节名称 From T_定额手册节表 A,T_定额手册章表 B,T_定额手册名表 C Where A.章ID=B.IID And B.手册ID=C.IID And C.定额库ID=? Order By A.节序号,A.小节序号,A.IID", nRationLibID).Rows)
+                foreach (DataRow dr in FeeQuery.Query(FeeQuery.DBHelper, "Select A.IID,A.章ID,A.节序号,A.小节序号,A.节名称,A.小节名称 From T_定额手册节表 A,T_定额手册章表 B,T_定额手册名表 C Where A.章ID=B.IID And B.手册ID=C.IID And C.定额库ID=? Order By A.节序号,A.小节序号,A.IID", nRationLibID).Rows)
                 {
-                    string strKey = ToInt(v[1]) + "," + ToInt(v[2]);
+                    string strKey = ToInt(dr[1]) + "," + ToInt(dr[2]);
                     TreeNode tnSection;
                     if (!sections.TryGetValue(strKey, out tnSection))
                     {
-                        tnSection = CreateRation节TreeNode(Convert.ToString(v[4]), ToInt(v[2]), ToInt(v[0]));
+                        tnSection = CreateRation节TreeNode(Convert.ToString(dr[4]), ToInt(dr[2]), ToInt(dr[0]));
                         sections[strKey] = tnSection;
-                        chapters[ToInt(v[1])].Nodes.Add(tnSection);
+                        chapters[ToInt(dr[1])].Nodes.Add(tnSection);
                     }
-                    if (ToInt(v[3]) > 0)
-                        tnSection.Nodes.Add(CreateRation小节TreeNode(Convert.ToString(v[5]), ToInt(v[3]), ToInt(v[0])));
+                    if (ToInt(dr[3]) > 0)
+                        tnSection.Nodes.Add(CreateRation小节TreeNode(Convert.ToString(dr[5]), ToInt(dr[3]), ToInt(dr[0])));
                 }
             }
             finally
