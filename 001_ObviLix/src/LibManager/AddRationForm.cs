@@ -77,8 +77,8 @@ namespace ObviLix.LibManager
                 CurrencyManager cm = (CurrencyManager)this.BindingContext[this.gridView1.DataSource];
                 cm.Position = cm.Position;//结束编辑状态
                 //检查数据
-                string num = ((string)m_dt.Rows[0]["定额编号"]).Trim();
-                if (num.Length == 0)
+                string str定额编号 = ((string)m_dt.Rows[0]["定额编号"]).Trim();
+                if (str定额编号.Length == 0)
                 {
                     this.MessageBox("定额编号不能为空，请重新输入！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return false;
@@ -86,10 +86,10 @@ namespace ObviLix.LibManager
                 // Single quotes are doubled so a code like A'1 becomes 'A''1' in the filter
                 // expression; only current rows count, so deleted entries do not block reuse of
                 // their code.
-                DataRow[] drs = this.m_dtRation.Select("定额编号='" + num.Replace("'", "''") + "'", "", DataViewRowState.CurrentRows);
+                DataRow[] drs = this.m_dtRation.Select("定额编号='" + str定额编号.Replace("'", "''") + "'", "", DataViewRowState.CurrentRows);
                 if (drs != null && drs.Length > 0)
                 {
-                    this.MessageBox("定额编号:"+num+"已存在，请重新输入！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    this.MessageBox("定额编号:"+str定额编号+"已存在，请重新输入！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return false;
                 }
                 
