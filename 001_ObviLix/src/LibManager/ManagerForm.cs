@@ -247,14 +247,14 @@ namespace ObviLix.LibManager
                 sForm.Append( strTableName );
                 sForm.Append( " (" );
                 StringBuilder sSelect = new StringBuilder( ") Select " );
-                bool bx = false;
+                bool bNeedComma = false;
                 foreach ( DataColumn dc in table.Columns )
                 {
                     // The ID column is left out of both lists so the database assigns new
                     // identities.
                     if ( strIDField == null || string.Compare( dc.ColumnName , strIDField , true ) != 0 )
                     {
-                        if ( bx )
+                        if ( bNeedComma )
                         {
                             sForm.Append( "," );
                             sSelect.Append( "," );
@@ -269,7 +269,7 @@ namespace ObviLix.LibManager
                         else
                             sSelect.Append( dc.ColumnName );
                         sForm.Append( dc.ColumnName );
-                        bx = true;
+                        bNeedComma = true;
                     }
                 }
 
@@ -824,12 +824,12 @@ namespace ObviLix.LibManager
                             }
                             if ( libDt != null )
                             {
-                                DataRow lirRow = libDt.NewRow();
+                                DataRow newRow = libDt.NewRow();
                                 // The row's 名称 is stored as 编码. For materials, 索引 is stored as
                                 // 小类ID, which SaveAddCopySelLink reads as the main class.
-                                lirRow[ "编码" ] = row.名称;
+                                newRow[ "编码" ] = row.名称;
                                 if ( nManagerType == 1 )
-                                    lirRow[ "小类ID" ] = row.索引;
+                                    newRow[ "小类ID" ] = row.索引;
                                 // 备注 holds "column=value" pairs separated by "＄$". Each value is
                                 // converted to the target column's type. A pair without exactly
                                 // one '=' split is skipped.
@@ -838,18 +838,18 @@ namespace ObviLix.LibManager
                                     string[] strSplit = strCol.Split( new char[] { '=' } , StringSplitOptions.RemoveEmptyEntries );
                                     if ( strSplit.Length == 2 )
                                     {
-                                        DataColumn liraCol = libDt.Columns[ strSplit[ 0 ].Trim() ];
-                                        if ( liraCol.DataType == typeof( int ) )
-                                            lirRow[ liraCol ] = Convert.ToInt32( strSplit[ 1 ] );
-                                        else if ( liraCol.DataType == typeof( decimal ) )
-                                            lirRow[ liraCol ] = Convert.ToDecimal( strSplit[ 1 ] );
-                                        else if ( liraCol.DataType == typeof( bool ) )
-                                            lirRow[ liraCol ] = Convert.ToBoolean( strSplit[ 1 ] );
+                                        DataColumn libCol = libDt.Columns[ strSplit[ 0 ].Trim() ];
+                                        if ( libCol.DataType == typeof( int ) )
+                                            newRow[ libCol ] = Convert.ToInt32( strSplit[ 1 ] );
+                                        else if ( libCol.DataType == typeof( decimal ) )
+                                            newRow[ libCol ] = Convert.ToDecimal( strSplit[ 1 ] );
+                                        else if ( libCol.DataType == typeof( bool ) )
+                                            newRow[ libCol ] = Convert.ToBoolean( strSplit[ 1 ] );
                                         else
-                                            lirRow[ liraCol ] = strSplit[ 1 ];
+                                            newRow[ libCol ] = strSplit[ 1 ];
                                     }
                                 }
-                                libDt.Rows.Add( lirRow );
+                                libDt.Rows.Add( newRow );
                             }
                         }
                     }
@@ -944,11 +944,11 @@ namespace ObviLix.LibManager
                         if ( bIsMaterial )
                             oo = dr[ "小类ID" ];
 
-                        foreach ( int libIs in list )
+                        foreach ( int nLibID in list )
                         {
                             if ( bIsMaterial )
                             {
-                                string strKey = libIs + "-" + oo;
+                                string strKey = nLibID + "-" + oo;
                                 // Every material library must have at least one subcategory under
                                 // the main class; otherwise the whole import is aborted with a
                                 // message.
@@ -959,7 +959,7 @@ namespace ObviLix.LibManager
                                 }
                                 dr[ "小类ID" ] = sl[ strKey ];
                             }
-                            dr[ strName + "库ID" ] = libIs;
+                            dr[ strName + "库ID" ] = nLibID;
                             cmd.Execute( dr , hh.DbHelper.Connection , hh.DbHelper.Transaction , false , false , DataRowState.Added );
                         }
                     }
@@ -1970,16 +1970,16 @@ namespace ObviLix.LibManager
                 return;
             // System libraries cannot be renamed, deleted or unlinked and open read-only. Ration
             // import stays enabled because it adds a new library rather than changing this one.
-            bool b = Convert.ToBoolean( dr[ "系统标志" ] );
-            toolStripButton清除关联.Enabled = !b;
+            bool bSystem = Convert.ToBoolean( dr[ "系统标志" ] );
+            toolStripButton清除关联.Enabled = !bSystem;
             if ( m_eManagerType != ManagerTypeEnum.MT_Ration )
-                toolStripButton导入.Enabled = !b;
-            toolStripButton改库名.Enabled = !b;
-            toolStripButton删除.Enabled = !b;
+                toolStripButton导入.Enabled = !bSystem;
+            toolStripButton改库名.Enabled = !bSystem;
+            toolStripButton删除.Enabled = !bSystem;
             if ( m_eManagerType != ManagerTypeEnum.MT_Ration )
-                toolStripButton附加复制.Enabled = !b;
-            toolStripButton编辑浏览.Visibility = b ? BarItemVisibility.Never : BarItemVisibility.Always;
-            toolStripButton浏览.Visibility = !b ? BarItemVisibility.Never : BarItemVisibility.Always;
+                toolStripButton附加复制.Enabled = !bSystem;
+            toolStripButton编辑浏览.Visibility = bSystem ? BarItemVisibility.Never : BarItemVisibility.Always;
+            toolStripButton浏览.Visibility = !bSystem ? BarItemVisibility.Never : BarItemVisibility.Always;
         }
 
         private void gridView1_CustomColumnDisplayText( object sender , CustomColumnDisplayTextEventArgs e )
