@@ -214,11 +214,11 @@ namespace ObviLix.LibManager
                             pDataGrid.BeginUpdate();
                             // The previous view is taken before rebinding and disposed only after
                             // the grid has a new source.
-                            DataView pV = pDataGrid.DataSource as DataView;
+                            DataView pPreviousView = pDataGrid.DataSource as DataView;
                             pDataGrid.DataSource = pView;
-                            if (pV != null)
+                            if (pPreviousView != null)
                             {
-                                pV.Dispose();
+                                pPreviousView.Dispose();
                             }
                         }
                         finally
