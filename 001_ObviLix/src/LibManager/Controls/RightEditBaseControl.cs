@@ -557,7 +557,7 @@ namespace ObviLix.LibManager.Controls
 			{
 				GridColumn gc = new GridColumn();
 				gc.Caption = col.Caption;
-				gc.FieldName = col.m_strFiledName;
+				gc.FieldName = col.m_strFieldName;
 				if ( col.m_bFixed )
 				{
 					gc.Fixed = FixedStyle.Left;
@@ -1158,34 +1158,34 @@ namespace ObviLix.LibManager.Controls
 
         protected class ColumnInfo
         {
-            public string m_strFiledName;
+            public string m_strFieldName;
             public int m_nWidth;
             public bool m_bFixed;
             public string m_strCaption;
             public bool m_bReadOnly;
-            public ColumnInfo(string strFiledName, string strCaption, int nWidth, bool bFixed)
+            public ColumnInfo(string strFieldName, string strCaption, int nWidth, bool bFixed)
             {
                 m_strCaption = strCaption;
-                m_strFiledName = strFiledName;
+                m_strFieldName = strFieldName;
                 m_nWidth = nWidth;
                 m_bFixed = bFixed;
             }
-            public ColumnInfo(string strFiledName, int nWidth, bool bFixed)
-                : this(strFiledName, null, nWidth, bFixed)
+            public ColumnInfo(string strFieldName, int nWidth, bool bFixed)
+                : this(strFieldName, null, nWidth, bFixed)
             {
             }
-            public ColumnInfo(string strFiledName, int nWidth) : this(strFiledName, nWidth, false){}
-            public ColumnInfo(string strFiledName) : this(strFiledName, (string)null){}
+            public ColumnInfo(string strFieldName, int nWidth) : this(strFieldName, nWidth, false){}
+            public ColumnInfo(string strFieldName) : this(strFieldName, (string)null){}
             /// <summary>
             /// Without an explicit width, columns are 75 pixels wide and not fixed.
             /// </summary>
-            public ColumnInfo(string strFiledName, string strCaption) : this(strFiledName, strCaption,75, false){}
+            public ColumnInfo(string strFieldName, string strCaption) : this(strFieldName, strCaption,75, false){}
             public string Caption
             {
                 get
                 {
                     // A null caption falls back to the field name.
-                    return m_strCaption != null ? m_strCaption : m_strFiledName;
+                    return m_strCaption != null ? m_strCaption : m_strFieldName;
                 }
             }
         }
