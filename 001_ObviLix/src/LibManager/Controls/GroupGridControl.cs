@@ -239,12 +239,12 @@ namespace ObviLix.LibManager.Controls {
             int nIndex = 0;
             // Counts the distinct groups before this row's group, so adjacent groups alternate
             // between the two colours, e.g. groups 1,2,3 get indexes 0,1,0.
-            int nIndex1 = (int)dr[m_strGroupField];
+            int nRowGroupIndex = (int)dr[m_strGroupField];
             int nlastGroupIndex = m_nNoInGroupIndex;
             foreach (DataRowView drv in dv) {
                 int nTemp = (int)drv[m_strGroupField];
                 if (nTemp != nlastGroupIndex) {
-                    if (nTemp == nIndex1) {
+                    if (nTemp == nRowGroupIndex) {
                         break;
                     }
                     nlastGroupIndex = nTemp;

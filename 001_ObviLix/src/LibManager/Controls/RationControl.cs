@@ -25,10 +25,10 @@ namespace ObviLix.LibManager.Controls
 
         void customSelControlX材料_AllowDeleteEvent(object sender, EventArgs e)
         {
-            var eC = (AttachGridControl.AllowDeleteEventArgs)e;
+            var args = (AttachGridControl.AllowDeleteEventArgs)e;
             // A row is deleted from the designed-materials list only when the top control allows
             // it.
-            eC.AllowDelete = rationTopControl1.CheckNeedDelete();
+            args.AllowDelete = rationTopControl1.CheckNeedDelete();
         }
 
         protected override ManagerForm.ManagerTypeEnum? ManagerType

@@ -287,14 +287,14 @@ namespace ObviLix.LibManager.Controls
                     // children 7 and 9 give "节ID=7 Or 节ID=9". No defaults are set, which matches
                     // adding new rows being disabled here.
                     System.Text.StringBuilder sb = new System.Text.StringBuilder();
-                    foreach (TreeNode tn2 in tn.Nodes)
+                    foreach (TreeNode tnChild in tn.Nodes)
                     {
                         if (sb.Length > 0)
                         {
                             sb.Append(" Or ");
                         }
-                        TreeTool.RationTypeData node2 = tn2.Tag as TreeTool.RationTypeData;
-                        sb.Append("节ID=" + node2.ID);
+                        TreeTool.RationTypeData childNode = tnChild.Tag as TreeTool.RationTypeData;
+                        sb.Append("节ID=" + childNode.ID);
                     }
                     dv.RowFilter = sb.ToString();
                 }

@@ -658,10 +658,10 @@ namespace ObviLix.LibManager.Controls
                     th.DbHelper.ExecuteNonQuery(strSql);
                     // After an insert, the new row's IID is read through the same helper and
                     // stored in the node's Tag before the encryption step uses it.
-                    TreeTool.RationTypeData tmp = (TreeTool.RationTypeData)tn.Tag;
+                    TreeTool.RationTypeData newData = (TreeTool.RationTypeData)tn.Tag;
                     if (bIsAutoID)
-                        tmp.ID = Convert.ToInt32(th.DbHelper.ExecuteScalar("Select @@IDENTITY"));
-                    CommonTable.EncryptOtherTable(th, tmp.TableName, " Where IID=" + tmp.ID, strBeEncryptCol);
+                        newData.ID = Convert.ToInt32(th.DbHelper.ExecuteScalar("Select @@IDENTITY"));
+                    CommonTable.EncryptOtherTable(th, newData.TableName, " Where IID=" + newData.ID, strBeEncryptCol);
                     th.UseCommit = true;
                 }
                 // Keeps the children ordered by SubNO by inserting before the first sibling with a
@@ -699,10 +699,10 @@ namespace ObviLix.LibManager.Controls
         {
             try
             {
-                string str = string.Format("Update {0} Set 备注='{1}' Where IID={2}", Data.TableName, this.memoEdit备注.Text.Replace("'", "''"), Data.ID);
+                string strSql = string.Format("Update {0} Set 备注='{1}' Where IID={2}", Data.TableName, this.memoEdit备注.Text.Replace("'", "''"), Data.ID);
                 using (DbHelperTransHelper th = new DbHelperTransHelper(this.DBHelper))
                 {
-                    th.DbHelper.ExecuteNonQuery(str);
+                    th.DbHelper.ExecuteNonQuery(strSql);
                     CommonTable.EncryptOtherTable(th, Data.TableName, " Where IID=" + Data.ID, "备注");
                     th.UseCommit = true;
                 }
@@ -721,10 +721,10 @@ namespace ObviLix.LibManager.Controls
         {
             try
             {
-                string str = string.Format("Update {0} Set 工作内容='{1}' Where IID={2}", Data.TableName, this.memoEdit工作内容.Text.Replace("'", "''"), Data.ID);
+                string strSql = string.Format("Update {0} Set 工作内容='{1}' Where IID={2}", Data.TableName, this.memoEdit工作内容.Text.Replace("'", "''"), Data.ID);
                 using (DbHelperTransHelper th = new DbHelperTransHelper(this.DBHelper))
                 {
-                    th.DbHelper.ExecuteNonQuery(str);
+                    th.DbHelper.ExecuteNonQuery(strSql);
                     CommonTable.EncryptOtherTable(th, Data.TableName, " Where IID=" + Data.ID, "工作内容");
                     th.UseCommit = true;
                 }

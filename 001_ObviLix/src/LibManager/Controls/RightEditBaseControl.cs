@@ -322,16 +322,16 @@ namespace ObviLix.LibManager.Controls
 		#region 刷新
 		public override void Perform()
 		{
-			bool b = IsEdit;
-			toolStripButton参考新建定额.Enabled = b;
+			bool bIsEdit = IsEdit;
+			toolStripButton参考新建定额.Enabled = bIsEdit;
 			// Editability of the library drives the grid, the delete and save buttons and the
 			// remove navigator button together.
-			GridView.OptionsBehavior.Editable = b;
+			GridView.OptionsBehavior.Editable = bIsEdit;
 
-			GridView.OptionsSelection.EnableAppearanceFocusedCell = b;
+			GridView.OptionsSelection.EnableAppearanceFocusedCell = bIsEdit;
 
-			gridControl1.EmbeddedNavigator.Buttons.Remove.Visible = b;
-			toolStripButton保存.Enabled = toolStripSplitButton删除.Enabled = b;
+			gridControl1.EmbeddedNavigator.Buttons.Remove.Visible = bIsEdit;
+			toolStripButton保存.Enabled = toolStripSplitButton删除.Enabled = bIsEdit;
 		}
 		#endregion
 
@@ -448,9 +448,9 @@ namespace ObviLix.LibManager.Controls
 				}
 
 			}
-			catch ( Exception e1 )
+			catch ( Exception ee )
 			{
-				MessageBox( e1.Message );
+				MessageBox( ee.Message );
 			}
 			finally
 			{
