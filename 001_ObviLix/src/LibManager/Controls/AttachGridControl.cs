@@ -381,8 +381,8 @@ namespace ObviLix.LibManager.Controls
         /// <summary>
         /// 修改行过滤器
         /// </summary>
-        /// <param name="m_dv"></param>
-        public void RowFilterChanged(DataView m_dv)
+        /// <param name="dv"></param>
+        public void RowFilterChanged(DataView dv)
         {
             // The helper exists only after a GridView has been assigned, so the grid is attached
             // before the filter is set.
@@ -390,7 +390,7 @@ namespace ObviLix.LibManager.Controls
             {
                 this.moveUpBottomControl1.GridView = this.gridView1;
             }
-            this.moveUpBottomControl1.MoveUpBottomHelper.RowFilter = m_dv.RowFilter;
+            this.moveUpBottomControl1.MoveUpBottomHelper.RowFilter = dv.RowFilter;
 
             //清除所有选择
             if (this.gridView1.RowCount > 0

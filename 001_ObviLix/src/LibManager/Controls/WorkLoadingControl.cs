@@ -26,9 +26,9 @@ namespace ObviLix.LibManager.Controls
             base.Perform();
 
             gridView2.OptionsBehavior.Editable = IsEdit;
-            GridView bandView = base.GridView;
-            bandView.OptionsView.ShowDetailButtons = true;
-            bandView.OptionsDetail.EnableMasterViewMode = true;
+            GridView gv = base.GridView;
+            gv.OptionsView.ShowDetailButtons = true;
+            gv.OptionsDetail.EnableMasterViewMode = true;
         }
         
         protected override bool CanDrag
@@ -119,11 +119,11 @@ namespace ObviLix.LibManager.Controls
                 DataRow dr = CommonTable.T_工程量清单类别表.NewRow();
                 dr["类别名称"] = strText;
                 CommonTable.T_工程量清单类别表.Rows.Add(dr);
-                using (DbHelperTransHelper dbHelper = new DbHelperTransHelper(DBHelper))
+                using (DbHelperTransHelper helper = new DbHelperTransHelper(DBHelper))
                 {
-                    this.TreeCommandGenerator.Execute(dr, dbHelper.OleDbTransaction.Connection,
-                            dbHelper.OleDbTransaction, true);
-                    dbHelper.UseCommit = true;
+                    this.TreeCommandGenerator.Execute(dr, helper.OleDbTransaction.Connection,
+                            helper.OleDbTransaction, true);
+                    helper.UseCommit = true;
                 }
                 dr.AcceptChanges();
                 treeNode.TreeView.Nodes[0].Nodes.Add(TreeTool.CreateDeviceTreeNode(strText, (int)dr["IID"]));
@@ -140,14 +140,14 @@ namespace ObviLix.LibManager.Controls
             try
             {
                 DataRow dr = null;
-                using (DbHelperTransHelper dbHelper = new DbHelperTransHelper(DBHelper))
+                using (DbHelperTransHelper helper = new DbHelperTransHelper(DBHelper))
                 {
                     dr = CommonTable.T_工程量清单类别表.Select("IID=" + tn.Tag)[0];
                     dr.Delete();
-                    this.TreeCommandGenerator.Execute(dr, dbHelper.OleDbTransaction.Connection,
-                                dbHelper.OleDbTransaction);
+                    this.TreeCommandGenerator.Execute(dr, helper.OleDbTransaction.Connection,
+                                helper.OleDbTransaction);
                     dr.AcceptChanges();
-                    dbHelper.UseCommit = true;
+                    helper.UseCommit = true;
                 }
                 tn.Remove();
             }
@@ -163,14 +163,14 @@ namespace ObviLix.LibManager.Controls
             try
             {
                 DataRow dr = null;
-                using (DbHelperTransHelper dbHelper = new DbHelperTransHelper(DBHelper))
+                using (DbHelperTransHelper helper = new DbHelperTransHelper(DBHelper))
                 {
                     dr = CommonTable.T_工程量清单类别表.Select("IID=" + treeNode.Tag)[0];
                     dr["类别名称"] = strText;
-                    this.TreeCommandGenerator.Execute(dr, dbHelper.OleDbTransaction.Connection,
-                                dbHelper.OleDbTransaction);
+                    this.TreeCommandGenerator.Execute(dr, helper.OleDbTransaction.Connection,
+                                helper.OleDbTransaction);
                     dr.AcceptChanges();
-                    dbHelper.UseCommit = true;
+                    helper.UseCommit = true;
                 }
                 treeNode.Text = strText;
             }
@@ -323,14 +323,14 @@ namespace ObviLix.LibManager.Controls
 
         private void gridView2_ValidateRow(object sender, ValidateRowEventArgs e)
         {
-            GridView bandView = sender as GridView;
-            if (bandView == null) return;
-            DataRow dr = bandView.GetDataRow(e.RowHandle);
+            GridView view = sender as GridView;
+            if (view == null) return;
+            DataRow dr = view.GetDataRow(e.RowHandle);
             if (dr == null) return;
             object objDingEBianHao = dr["定额编号"];
-            for (int i = 0; i < bandView.RowCount; i++)
+            for (int i = 0; i < view.RowCount; i++)
             {
-                DataRow drTemp = bandView.GetDataRow(i);
+                DataRow drTemp = view.GetDataRow(i);
                 if (drTemp != null && drTemp != dr && drTemp["定额编号"].Equals(objDingEBianHao))
                 {
                     e.Valid = false;
