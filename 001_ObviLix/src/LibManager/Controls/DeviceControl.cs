@@ -251,9 +251,8 @@ namespace ObviLix.LibManager.Controls
             }
             // Sub-items hang off their parent item by 编码 matching 主设备编码; the relation name must
             // equal the level node's RelationName in the designer code.
-            DataRelation drTemp = new DataRelation("下级设备", dt.Columns["编码"],
-                dtOwn.Columns["主设备编码"]);
-            m_ds.Relations.Add(drTemp);
+            m_ds.Relations.Add(new DataRelation("下级设备", dt.Columns["编码"],
+                dtOwn.Columns["主设备编码"]));
             InitialGridView(this.gridView2, GetColumnInfo(false));
         }
 

@@ -224,8 +224,7 @@ namespace ObviLix.LibManager.Controls
                 }
                 dc.DefaultValue = 0;
             }
-            DataRelation dr = new DataRelation("关联定额", dt.Columns["编码"], dtOther.Columns["清单编码"]);
-            m_ds.Relations.Add(dr);
+            m_ds.Relations.Add(new DataRelation("关联定额", dt.Columns["编码"], dtOther.Columns["清单编码"]));
 
             //初始化库数据
             List<ColumnInfo> listColumn = new List<ColumnInfo>();
