@@ -145,13 +145,13 @@ namespace ObviLix.LibManager.Controls
             this.attachGridControl1.Dock = DockStyle.Fill;
             this.attachGridControl1.Location = new System.Drawing.Point(0, 0);
             this.attachGridControl1.Name = "attachGridControl1";
-            this.attachGridControl1.Size = new System.Drawing.Size(0x2b7, 0x128);
+            this.attachGridControl1.Size = new System.Drawing.Size(695, 296);
             this.attachGridControl1.TabIndex = 0;
             this.attachGridControl1.AllowDeleteEvent += new EventHandler(this.attachGridControl1_AllowDeleteEvent);
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 12f);
             base.Controls.Add(this.attachGridControl1);
             base.Name = "AttachControl";
-            base.Size = new System.Drawing.Size(0x2b7, 0x128);
+            base.Size = new System.Drawing.Size(695, 296);
             base.ResumeLayout(false);
         }
     }
