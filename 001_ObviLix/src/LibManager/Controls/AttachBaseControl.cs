@@ -68,7 +68,7 @@ namespace ObviLix.LibManager.Controls
             {
                 return "小节ID=-1";
             }
-            return string.Concat(new object[] { "小节ID=", m_drRation["小节ID"], " And 定额编号='", m_drRation["定额编号"].ToString().Replace("'", "''"), "'" });
+            return "小节ID=" + m_drRation["小节ID"] + " And 定额编号='" + m_drRation["定额编号"].ToString().Replace("'", "''") + "'";
         }
 
         protected override DataTable DataSource
