@@ -207,8 +207,8 @@ namespace ObviLix.LibManager.Controls {
         /// 删除选中行
         /// </summary>
         private void buttonDel_Click(object sender, EventArgs e) {
-            // With no AllowDeleteEvent subscriber nothing is deleted; a subscriber must set
-            // AllowDelete to true for deletion to go ahead.
+            // With no AllowDeleteEvent subscriber nothing is deleted. AllowDelete starts as true,
+            // so a subscriber stops the deletion by setting it to false.
             if (AllowDeleteEvent != null) {
                 AttachGridControl.AllowDeleteEventArgs args = new AttachGridControl.AllowDeleteEventArgs();
                 this.AllowDeleteEvent(this, args);
