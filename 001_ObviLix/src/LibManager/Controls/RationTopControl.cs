@@ -197,11 +197,11 @@ namespace ObviLix.LibManager.Controls
             // The parent's kind decides the depth. If the parent is a section, tn is a subsection
             // (subsection, section, chapter, book). Otherwise tn is a section directly under a
             // chapter.
-            TreeTool.RationTypeData node = tn.Parent.Tag as TreeTool.RationTypeData;
-            if (node.IsSection)
+            TreeTool.RationTypeData parentData = tn.Parent.Tag as TreeTool.RationTypeData;
+            if (parentData.IsSection)
             {
                 dr["小节ID"] = ((TreeTool.RationTypeData)tn.Tag).ID;
-                dr["节ID"] = node.ID;
+                dr["节ID"] = parentData.ID;
                 dr["章ID"] = ((TreeTool.RationTypeData)tn.Parent.Parent.Tag).ID;
                 dr["手册ID"] = ((TreeTool.RationTypeData)tn.Parent.Parent.Parent.Tag).ID;
             }
@@ -210,7 +210,7 @@ namespace ObviLix.LibManager.Controls
                 // A section without subsections stores its own ID as both 节ID and 小节ID.
                 // SetRationFilter uses the same rule for new rows.
                 dr["节ID"] = dr["小节ID"] = ((TreeTool.RationTypeData)tn.Tag).ID;
-                dr["章ID"] = node.ID;
+                dr["章ID"] = parentData.ID;
                 dr["手册ID"] = ((TreeTool.RationTypeData)tn.Parent.Parent.Tag).ID;
             }
             dr.EndEdit();
