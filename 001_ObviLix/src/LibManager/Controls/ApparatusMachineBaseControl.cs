@@ -1,5 +1,5 @@
 /*
- * Describes the columns of the equipment and instrument entry list and how the list behaves: focus
+ * Describes the columns of the machine and instrument entry lists and how the lists behave: focus
  * tracking is hooked once at construction, adding new rows follows the edit state each time
  * Perform runs, and dragging rows out is switched off. The column set depends on the global
  * simple-type switch.
