@@ -478,22 +478,22 @@ namespace RalbeVik.info.武汉
             }
             //主材
             {
-                List<string> lXqls = new List<string>();
-                lXqls.Add(String.Format("Select 名称,单位,单价,厂家,附加编码,Sum(实际总数量) As 数量,Sum(合价) As 合价 From C_材料表 Where 单项工程ID={0} And 主材<>0 And 材料类别ID={1} Group By 名称,单位,单价,厂家,附加编码", n单项工程ID, (int)ObviLix.MaterialTypeEnum.部供));
+                List<string> listSqls = new List<string>();
+                listSqls.Add(String.Format("Select 名称,单位,单价,厂家,附加编码,Sum(实际总数量) As 数量,Sum(合价) As 合价 From C_材料表 Where 单项工程ID={0} And 主材<>0 And 材料类别ID={1} Group By 名称,单位,单价,厂家,附加编码", n单项工程ID, (int)ObviLix.MaterialTypeEnum.部供));
                 ObviLix.MaterialTypeEnum[] eIDs = new ObviLix.MaterialTypeEnum[] { ObviLix.MaterialTypeEnum.社提, ObviLix.MaterialTypeEnum.自筹, ObviLix.MaterialTypeEnum.利库 };
                 string[] strNames = new string[] { "局供", "自筹", "利库" };
                 for (int i = 0; i < 3; i++)
                 {
-                    lXqls.Add(String.Format("Select 名称,单位,单价,厂家,附加编码,Sum({3}数量) As 数量,Sum({3}合价) As 合价 From C_材料表 Where 单项工程ID={0} And 主材<>0 And ((材料类别ID={1} And {3}数量>0) Or 材料类别ID={2}) Group By 名称,单位,单价,厂家,附加编码", n单项工程ID, (int)ObviLix.MaterialTypeEnum.部供, (int)eIDs[i], strNames[i]));
+                    listSqls.Add(String.Format("Select 名称,单位,单价,厂家,附加编码,Sum({3}数量) As 数量,Sum({3}合价) As 合价 From C_材料表 Where 单项工程ID={0} And 主材<>0 And ((材料类别ID={1} And {3}数量>0) Or 材料类别ID={2}) Group By 名称,单位,单价,厂家,附加编码", n单项工程ID, (int)ObviLix.MaterialTypeEnum.部供, (int)eIDs[i], strNames[i]));
                 }
                 StringBuilder sbSql = new StringBuilder("Select 名称,单位,单价,厂家,附加编码,Sum(数量) As 数量,Sum(合价) As 合价 From (");
-                for (int i = 0; i < lXqls.Count; i++)
+                for (int i = 0; i < listSqls.Count; i++)
                 {
                     if (i > 0)
                     {
                         sbSql.Append(" Union All ");
                     }
-                    sbSql.Append(lXqls[i]);
+                    sbSql.Append(listSqls[i]);
                 }
                 sbSql.Append(") Group By 名称,单位,单价,厂家,附加编码");
                 using (DataTable dt = dbHelper.GetDataTable(sbSql.ToString()))
