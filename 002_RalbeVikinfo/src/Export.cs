@@ -27,7 +27,7 @@ namespace RalbeVik.info.武汉
         private byte[] m_byDatas;
         private bool m_bHasData;
 
-        private Aspose.Cells.Workbook m_objExcelApp;
+        private Aspose.Cells.Workbook m_workbook;
         private Aspose.Cells.Worksheet m_sheet;
 
         public Export(OleDbHelper dbHelper, int n单项工程ID, MyPlugin plugin)
@@ -92,7 +92,7 @@ namespace RalbeVik.info.武汉
             }
             try
             {
-                m_objExcelApp = new Aspose.Cells.Workbook(strFileName);
+                m_workbook = new Aspose.Cells.Workbook(strFileName);
 
                 Do概预算费用();
                 Do用料申请单();
@@ -101,11 +101,11 @@ namespace RalbeVik.info.武汉
             finally
             {
                 // A workbook that could not be opened leaves nothing to save.
-                if (m_objExcelApp != null)
+                if (m_workbook != null)
                 {
-                    m_objExcelApp.Save(strFileName);
+                    m_workbook.Save(strFileName);
                 }
-                m_objExcelApp = null;
+                m_workbook = null;
             }
         }
 
@@ -595,7 +595,7 @@ namespace RalbeVik.info.武汉
         /// <returns></returns>
         private Aspose.Cells.Worksheet GetWorksheet(string strName)
         {
-            return m_objExcelApp.Worksheets[strName];
+            return m_workbook.Worksheets[strName];
         }
 
         /// <summary>
