@@ -12,7 +12,6 @@ namespace LANBERIO
 	[Description("对菜单和工具条进行处理的类")]
 	public partial class ToolStripItemHelper
 	{
-		// Fields
 		private static int cachePeriod = 100;
 		/// <summary>
 		/// Optional override for the status-bar hint; when set it fully replaces the tooltip/text
@@ -89,7 +88,6 @@ namespace LANBERIO
 			}
 		}
 
-		// Methods
 		private void OnUpdate(object sender, EventArgs e)
 		{
 			this.PerformUpdate();
@@ -388,7 +386,6 @@ namespace LANBERIO
 			}
 		}
 
-		// Properties
 		[Description("默认更新(Update)的委托方法")]
 		public UpdateHandler DefaultUpdateHandler {
 			get
@@ -537,7 +534,6 @@ namespace LANBERIO
 			}
 		}
 
-		// Nested Types
 		public sealed class Get状态日期EventArgs : EventArgs
 		{
 			private DateTime m_dt;
@@ -598,10 +594,8 @@ namespace LANBERIO
 		/// </summary>
 		private sealed class Handlers
 		{
-			// Fields
 			private List<Delegate> m_list;
 
-			// Methods
 			private void Initial(UpdateHandler upd, ExecuteHandler exe, DropDownItemExecuteHandler dropDownItemExec)
 			{
 				this.m_list = new List<Delegate>();
@@ -634,7 +628,6 @@ namespace LANBERIO
 				this.m_list.Add(null);
 			}
 
-			// Properties
 			public UpdateHandler UpdateHandler {
 				get
 				{

@@ -6,10 +6,8 @@ namespace LANBERIO.CommonTools
 
 	public sealed class WaitCursor : IDisposable
 	{
-		// Fields
 		private Control m_pCtrl;
 
-		// Methods
 		public void Dispose()
 		{
 			// Clearing the field makes a second Dispose a no-op.
