@@ -25,7 +25,7 @@ namespace LANBERIO
 				this.m_nLastDay = now.Day;
 				string text = now.ToLongDateString() + " " + this.GetDayOfWeek(now.DayOfWeek);
 				Get状态日期EventArgs args = new Get状态日期EventArgs(now);
-				this.raise_Get状态日期AppendTextEvent(args);
+				this.RaiseGet状态日期AppendTextEvent(args);
 				if (args.Text != null)
 				{
 					text = args.IsAppend ? (text + args.Text) : args.Text;

@@ -52,14 +52,14 @@ namespace LANBERIO
 			}
 		}
 
-		protected string raise_Get状态TextEvent(ToolStripMenuItem i1)
+		protected string RaiseGet状态TextEvent(ToolStripMenuItem item)
 		{
 			// Copied to a local so the null check and the call use the same delegate even if a
 			// subscriber is removed in between.
 			Get状态TextHandler handler = this.m_get状态TextEvent;
 			if (handler != null)
 			{
-				return handler(i1);
+				return handler(item);
 			}
 			// Null when nobody is subscribed.
 			return null;
@@ -79,12 +79,12 @@ namespace LANBERIO
 			}
 		}
 
-		protected void raise_Get状态日期AppendTextEvent(Get状态日期EventArgs i1)
+		protected void RaiseGet状态日期AppendTextEvent(Get状态日期EventArgs e)
 		{
 			Get状态日期AppendTextHandler handler = this.m_get状态日期AppendTextEvent;
 			if (handler != null)
 			{
-				handler(i1);
+				handler(e);
 			}
 		}
 
