@@ -8,7 +8,7 @@ namespace LANBERIO
 	{
 		public ToolStripItemHelper()
 		{
-			this.m_map = new SortedList<ToolStripItemWapper, Handlers>();
+			this.m_map = new SortedList<ToolStripItemWrapper, Handlers>();
 			this.m_str默认就绪文本 = "就绪";
 		}
 
@@ -34,9 +34,9 @@ namespace LANBERIO
 			}
 		}
 
-		private partial class ToolStripItemWapper
+		private partial class ToolStripItemWrapper
 		{
-			public int CompareTo(ToolStripItemWapper other)
+			public int CompareTo(ToolStripItemWrapper other)
 			{
 				if (this.m_item == other.m_item)
 				{

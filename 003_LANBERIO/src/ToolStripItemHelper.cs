@@ -22,7 +22,7 @@ namespace LANBERIO
 		/// One entry per registered item; Add removes any existing entry first so SortedList.Add
 		/// does not throw on a duplicate key.
 		/// </summary>
-		private SortedList<ToolStripItemWapper, Handlers> m_map;
+		private SortedList<ToolStripItemWrapper, Handlers> m_map;
 		private Get状态日期AppendTextHandler m_get状态日期AppendTextEvent;
 		private string m_str默认就绪文本;
 		private ToolStripItem m_ToolStripItem状态;
@@ -98,7 +98,7 @@ namespace LANBERIO
 			ToolStripItem item = sender as ToolStripItem;
 			if (item != null)
 			{
-				ToolStripItemWapper key = new ToolStripItemWapper(item);
+				ToolStripItemWrapper key = new ToolStripItemWrapper(item);
 				if (this.m_map.ContainsKey(key))
 				{
 					Handlers handlers = this.m_map[key];
@@ -115,7 +115,7 @@ namespace LANBERIO
 			ToolStripSplitButton button = sender as ToolStripSplitButton;
 			if (button != null)
 			{
-				ToolStripItemWapper key = new ToolStripItemWapper(button);
+				ToolStripItemWrapper key = new ToolStripItemWrapper(button);
 				if (this.m_map.ContainsKey(key))
 				{
 					Handlers handlers = this.m_map[key];
@@ -219,8 +219,8 @@ namespace LANBERIO
 				{
 					this.Remove(item);
 				}
-				ToolStripItemWapper wapper = new ToolStripItemWapper(item);
-				this.m_map.Add(wapper, new Handlers(upd, exe, dexec));
+				ToolStripItemWrapper wrapper = new ToolStripItemWrapper(item);
+				this.m_map.Add(wrapper, new Handlers(upd, exe, dexec));
 				// Click, drop-down and hover wiring exist only when exe is set; an update-only
 				// item is never hooked to events.
 				if (exe != null)
@@ -323,10 +323,10 @@ namespace LANBERIO
 						Monitor.Enter(this);
 						try
 						{
-							IList<ToolStripItemWapper> list = this.m_map.Keys;
+							IList<ToolStripItemWrapper> list = this.m_map.Keys;
 							for (int i = 0; i < list.Count; i++)
 							{
-								ToolStripItemWapper key = list[i];
+								ToolStripItemWrapper key = list[i];
 								Handlers handlers = this.m_map[key];
 								if (handlers.UpdateHandler != null)
 								{
@@ -358,7 +358,7 @@ namespace LANBERIO
 
 		public void Remove(ToolStripItem item)
 		{
-			ToolStripItemWapper key = new ToolStripItemWapper(item);
+			ToolStripItemWrapper key = new ToolStripItemWrapper(item);
 			if (this.m_map.ContainsKey(key))
 			{
 				// Handlers were hooked only when exe was set, so only then are they unhooked;
@@ -662,11 +662,11 @@ namespace LANBERIO
 			}
 		}
 
-		private partial class ToolStripItemWapper : IComparable<ToolStripItemHelper.ToolStripItemWapper>
+		private partial class ToolStripItemWrapper : IComparable<ToolStripItemHelper.ToolStripItemWrapper>
 		{
 			private ToolStripItem m_item;
 
-			public ToolStripItemWapper(ToolStripItem item)
+			public ToolStripItemWrapper(ToolStripItem item)
 			{
 				this.m_item = item;
 			}
@@ -695,10 +695,10 @@ namespace LANBERIO
 				{
 					return item.Equals(this.m_item);
 				}
-				ToolStripItemWapper wapper = obj as ToolStripItemWapper;
-				if (wapper != null)
+				ToolStripItemWrapper wrapper = obj as ToolStripItemWrapper;
+				if (wrapper != null)
 				{
-					return this.m_item.Equals(wapper.m_item);
+					return this.m_item.Equals(wrapper.m_item);
 				}
 				return false;
 			}
