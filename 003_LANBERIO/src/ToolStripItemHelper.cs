@@ -239,13 +239,13 @@ namespace LANBERIO
 					else
 					{
 						item.Click += new EventHandler(this.OnClick);
-						ToolStripMenuItem item2 = item as ToolStripMenuItem;
-						if (item2 != null)
+						ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+						if (menuItem != null)
 						{
 							// Status-bar hints apply only to plain menu items, not to split
 							// buttons or other tool items.
-							item2.MouseEnter += new EventHandler(this.OnToolStripMenuItemMouseEnter);
-							item2.MouseLeave += new EventHandler(this.OnToolStripMenuItemMouseLeave);
+							menuItem.MouseEnter += new EventHandler(this.OnToolStripMenuItemMouseEnter);
+							menuItem.MouseLeave += new EventHandler(this.OnToolStripMenuItemMouseLeave);
 						}
 					}
 				}
@@ -260,14 +260,14 @@ namespace LANBERIO
 		{
 			if (0 < cols.Count)
 			{
-				int num = 0;
+				int i = 0;
 				do
 				{
-					ToolStripItem item = cols[num];
-					ToolStripMenuItem item2 = item as ToolStripMenuItem;
-					if ((item2 != null) && (0 < item2.DropDownItems.Count))
+					ToolStripItem item = cols[i];
+					ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+					if ((menuItem != null) && (0 < menuItem.DropDownItems.Count))
 					{
-						this.Add(item2.DropDownItems);
+						this.Add(menuItem.DropDownItems);
 					}
 					else if (!(item is ToolStripSeparator) && !(item is ToolStripLabel))
 					{
@@ -275,9 +275,9 @@ namespace LANBERIO
 						// the defaults later does not affect them.
 						this.Add(item, this.m_UpdateHandler, this.m_ExecuteHandler, this.m_DropDownItemExecuteHandler, true);
 					}
-					num++;
+					i++;
 				}
-				while (num < cols.Count);
+				while (i < cols.Count);
 			}
 		}
 
@@ -301,11 +301,11 @@ namespace LANBERIO
 
 		public void PerformUpdate()
 		{
-			bool flag = ((this.m_updateTimer != null) && this.m_updateTimer.Enabled) ? true : false;
+			bool timerWasRunning = ((this.m_updateTimer != null) && this.m_updateTimer.Enabled) ? true : false;
 			bool entered = false;
 			try
 			{
-				if (flag)
+				if (timerWasRunning)
 				{
 					this.m_updateTimer.Stop();
 				}
@@ -349,7 +349,7 @@ namespace LANBERIO
 				{
 					Monitor.Exit(this);
 				}
-				if (flag)
+				if (timerWasRunning)
 				{
 					this.m_updateTimer.Start();
 				}
@@ -374,11 +374,11 @@ namespace LANBERIO
 					else
 					{
 						item.Click -= new EventHandler(this.OnClick);
-						ToolStripMenuItem item2 = item as ToolStripMenuItem;
-						if (item2 != null)
+						ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+						if (menuItem != null)
 						{
-							item2.MouseEnter -= new EventHandler(this.OnToolStripMenuItemMouseEnter);
-							item2.MouseLeave -= new EventHandler(this.OnToolStripMenuItemMouseLeave);
+							menuItem.MouseEnter -= new EventHandler(this.OnToolStripMenuItemMouseEnter);
+							menuItem.MouseLeave -= new EventHandler(this.OnToolStripMenuItemMouseLeave);
 						}
 					}
 				}
