@@ -102,10 +102,9 @@ namespace LANBERIO
             // ignored in this case.
             if (drd != null) return drd.DataRow.Equals(DataRow);
 
-            object oo = DataRow[m_strValueField];
             // Any other object is compared with the raw value cell. This works only in one
             // direction: value.Equals(item) uses the value's own Equals and returns false.
-            return obj.Equals(oo);
+            return obj.Equals(DataRow[m_strValueField]);
         }
 
         public override int GetHashCode()

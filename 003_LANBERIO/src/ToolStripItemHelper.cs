@@ -293,10 +293,9 @@ namespace LANBERIO
 
 		private string GetDayOfWeek(DayOfWeek day)
 		{
-			string str = "日一二三四五六";
 			// DayOfWeek runs from Sunday=0 to Saturday=6, which indexes the seven-character string
 			// directly.
-			return ("星期" + str.Substring((int) day, 1));
+			return ("星期" + "日一二三四五六".Substring((int) day, 1));
 		}
 
 		public void PerformUpdate()

@@ -107,10 +107,9 @@ namespace LANBERIO.CommonTools
         /// <returns></returns>
         public static DialogResult GARLETORAlertMessageBox(string text)
         {
-            string caption = "提示";
             // Alerts always use the OK button and the Asterisk icon; only the caption text is
             // fixed here.
-            return MessageBox.Show(Form.ActiveForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            return MessageBox.Show(Form.ActiveForm, text, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         /// <summary>
@@ -120,8 +119,7 @@ namespace LANBERIO.CommonTools
         /// <returns></returns>
         public static DialogResult GARLETORWaringMessageBox(string text)
         {
-            string caption = "错误";
-            return MessageBox.Show(Form.ActiveForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return MessageBox.Show(Form.ActiveForm, text, "错误", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         /// <summary>
@@ -132,9 +130,7 @@ namespace LANBERIO.CommonTools
         public static DialogResult GARLETORExceptionMessageBox(Exception ee)
         {
             // A null exception throws NullReferenceException here, before any box is shown.
-            string text = ee.Message;
-            string caption = "错误";
-            return MessageBox.Show(Form.ActiveForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            return MessageBox.Show(Form.ActiveForm, ee.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         /// <summary>
