@@ -401,14 +401,14 @@ namespace LANBERIO.CommonTools
         /// <summary>
         /// 获取属性值（静态属性）
         /// </summary>
-        /// <param name="obj">类型</param>
+        /// <param name="type">类型</param>
         /// <param name="strProperty">属性名</param>
-        public static object GetProperty(Type obj, string strProperty)
+        public static object GetProperty(Type type, string strProperty)
         {
             // GetProperty returns null for an unknown name, so that case fails with
             // NullReferenceException. The binding flags apply only to the call itself, not to the
             // property lookup.
-            return obj.GetProperty(strProperty).GetValue(null, BindingFlags.Static | BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.Public, null, null, null);
+            return type.GetProperty(strProperty).GetValue(null, BindingFlags.Static | BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.Public, null, null, null);
         }
 
         /// <summary>
@@ -426,14 +426,14 @@ namespace LANBERIO.CommonTools
         /// <summary>
         /// 设置属性值（静态属性）
         /// </summary>
-        /// <param name="obj">类型</param>
+        /// <param name="type">类型</param>
         /// <param name="strProperty">属性名</param>
         /// <param name="value">属性值</param>
-        public static void SetProperty(Type obj, string strProperty, object value)
+        public static void SetProperty(Type type, string strProperty, object value)
         {
             // Passing a null target works only for static properties. An instance property fails
             // with TargetException.
-            obj.GetProperty(strProperty).SetValue(null, value, BindingFlags.Static | BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.Public, null, null, null);
+            type.GetProperty(strProperty).SetValue(null, value, BindingFlags.Static | BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.Public, null, null, null);
         }
         /// <summary>
         /// 设置属性值
