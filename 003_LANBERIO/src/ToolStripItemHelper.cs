@@ -4,7 +4,6 @@ namespace LANBERIO
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Runtime.CompilerServices;
-	using System.Runtime.InteropServices;
 	using System.Threading;
 	using System.Windows.Forms;
 	using Timer = System.Windows.Forms.Timer;
@@ -199,7 +198,7 @@ namespace LANBERIO
 		/// bCheck=false skips both the null check and the prior Remove, so the caller must
 		/// guarantee the item is not already in the map.
 		/// </summary>
-		private void Add(ToolStripItem item, UpdateHandler upd, ExecuteHandler exe, DropDownItemExecuteHandler dexec, [MarshalAs(UnmanagedType.U1)] bool bCheck)
+		private void Add(ToolStripItem item, UpdateHandler upd, ExecuteHandler exe, DropDownItemExecuteHandler dexec, bool bCheck)
 		{
 			if (bCheck && (item == null))
 			{
@@ -422,12 +421,10 @@ namespace LANBERIO
 		}
 
 		public bool UpdateDateTimeOn状态条 {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return ((this.m_timerDate != null) && this.m_timerDate.Enabled);
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				if (!value)
@@ -456,12 +453,10 @@ namespace LANBERIO
 		}
 
 		public bool UseAutoUpdate {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return ((this.m_updateTimer != null) && this.m_updateTimer.Enabled);
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				if (!value)
@@ -551,12 +546,10 @@ namespace LANBERIO
 
 			public bool IsAppend
 			{
-				[return: MarshalAs(UnmanagedType.U1)]
 				get
 				{
 					return this.m_bAppend;
 				}
-				[param: MarshalAs(UnmanagedType.U1)]
 				set
 				{
 					this.m_bAppend = value;
@@ -584,7 +577,6 @@ namespace LANBERIO
 
 		public delegate void Get状态日期AppendTextHandler(Get状态日期EventArgs e);
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public delegate bool UpdateHandler(ToolStripItem tool);
 
 		/// <summary>

@@ -1,7 +1,6 @@
 namespace LANBERIO.CommonTools
 {
 	using System;
-	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
 
 	public sealed class WaitCursor : IDisposable
@@ -19,7 +18,7 @@ namespace LANBERIO.CommonTools
 			GC.SuppressFinalize(this);
 		}
 
-		private void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		private void Dispose(bool disposing)
 		{
 			if (this.m_pCtrl != null)
 			{
