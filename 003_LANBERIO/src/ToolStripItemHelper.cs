@@ -4,7 +4,6 @@ namespace LANBERIO
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Runtime.CompilerServices;
-	using System.Runtime.InteropServices;
 	using System.Threading;
 	using System.Windows.Forms;
 	using Timer = System.Windows.Forms.Timer;
@@ -12,7 +11,6 @@ namespace LANBERIO
 	[Description("对菜单和工具条进行处理的类")]
 	public partial class ToolStripItemHelper
 	{
-		// Fields
 		private static int cachePeriod = 100;
 		/// <summary>
 		/// Optional override for the status-bar hint; when set it fully replaces the tooltip/text
@@ -23,7 +21,7 @@ namespace LANBERIO
 		/// One entry per registered item; Add removes any existing entry first so SortedList.Add
 		/// does not throw on a duplicate key.
 		/// </summary>
-		private SortedList<ToolStripItemWapper, Handlers> m_map;
+		private SortedList<ToolStripItemWrapper, Handlers> m_map;
 		private Get状态日期AppendTextHandler m_get状态日期AppendTextEvent;
 		private string m_str默认就绪文本;
 		private ToolStripItem m_ToolStripItem状态;
@@ -53,14 +51,14 @@ namespace LANBERIO
 			}
 		}
 
-		protected string raise_Get状态TextEvent(ToolStripMenuItem i1)
+		protected string RaiseGet状态TextEvent(ToolStripMenuItem item)
 		{
 			// Copied to a local so the null check and the call use the same delegate even if a
 			// subscriber is removed in between.
 			Get状态TextHandler handler = this.m_get状态TextEvent;
 			if (handler != null)
 			{
-				return handler(i1);
+				return handler(item);
 			}
 			// Null when nobody is subscribed.
 			return null;
@@ -80,16 +78,15 @@ namespace LANBERIO
 			}
 		}
 
-		protected void raise_Get状态日期AppendTextEvent(Get状态日期EventArgs i1)
+		protected void RaiseGet状态日期AppendTextEvent(Get状态日期EventArgs e)
 		{
 			Get状态日期AppendTextHandler handler = this.m_get状态日期AppendTextEvent;
 			if (handler != null)
 			{
-				handler(i1);
+				handler(e);
 			}
 		}
 
-		// Methods
 		private void OnUpdate(object sender, EventArgs e)
 		{
 			this.PerformUpdate();
@@ -100,7 +97,7 @@ namespace LANBERIO
 			ToolStripItem item = sender as ToolStripItem;
 			if (item != null)
 			{
-				ToolStripItemWapper key = new ToolStripItemWapper(item);
+				ToolStripItemWrapper key = new ToolStripItemWrapper(item);
 				if (this.m_map.ContainsKey(key))
 				{
 					Handlers handlers = this.m_map[key];
@@ -117,7 +114,7 @@ namespace LANBERIO
 			ToolStripSplitButton button = sender as ToolStripSplitButton;
 			if (button != null)
 			{
-				ToolStripItemWapper key = new ToolStripItemWapper(button);
+				ToolStripItemWrapper key = new ToolStripItemWrapper(button);
 				if (this.m_map.ContainsKey(key))
 				{
 					Handlers handlers = this.m_map[key];
@@ -201,7 +198,7 @@ namespace LANBERIO
 		/// bCheck=false skips both the null check and the prior Remove, so the caller must
 		/// guarantee the item is not already in the map.
 		/// </summary>
-		private void Add(ToolStripItem item, UpdateHandler upd, ExecuteHandler exe, DropDownItemExecuteHandler dexec, [MarshalAs(UnmanagedType.U1)] bool bCheck)
+		private void Add(ToolStripItem item, UpdateHandler upd, ExecuteHandler exe, DropDownItemExecuteHandler dexec, bool bCheck)
 		{
 			if (bCheck && (item == null))
 			{
@@ -221,8 +218,8 @@ namespace LANBERIO
 				{
 					this.Remove(item);
 				}
-				ToolStripItemWapper wapper = new ToolStripItemWapper(item);
-				this.m_map.Add(wapper, new Handlers(upd, exe, dexec));
+				ToolStripItemWrapper wrapper = new ToolStripItemWrapper(item);
+				this.m_map.Add(wrapper, new Handlers(upd, exe, dexec));
 				// Click, drop-down and hover wiring exist only when exe is set; an update-only
 				// item is never hooked to events.
 				if (exe != null)
@@ -241,13 +238,13 @@ namespace LANBERIO
 					else
 					{
 						item.Click += new EventHandler(this.OnClick);
-						ToolStripMenuItem item2 = item as ToolStripMenuItem;
-						if (item2 != null)
+						ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+						if (menuItem != null)
 						{
 							// Status-bar hints apply only to plain menu items, not to split
 							// buttons or other tool items.
-							item2.MouseEnter += new EventHandler(this.OnToolStripMenuItemMouseEnter);
-							item2.MouseLeave += new EventHandler(this.OnToolStripMenuItemMouseLeave);
+							menuItem.MouseEnter += new EventHandler(this.OnToolStripMenuItemMouseEnter);
+							menuItem.MouseLeave += new EventHandler(this.OnToolStripMenuItemMouseLeave);
 						}
 					}
 				}
@@ -262,14 +259,14 @@ namespace LANBERIO
 		{
 			if (0 < cols.Count)
 			{
-				int num = 0;
+				int i = 0;
 				do
 				{
-					ToolStripItem item = cols[num];
-					ToolStripMenuItem item2 = item as ToolStripMenuItem;
-					if ((item2 != null) && (0 < item2.DropDownItems.Count))
+					ToolStripItem item = cols[i];
+					ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+					if ((menuItem != null) && (0 < menuItem.DropDownItems.Count))
 					{
-						this.Add(item2.DropDownItems);
+						this.Add(menuItem.DropDownItems);
 					}
 					else if (!(item is ToolStripSeparator) && !(item is ToolStripLabel))
 					{
@@ -277,9 +274,9 @@ namespace LANBERIO
 						// the defaults later does not affect them.
 						this.Add(item, this.m_UpdateHandler, this.m_ExecuteHandler, this.m_DropDownItemExecuteHandler, true);
 					}
-					num++;
+					i++;
 				}
-				while (num < cols.Count);
+				while (i < cols.Count);
 			}
 		}
 
@@ -295,19 +292,18 @@ namespace LANBERIO
 
 		private string GetDayOfWeek(DayOfWeek day)
 		{
-			string str = "日一二三四五六";
 			// DayOfWeek runs from Sunday=0 to Saturday=6, which indexes the seven-character string
 			// directly.
-			return ("星期" + str.Substring((int) day, 1));
+			return ("星期" + "日一二三四五六".Substring((int) day, 1));
 		}
 
 		public void PerformUpdate()
 		{
-			bool flag = ((this.m_updateTimer != null) && this.m_updateTimer.Enabled) ? true : false;
+			bool timerWasRunning = ((this.m_updateTimer != null) && this.m_updateTimer.Enabled) ? true : false;
 			bool entered = false;
 			try
 			{
-				if (flag)
+				if (timerWasRunning)
 				{
 					this.m_updateTimer.Stop();
 				}
@@ -325,10 +321,10 @@ namespace LANBERIO
 						Monitor.Enter(this);
 						try
 						{
-							IList<ToolStripItemWapper> list = this.m_map.Keys;
+							IList<ToolStripItemWrapper> list = this.m_map.Keys;
 							for (int i = 0; i < list.Count; i++)
 							{
-								ToolStripItemWapper key = list[i];
+								ToolStripItemWrapper key = list[i];
 								Handlers handlers = this.m_map[key];
 								if (handlers.UpdateHandler != null)
 								{
@@ -351,7 +347,7 @@ namespace LANBERIO
 				{
 					Monitor.Exit(this);
 				}
-				if (flag)
+				if (timerWasRunning)
 				{
 					this.m_updateTimer.Start();
 				}
@@ -360,7 +356,7 @@ namespace LANBERIO
 
 		public void Remove(ToolStripItem item)
 		{
-			ToolStripItemWapper key = new ToolStripItemWapper(item);
+			ToolStripItemWrapper key = new ToolStripItemWrapper(item);
 			if (this.m_map.ContainsKey(key))
 			{
 				// Handlers were hooked only when exe was set, so only then are they unhooked;
@@ -376,11 +372,11 @@ namespace LANBERIO
 					else
 					{
 						item.Click -= new EventHandler(this.OnClick);
-						ToolStripMenuItem item2 = item as ToolStripMenuItem;
-						if (item2 != null)
+						ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+						if (menuItem != null)
 						{
-							item2.MouseEnter -= new EventHandler(this.OnToolStripMenuItemMouseEnter);
-							item2.MouseLeave -= new EventHandler(this.OnToolStripMenuItemMouseLeave);
+							menuItem.MouseEnter -= new EventHandler(this.OnToolStripMenuItemMouseEnter);
+							menuItem.MouseLeave -= new EventHandler(this.OnToolStripMenuItemMouseLeave);
 						}
 					}
 				}
@@ -388,7 +384,6 @@ namespace LANBERIO
 			}
 		}
 
-		// Properties
 		[Description("默认更新(Update)的委托方法")]
 		public UpdateHandler DefaultUpdateHandler {
 			get
@@ -426,12 +421,10 @@ namespace LANBERIO
 		}
 
 		public bool UpdateDateTimeOn状态条 {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return ((this.m_timerDate != null) && this.m_timerDate.Enabled);
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				if (!value)
@@ -460,12 +453,10 @@ namespace LANBERIO
 		}
 
 		public bool UseAutoUpdate {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return ((this.m_updateTimer != null) && this.m_updateTimer.Enabled);
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				if (!value)
@@ -537,7 +528,6 @@ namespace LANBERIO
 			}
 		}
 
-		// Nested Types
 		public sealed class Get状态日期EventArgs : EventArgs
 		{
 			private DateTime m_dt;
@@ -556,12 +546,10 @@ namespace LANBERIO
 
 			public bool IsAppend
 			{
-				[return: MarshalAs(UnmanagedType.U1)]
 				get
 				{
 					return this.m_bAppend;
 				}
-				[param: MarshalAs(UnmanagedType.U1)]
 				set
 				{
 					this.m_bAppend = value;
@@ -589,7 +577,6 @@ namespace LANBERIO
 
 		public delegate void Get状态日期AppendTextHandler(Get状态日期EventArgs e);
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public delegate bool UpdateHandler(ToolStripItem tool);
 
 		/// <summary>
@@ -598,10 +585,8 @@ namespace LANBERIO
 		/// </summary>
 		private sealed class Handlers
 		{
-			// Fields
 			private List<Delegate> m_list;
 
-			// Methods
 			private void Initial(UpdateHandler upd, ExecuteHandler exe, DropDownItemExecuteHandler dropDownItemExec)
 			{
 				this.m_list = new List<Delegate>();
@@ -634,7 +619,6 @@ namespace LANBERIO
 				this.m_list.Add(null);
 			}
 
-			// Properties
 			public UpdateHandler UpdateHandler {
 				get
 				{
@@ -669,11 +653,11 @@ namespace LANBERIO
 			}
 		}
 
-		private partial class ToolStripItemWapper : IComparable<ToolStripItemHelper.ToolStripItemWapper>
+		private partial class ToolStripItemWrapper : IComparable<ToolStripItemHelper.ToolStripItemWrapper>
 		{
 			private ToolStripItem m_item;
 
-			public ToolStripItemWapper(ToolStripItem item)
+			public ToolStripItemWrapper(ToolStripItem item)
 			{
 				this.m_item = item;
 			}
@@ -702,10 +686,10 @@ namespace LANBERIO
 				{
 					return item.Equals(this.m_item);
 				}
-				ToolStripItemWapper wapper = obj as ToolStripItemWapper;
-				if (wapper != null)
+				ToolStripItemWrapper wrapper = obj as ToolStripItemWrapper;
+				if (wrapper != null)
 				{
-					return this.m_item.Equals(wapper.m_item);
+					return this.m_item.Equals(wrapper.m_item);
 				}
 				return false;
 			}

@@ -107,10 +107,9 @@ namespace LANBERIO.CommonTools
         /// <returns></returns>
         public static DialogResult GARLETORAlertMessageBox(string text)
         {
-            string caption = "提示";
             // Alerts always use the OK button and the Asterisk icon; only the caption text is
             // fixed here.
-            return MessageBox.Show(Form.ActiveForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            return MessageBox.Show(Form.ActiveForm, text, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         /// <summary>
@@ -120,8 +119,7 @@ namespace LANBERIO.CommonTools
         /// <returns></returns>
         public static DialogResult GARLETORWaringMessageBox(string text)
         {
-            string caption = "错误";
-            return MessageBox.Show(Form.ActiveForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return MessageBox.Show(Form.ActiveForm, text, "错误", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         /// <summary>
@@ -132,9 +130,7 @@ namespace LANBERIO.CommonTools
         public static DialogResult GARLETORExceptionMessageBox(Exception ee)
         {
             // A null exception throws NullReferenceException here, before any box is shown.
-            string text = ee.Message;
-            string caption = "错误";
-            return MessageBox.Show(Form.ActiveForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            return MessageBox.Show(Form.ActiveForm, ee.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         /// <summary>
@@ -405,14 +401,14 @@ namespace LANBERIO.CommonTools
         /// <summary>
         /// 获取属性值（静态属性）
         /// </summary>
-        /// <param name="obj">类型</param>
+        /// <param name="type">类型</param>
         /// <param name="strProperty">属性名</param>
-        public static object GetProperty(Type obj, string strProperty)
+        public static object GetProperty(Type type, string strProperty)
         {
             // GetProperty returns null for an unknown name, so that case fails with
             // NullReferenceException. The binding flags apply only to the call itself, not to the
             // property lookup.
-            return obj.GetProperty(strProperty).GetValue(null, BindingFlags.Static | BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.Public, null, null, null);
+            return type.GetProperty(strProperty).GetValue(null, BindingFlags.Static | BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.Public, null, null, null);
         }
 
         /// <summary>
@@ -430,14 +426,14 @@ namespace LANBERIO.CommonTools
         /// <summary>
         /// 设置属性值（静态属性）
         /// </summary>
-        /// <param name="obj">类型</param>
+        /// <param name="type">类型</param>
         /// <param name="strProperty">属性名</param>
         /// <param name="value">属性值</param>
-        public static void SetProperty(Type obj, string strProperty, object value)
+        public static void SetProperty(Type type, string strProperty, object value)
         {
             // Passing a null target works only for static properties. An instance property fails
             // with TargetException.
-            obj.GetProperty(strProperty).SetValue(null, value, BindingFlags.Static | BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.Public, null, null, null);
+            type.GetProperty(strProperty).SetValue(null, value, BindingFlags.Static | BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.Public, null, null, null);
         }
         /// <summary>
         /// 设置属性值

@@ -1,15 +1,12 @@
 namespace LANBERIO.CommonTools
 {
 	using System;
-	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
 
 	public sealed class WaitCursor : IDisposable
 	{
-		// Fields
 		private Control m_pCtrl;
 
-		// Methods
 		public void Dispose()
 		{
 			// Clearing the field makes a second Dispose a no-op.
@@ -21,7 +18,7 @@ namespace LANBERIO.CommonTools
 			GC.SuppressFinalize(this);
 		}
 
-		private void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		private void Dispose(bool disposing)
 		{
 			if (this.m_pCtrl != null)
 			{

@@ -8,7 +8,7 @@ namespace LANBERIO
 	{
 		public ToolStripItemHelper()
 		{
-			this.m_map = new SortedList<ToolStripItemWapper, Handlers>();
+			this.m_map = new SortedList<ToolStripItemWrapper, Handlers>();
 			this.m_str默认就绪文本 = "就绪";
 		}
 
@@ -25,7 +25,7 @@ namespace LANBERIO
 				this.m_nLastDay = now.Day;
 				string text = now.ToLongDateString() + " " + this.GetDayOfWeek(now.DayOfWeek);
 				Get状态日期EventArgs args = new Get状态日期EventArgs(now);
-				this.raise_Get状态日期AppendTextEvent(args);
+				this.RaiseGet状态日期AppendTextEvent(args);
 				if (args.Text != null)
 				{
 					text = args.IsAppend ? (text + args.Text) : args.Text;
@@ -34,9 +34,9 @@ namespace LANBERIO
 			}
 		}
 
-		private partial class ToolStripItemWapper
+		private partial class ToolStripItemWrapper
 		{
-			public int CompareTo(ToolStripItemWapper other)
+			public int CompareTo(ToolStripItemWrapper other)
 			{
 				if (this.m_item == other.m_item)
 				{
