@@ -146,9 +146,11 @@ namespace ObviLix.LibManager.Controls
                     dr.Delete();
                     this.TreeCommandGenerator.Execute(dr, helper.OleDbTransaction.Connection,
                                 helper.OleDbTransaction);
-                    dr.AcceptChanges();
                     helper.UseCommit = true;
                 }
+                // The row leaves the cached table and the tree node is removed only after the
+                // delete is committed, so tree and table stay in step on failure.
+                dr.AcceptChanges();
                 tn.Remove();
             }
             catch (Exception ex)
@@ -169,9 +171,11 @@ namespace ObviLix.LibManager.Controls
                     dr["类别名称"] = strText;
                     this.TreeCommandGenerator.Execute(dr, helper.OleDbTransaction.Connection,
                                 helper.OleDbTransaction);
-                    dr.AcceptChanges();
                     helper.UseCommit = true;
                 }
+                // The row's change is accepted and the caption changes only after a successful
+                // commit; on error the row's old name is restored.
+                dr.AcceptChanges();
                 treeNode.Text = strText;
             }
             catch (Exception ex)
