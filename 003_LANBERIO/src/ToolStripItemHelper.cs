@@ -299,7 +299,7 @@ namespace LANBERIO
 
 		public void PerformUpdate()
 		{
-			bool timerWasRunning = ((this.m_updateTimer != null) && this.m_updateTimer.Enabled) ? true : false;
+			bool timerWasRunning = (this.m_updateTimer != null) && this.m_updateTimer.Enabled;
 			bool entered = false;
 			try
 			{
